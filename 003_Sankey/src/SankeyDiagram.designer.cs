@@ -1,0 +1,13 @@
+namespace Sankey
+{
+	using System.Windows.Forms;
+
+	partial class SankeyDiagram
+	{
+		public event PaintEventHandler PaintDiagram;
+		public event DiagramMouseEventHandler DiagramMouseMove;
+		public event DiagramMouseEventHandler DiagramMouseDown;
+		public event DiagramMouseEventHandler DiagramMouseUp;
+		public event DiagramMouseEventHandler DiagramDoublClick;
+	}
+}
