@@ -1,5 +1,6 @@
 namespace TorreDex {
     using System.Runtime.InteropServices;
+    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Dispatch-only interface for the viewer control's commands. Calls go through
@@ -12,6 +13,45 @@ namespace TorreDex {
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden | System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
     public interface _DVdraw {
+        [DispId(2)] short PickSize { [MethodImpl(MethodImplOptions.InternalCall), DispId(2)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(2)] set; }
+        [DispId(3)] short CrossSize { [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] set; }
+        [DispId(4)] short ScrollBar { [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] set; }
+        [DispId(5)] bool StatusBar { [MethodImpl(MethodImplOptions.InternalCall), DispId(5)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(5)] set; }
+        [DispId(6)] string PropFileName { [MethodImpl(MethodImplOptions.InternalCall), DispId(6)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(6)] set; }
+        [DispId(7)] string VdrawRes { [MethodImpl(MethodImplOptions.InternalCall), DispId(7)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(7)] set; }
+        [DispId(8)] short MousePointer { [MethodImpl(MethodImplOptions.InternalCall), DispId(8)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(8)] set; }
+        [DispId(9)] stdole.StdPicture MouseIcon { [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] set; }
+        [DispId(-525)] int ReadyState { [MethodImpl(MethodImplOptions.InternalCall), DispId(-525)] get; }
+        [DispId(10)] string LicVAL { [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] set; }
+        [DispId(11)] bool EnableToolTips { [MethodImpl(MethodImplOptions.InternalCall), DispId(11)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(11)] set; }
+        [DispId(12)] bool EnableURLs { [MethodImpl(MethodImplOptions.InternalCall), DispId(12)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(12)] set; }
+        [DispId(13)] vdCommand CommandAction { [MethodImpl(MethodImplOptions.InternalCall), DispId(13)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(13)] set; }
+        [DispId(25)] string DwgCodePage { [MethodImpl(MethodImplOptions.InternalCall), DispId(25)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(25)] set; }
+        [DispId(32)] int CurveResolution { [MethodImpl(MethodImplOptions.InternalCall), DispId(32)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(32)] set; }
+        [DispId(3000)] vdDocument ActiveDocument { [MethodImpl(MethodImplOptions.InternalCall), DispId(3000)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(3000)] set; }
+        [DispId(3002)] int ActionValidates { [MethodImpl(MethodImplOptions.InternalCall), DispId(3002)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(3002)] set; }
+        [DispId(3003)] vdUtility Utility { [MethodImpl(MethodImplOptions.InternalCall), DispId(3003)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(3003)] set; }
+        [DispId(4004)] int vdReadyState { [MethodImpl(MethodImplOptions.InternalCall), DispId(4004)] get; }
+        [DispId(4005)] int IMGSaveSize { [MethodImpl(MethodImplOptions.InternalCall), DispId(4005)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4005)] set; }
+        [DispId(4006)] VdConstUCSIcon ShowWCSAxis { [MethodImpl(MethodImplOptions.InternalCall), DispId(4006)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4006)] set; }
+        [DispId(4007)] string version { [MethodImpl(MethodImplOptions.InternalCall), DispId(4007)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4007)] set; }
+        [DispId(4039)] string LoadingInfo { [MethodImpl(MethodImplOptions.InternalCall), DispId(4039)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4039)] set; }
+        [DispId(4097)] object CursorPos { [MethodImpl(MethodImplOptions.InternalCall), DispId(4097)] [return: MarshalAs(UnmanagedType.Struct)] get; [param: MarshalAs(UnmanagedType.Struct)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4097)] set; }
+        [DispId(4098)] vdActions Actions { [MethodImpl(MethodImplOptions.InternalCall), DispId(4098)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4098)] set; }
+        [DispId(4069)] int PanWaitTime { [MethodImpl(MethodImplOptions.InternalCall), DispId(4069)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4069)] set; }
+        [DispId(4095)] vdPalette Palette { [MethodImpl(MethodImplOptions.InternalCall), DispId(4095)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4095)] set; }
+        [DispId(4119)] string MouseIconFile { [MethodImpl(MethodImplOptions.InternalCall), DispId(4119)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4119)] set; }
+        [DispId(4023)] int ImageSaveQuality { [MethodImpl(MethodImplOptions.InternalCall), DispId(4023)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4023)] set; }
+        [DispId(4024)] vdColor SBBKCOLOR { [MethodImpl(MethodImplOptions.InternalCall), DispId(4024)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4024)] set; }
+        [DispId(4025)] vdColor SBTEXTCOLOR { [MethodImpl(MethodImplOptions.InternalCall), DispId(4025)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4025)] set; }
+        [DispId(4026)] vdColor SBBORDERCOLOR { [MethodImpl(MethodImplOptions.InternalCall), DispId(4026)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4026)] set; }
+        [DispId(4028)] vdColor SBBORDERBKCOLOR { [MethodImpl(MethodImplOptions.InternalCall), DispId(4028)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4028)] set; }
+        [DispId(4029)] vdColor SBPROGRESSCOLOR { [MethodImpl(MethodImplOptions.InternalCall), DispId(4029)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4029)] set; }
+        [DispId(4034)] string SBTEXTFONTNAME { [MethodImpl(MethodImplOptions.InternalCall), DispId(4034)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4034)] set; }
+        [DispId(4036)] int SBSTYLE { [MethodImpl(MethodImplOptions.InternalCall), DispId(4036)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4036)] set; }
+        [DispId(4041)] int SBDISABLEPANES { [MethodImpl(MethodImplOptions.InternalCall), DispId(4041)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4041)] set; }
+        [DispId(4042)] int BorderStyle { [MethodImpl(MethodImplOptions.InternalCall), DispId(4042)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4042)] set; }
+        [DispId(5037)] bool BackupOnSave { [MethodImpl(MethodImplOptions.InternalCall), DispId(5037)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(5037)] set; }
         /// <summary>
         /// PreserveSig with InternalCall leaves the runtime's COM call path as it is. Do not give
         /// these members bodies or turn this into a class, because the runtime supplies the
@@ -231,63 +271,48 @@ namespace TorreDex {
     /// _DVdrawEvents or the event cannot be bound.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_AfterOpenDocumentEventHandler();
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_BeforeOpenDocumentEventHandler();
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_ChangeCoordEventHandler(short stype, double x, double y, double z, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string NewString);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_CreateControlEventHandler();
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_DblClickEventHandler();
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_GetOpenFileFilterFormatEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string FileFilterFormats);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_GetSaveFileFilterFormatEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string FileFilterFormats);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_IsValidOpenFormatEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string FileExtension, ref bool bvalid);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_KeyDownEventHandler(ref short KeyCode, short Shift);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_KeyPressEventHandler(ref short KeyAscii);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_KeyUpEventHandler(ref short KeyCode, short Shift);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_MouseDownEventHandler(short Button, short Shift, double x, double y);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_MouseMoveEventHandler(short Button, short Shift, double x, double y);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_MouseUpEventHandler(short Button, short Shift, double x, double y);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_MouseWheelEventHandler(short Flags, short Delta, double Xpos, double Ypos, ref short Cancel);
 
     /// <summary>
@@ -295,30 +320,23 @@ namespace TorreDex {
     /// CadVer is passed by value.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_NeedFileConvertEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string FileToOpen, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string TempFileName, TorreDex.VdConstFileVer CadVer, ref bool success);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_OpenURLEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string URLname, ref short Cancel);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_ProgressBarPercentEventHandler(short percent, ref short Cancel);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_ReadyStateChangeEventHandler();
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_ScrollViewEventHandler(ref double dx, ref double dy, ref short Cancel);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_TimerEventHandler(int timerid, ref short Cancel);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _DVdrawEvents_UpdateDlgDataEventHandler(int DlgItemID, short SaveAndValidateFlag, ref double Value, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string TextString, ref short Cancel);
 }

@@ -108,6 +108,69 @@ namespace TorreDex
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(5053)]
         public virtual extern bool VdShellExecute([MarshalAs(UnmanagedType.BStr)] string Operation, [MarshalAs(UnmanagedType.BStr)] string ApplicationName, [MarshalAs(UnmanagedType.BStr)] string Parameters, int ShowCmd);
+
+        // The _DVdraw properties and the _DVdrawEvents_Event events, bound by the same DispIds.
+        [DispId(2)] public virtual extern short PickSize { [MethodImpl(MethodImplOptions.InternalCall), DispId(2)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(2)] set; }
+        [DispId(3)] public virtual extern short CrossSize { [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] set; }
+        [DispId(4)] public virtual extern short ScrollBar { [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] set; }
+        [DispId(5)] public virtual extern bool StatusBar { [MethodImpl(MethodImplOptions.InternalCall), DispId(5)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(5)] set; }
+        [DispId(6)] public virtual extern string PropFileName { [MethodImpl(MethodImplOptions.InternalCall), DispId(6)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(6)] set; }
+        [DispId(7)] public virtual extern string VdrawRes { [MethodImpl(MethodImplOptions.InternalCall), DispId(7)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(7)] set; }
+        [DispId(8)] public virtual extern short MousePointer { [MethodImpl(MethodImplOptions.InternalCall), DispId(8)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(8)] set; }
+        [DispId(9)] public virtual extern stdole.StdPicture MouseIcon { [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] set; }
+        [DispId(-525)] public virtual extern int ReadyState { [MethodImpl(MethodImplOptions.InternalCall), DispId(-525)] get; }
+        [DispId(10)] public virtual extern string LicVAL { [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] set; }
+        [DispId(11)] public virtual extern bool EnableToolTips { [MethodImpl(MethodImplOptions.InternalCall), DispId(11)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(11)] set; }
+        [DispId(12)] public virtual extern bool EnableURLs { [MethodImpl(MethodImplOptions.InternalCall), DispId(12)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(12)] set; }
+        [DispId(13)] public virtual extern vdCommand CommandAction { [MethodImpl(MethodImplOptions.InternalCall), DispId(13)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(13)] set; }
+        [DispId(25)] public virtual extern string DwgCodePage { [MethodImpl(MethodImplOptions.InternalCall), DispId(25)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(25)] set; }
+        [DispId(32)] public virtual extern int CurveResolution { [MethodImpl(MethodImplOptions.InternalCall), DispId(32)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(32)] set; }
+        [DispId(3000)] public virtual extern vdDocument ActiveDocument { [MethodImpl(MethodImplOptions.InternalCall), DispId(3000)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(3000)] set; }
+        [DispId(3002)] public virtual extern int ActionValidates { [MethodImpl(MethodImplOptions.InternalCall), DispId(3002)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(3002)] set; }
+        [DispId(3003)] public virtual extern vdUtility Utility { [MethodImpl(MethodImplOptions.InternalCall), DispId(3003)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(3003)] set; }
+        [DispId(4004)] public virtual extern int vdReadyState { [MethodImpl(MethodImplOptions.InternalCall), DispId(4004)] get; }
+        [DispId(4005)] public virtual extern int IMGSaveSize { [MethodImpl(MethodImplOptions.InternalCall), DispId(4005)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4005)] set; }
+        [DispId(4006)] public virtual extern VdConstUCSIcon ShowWCSAxis { [MethodImpl(MethodImplOptions.InternalCall), DispId(4006)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4006)] set; }
+        [DispId(4007)] public virtual extern string version { [MethodImpl(MethodImplOptions.InternalCall), DispId(4007)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4007)] set; }
+        [DispId(4039)] public virtual extern string LoadingInfo { [MethodImpl(MethodImplOptions.InternalCall), DispId(4039)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4039)] set; }
+        [DispId(4097)] public virtual extern object CursorPos { [MethodImpl(MethodImplOptions.InternalCall), DispId(4097)] [return: MarshalAs(UnmanagedType.Struct)] get; [param: MarshalAs(UnmanagedType.Struct)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4097)] set; }
+        [DispId(4098)] public virtual extern vdActions Actions { [MethodImpl(MethodImplOptions.InternalCall), DispId(4098)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4098)] set; }
+        [DispId(4069)] public virtual extern int PanWaitTime { [MethodImpl(MethodImplOptions.InternalCall), DispId(4069)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4069)] set; }
+        [DispId(4095)] public virtual extern vdPalette Palette { [MethodImpl(MethodImplOptions.InternalCall), DispId(4095)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4095)] set; }
+        [DispId(4119)] public virtual extern string MouseIconFile { [MethodImpl(MethodImplOptions.InternalCall), DispId(4119)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4119)] set; }
+        [DispId(4023)] public virtual extern int ImageSaveQuality { [MethodImpl(MethodImplOptions.InternalCall), DispId(4023)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4023)] set; }
+        [DispId(4024)] public virtual extern vdColor SBBKCOLOR { [MethodImpl(MethodImplOptions.InternalCall), DispId(4024)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4024)] set; }
+        [DispId(4025)] public virtual extern vdColor SBTEXTCOLOR { [MethodImpl(MethodImplOptions.InternalCall), DispId(4025)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4025)] set; }
+        [DispId(4026)] public virtual extern vdColor SBBORDERCOLOR { [MethodImpl(MethodImplOptions.InternalCall), DispId(4026)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4026)] set; }
+        [DispId(4028)] public virtual extern vdColor SBBORDERBKCOLOR { [MethodImpl(MethodImplOptions.InternalCall), DispId(4028)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4028)] set; }
+        [DispId(4029)] public virtual extern vdColor SBPROGRESSCOLOR { [MethodImpl(MethodImplOptions.InternalCall), DispId(4029)] [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4029)] set; }
+        [DispId(4034)] public virtual extern string SBTEXTFONTNAME { [MethodImpl(MethodImplOptions.InternalCall), DispId(4034)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(4034)] set; }
+        [DispId(4036)] public virtual extern int SBSTYLE { [MethodImpl(MethodImplOptions.InternalCall), DispId(4036)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4036)] set; }
+        [DispId(4041)] public virtual extern int SBDISABLEPANES { [MethodImpl(MethodImplOptions.InternalCall), DispId(4041)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4041)] set; }
+        [DispId(4042)] public virtual extern int BorderStyle { [MethodImpl(MethodImplOptions.InternalCall), DispId(4042)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4042)] set; }
+        [DispId(5037)] public virtual extern bool BackupOnSave { [MethodImpl(MethodImplOptions.InternalCall), DispId(5037)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(5037)] set; }
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_GetSaveFileFilterFormatEventHandler GetSaveFileFilterFormat;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_IsValidOpenFormatEventHandler IsValidOpenFormat;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_GetOpenFileFilterFormatEventHandler GetOpenFileFilterFormat;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_NeedFileConvertEventHandler NeedFileConvert;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_TimerEventHandler Timer;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_ProgressBarPercentEventHandler ProgressBarPercent;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_AfterOpenDocumentEventHandler AfterOpenDocument;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_BeforeOpenDocumentEventHandler BeforeOpenDocument;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_CreateControlEventHandler CreateControl;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_UpdateDlgDataEventHandler UpdateDlgData;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_ChangeCoordEventHandler ChangeCoord;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_MouseUpEventHandler MouseUp;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_MouseMoveEventHandler MouseMove;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_MouseDownEventHandler MouseDown;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_DblClickEventHandler DblClick;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_KeyUpEventHandler KeyUp;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_KeyPressEventHandler KeyPress;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_KeyDownEventHandler KeyDown;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_ScrollViewEventHandler ScrollView;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_MouseWheelEventHandler MouseWheel;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_ReadyStateChangeEventHandler ReadyStateChange;
+        [method: MethodImpl(MethodImplOptions.InternalCall)] public virtual extern event _DVdrawEvents_OpenURLEventHandler OpenURL;
     }
 
     [Guid("52F69A4F-6C81-4efd-AA62-E9EC93E393C3")]
@@ -335,6 +398,9 @@ namespace TorreDex
         vdc_RENDER = 0x40,
         vdc_RENDER_TRANSPARARENT_FRONT = 0x80,
         vdc_RENDER_TRANSPARARENT_BACK = 0x100,
+        // The name SankeyGraphicElements uses for shaded 3D drawing; its value in the control is not
+        // in the repository, vdc_SHADE_ON is assumed.
+        VdViewModeFlatShaded = vdc_SHADE_ON,
     }
 
     /// <summary>
