@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Drawing;
-using Normevex.Visual;
 
 namespace Sankey
 {
@@ -58,6 +57,36 @@ namespace Sankey
 
 		// Calculated fields
 		float width, nodeValue;
+
+		/// <summary>
+		/// A square node 20 long and at least 10 wide, with its name shown above it. It belongs to
+		/// no level until one is added.
+		/// </summary>
+		public SNode()
+		{
+			inputStreams = new StreamsCollection(new ArrayList(), new CollectionChangeNotify(StreamValueChanged));
+			outputStreams = new StreamsCollection(new ArrayList(), new CollectionChangeNotify(StreamValueChanged));
+			levels = new LevelsCollection(new CollectionChangeNotify(LevelsChanged));
+			name = "";
+			nodeForm = SNodeForm.RectangleSquare;
+			length = 20;
+			minWidth = 10;
+			borderWidth = 1;
+			borderColor = Color.Black;
+			colorFrom = Color.SteelBlue;
+			colorTo = Color.LightSteelBlue;
+			showDescription = true;
+			descriptionColor = Color.Black;
+			descriptionFontSize = 8;
+			descriptionBkColor = Color.White;
+			descriptionAlign = TextAlignment.Center;
+			descriptionPosition = new Vector2D(0, -30);
+			valueColor = Color.Black;
+			valueFontSize = 8;
+			valueBkColor = Color.White;
+			valuePosition = new Vector2D(0, 20);
+			UpdateValue();
+		}
 		#region Events
 		private void StreamValueChanged(object stream, CollectionChangeType changeType)
 		{

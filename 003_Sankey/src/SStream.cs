@@ -57,6 +57,32 @@ namespace Sankey {
 
         private float width;
 
+        /// <summary>
+        /// Two corners 30 apart, a base time point at DateTime.MinValue and widths between 1 and
+        /// 1000; the maximum is set first so the minimum can be checked against it.
+        /// </summary>
+        public SStream() {
+            name = "";
+            shifts = new float[] { 30, 30 };
+            maxWidth = 1000;
+            minWidth = 1;
+            cornerRadius = 10;
+            borderWidth = 1;
+            borderColor = Color.Black;
+            fillColorFrom = Color.Orange;
+            fillColorTo = Color.Gold;
+            showDescription = true;
+            descriptionColor = Color.Black;
+            descriptionFontSize = 8;
+            descriptionBkColor = Color.White;
+            descriptionAlign = TextAlignment.Center;
+            valueColor = Color.Black;
+            valueFontSize = 8;
+            valueBkColor = Color.White;
+            valueAlign = TextAlignment.Center;
+            AddTimePoint(DateTime.MinValue);
+        }
+
         private event SankeyObjectChange streamChange;
         public event SankeyObjectChange StreamChange {
             add { streamChange += value; }

@@ -153,6 +153,18 @@ namespace Sankey
 			}
 		}
 
+		/// <summary>
+		/// Zoom 1 and nothing selected; the first paint builds the bitmap.
+		/// </summary>
+		public SankeyDiagram()
+		{
+			selectedObjects = new ArrayList();
+			zoom = 1;
+			needUpdate = true;
+			graphicsQuality = SmoothingMode.AntiAlias;
+			InitializeComponent();
+		}
+
 		void InitializeComponent()
 		{
 			this.AutoScroll = true;
@@ -466,8 +478,8 @@ namespace Sankey
 					angle2 = AdjustAngle1((float)Math.PI + angle0 + angle - angle1);
 				else
 					angle2 = AdjustAngle2((float)Math.PI + angle0 + angle - angle1);
-				point1 = startCenter + middle*Vector2D.FromAngle(angle0 + angle + 90*sign0);
-				point2 = endCenter + middle*Vector2D.FromAngle(angle1 + angle2 + 90*sign1);
+				point1 = startCenter + middle*Vector2D.FromAngle(angle0 + angle + sign0*pi/2);
+				point2 = endCenter + middle*Vector2D.FromAngle(angle1 + angle2 + sign1*pi/2);
 				dist2 = (point2 - point1).Angle(Vector2D.FromAngle(angle0 + angle));
 				// The sign of the angle between the chord joining the two arc points and the
 				// current heading tells which half of the range to keep.
@@ -722,6 +734,50 @@ namespace Sankey
 
 
 
+
+		/// <summary>
+		/// Replaces each corner of a polygon made of lines (format of StreamToPolygon) with an arc
+		/// of the given radius touching both sides. The arcs run with increasing angle, which is
+		/// the short way round for the clockwise (on screen) polygons of NodeToPolygon.
+		/// </summary>
+		private float[] PolygonToRoundedPolygon(float[] polygon, float radius)
+		{
+			ArrayList corners = new ArrayList();
+			corners.Add(new Vector2D(polygon[0], polygon[1]));
+			for(int index = 2; index < polygon.Length; index += 3)
+				corners.Add(new Vector2D(polygon[index+1], polygon[index+2]));
+
+			ArrayList poly = new ArrayList();
+			int n = corners.Count;
+			for(int i = 0; i < n; i++)
+			{
+				Vector2D corner = (Vector2D)corners[i];
+				Vector2D toPrev = ((Vector2D)corners[(i + n - 1) % n] - corner).Normalize();
+				Vector2D toNext = ((Vector2D)corners[(i + 1) % n] - corner).Normalize();
+				// Half the inner angle of the corner; the arc touches both sides at radius/tan of
+				// it from the corner, and its centre lies on the bisector.
+				float half = Math.Abs(toPrev.Angle(toNext))/2;
+				Vector2D arcStart = corner + toPrev*(radius/(float)Math.Tan(half));
+				Vector2D arcEnd = corner + toNext*(radius/(float)Math.Tan(half));
+				Vector2D center = corner + (toPrev + toNext).Normalize()*(radius/(float)Math.Sin(half));
+				float startAngle = (arcStart - center).Angle();
+				float endAngle = (arcEnd - center).Angle();
+				if(endAngle < startAngle) endAngle += (float)Math.PI*2;
+
+				if(i > 0) poly.Add(0f);
+				poly.Add(arcStart.X);
+				poly.Add(arcStart.Y);
+				poly.Add(1f);
+				poly.Add(center.X);
+				poly.Add(center.Y);
+				poly.Add(radius);
+				poly.Add(startAngle);
+				poly.Add(endAngle);
+				poly.Add(arcEnd.X);
+				poly.Add(arcEnd.Y);
+			}
+			return (float[])poly.ToArray(typeof(float));
+		}
 
 		private void DrawStream(Graphics g, SStream stream, bool focused, bool selected)
 		{
@@ -1373,8 +1429,9 @@ namespace Sankey
 				}
 			}
 						
-			//draw cached picture
-			e.Graphics.DrawImageUnscaled(this.bmp, 0, 0);
+			//draw cached picture; a paint nested in UpdateBitmap (scroll bars appearing when the
+			//contents size is set) comes before the first picture exists
+			if(this.bmp != null) e.Graphics.DrawImageUnscaled(this.bmp, 0, 0);
 			e.Graphics.TranslateTransform(AutoScrollPosition.X, AutoScrollPosition.Y);
 			e.Graphics.ScaleTransform(zoom, zoom);
 			e.Graphics.TranslateTransform(-origin.X, -origin.Y);
@@ -1601,7 +1658,7 @@ namespace Sankey
 				maxx = Math.Max(stream.DescriptionPosition.X + pos.X + 30, maxx);
 				maxy = Math.Max(stream.DescriptionPosition.Y + pos.Y + 30, maxy);
 
-				pos = (new Vector2D(stream.GetPathPoint(stream.CornersCount-2)) + new Vector2D(stream.GetPathPoint(stream.CornersCount-1))) / 2;
+				pos = (new Vector2D(stream.GetPathPoint(stream.PathPointsCount-2)) + new Vector2D(stream.GetPathPoint(stream.PathPointsCount-1))) / 2;
 				minx = Math.Min(stream.ValuePosition.X + pos.X - 30, minx);
 				miny = Math.Min(stream.ValuePosition.Y + pos.Y - 30, miny);
 				maxx = Math.Max(stream.ValuePosition.X + pos.X + 30, maxx);

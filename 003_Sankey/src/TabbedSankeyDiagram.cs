@@ -41,6 +41,24 @@ namespace Sankey
 		private string unlock1, unlock2;
 
 		/// <summary>
+		/// Creates its own diagram data and the first tab, the "Global" level. The tabs stay locked
+		/// until Unlock has been called with both values.
+		/// </summary>
+		public TabbedSankeyDiagram()
+		{
+			unlock1 = "";
+			unlock2 = "";
+			notifyTabChange = true;
+			showExcessiveWidthMark = true;
+			InitializeComponent();
+			data = new DiagramData();
+			data.DiagramChanged += new DiagramChangeEventHandler(data_DiagramChanged);
+			SankeyTabPage globalTab = new SankeyTabPage("Global", data);
+			AddTabEvents(globalTab);
+			tabControl.TabPages.Add(globalTab);
+		}
+
+		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
 		protected override void Dispose( bool disposing )

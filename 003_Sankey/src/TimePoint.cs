@@ -1,4 +1,3 @@
-using Normevex.Visual;
 using System;
 
 namespace Sankey
