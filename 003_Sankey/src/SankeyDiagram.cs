@@ -2267,9 +2267,9 @@ namespace Sankey
 		{
 			if(unlock != 1) 
 				return;
+			if(data == null) return;
 			IntPtr movie = FlashWriterApi.CreateMovieObject((int)ContentsRect.Width, (int)ContentsRect.Height, 8);
 
-			if(data == null) return;
 			DateTime d = data.CurrentTime;
 			double animTime = 0.125; //time that is shown in 1 sec of animation
 			// interval is the number of data seconds per frame step. PlayRate 8 gives 8 * 0.125 =
@@ -2293,6 +2293,7 @@ namespace Sankey
 			//write first frame
 			WriteFlashFrame(movie);
 			time += time_step;
+			data.CurrentTime = time;
 			while(time < data.EndTime)
 			{
 				FlashWriterApi.AddNewFrame(movie);

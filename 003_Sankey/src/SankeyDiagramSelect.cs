@@ -88,19 +88,23 @@ namespace Sankey
 			return r.IntersectsWith(ri);
 		}
 
+		/// <summary>
+		/// Only objects shown on this diagram's level are selected, so none on another tab can be
+		/// deleted unseen.
+		/// </summary>
 		public void SelectRectangle(RectangleF r)
 		{
 			foreach(SNode node in this.data.Nodes)
 			{
-				if(IntersectNode(node, r) && !IsObjectSelected(node)) SelectObject(node);
+				if(node.Levels.Contains(level) && IntersectNode(node, r) && !IsObjectSelected(node)) SelectObject(node);
 			}
 			foreach(SStream stream in this.data.Streams)
 			{
-				if(IntersectStream(stream, r) && !IsObjectSelected(stream)) SelectObject(stream);
+				if(IsValidStreamLevel(stream) && IntersectStream(stream, r) && !IsObjectSelected(stream)) SelectObject(stream);
 			}
 			foreach(SImageBase image in this.data.Images)
 			{
-				if(IntersectImage(image, r) && !IsObjectSelected(image)) SelectObject(image);
+				if(image.Level == level && IntersectImage(image, r) && !IsObjectSelected(image)) SelectObject(image);
 			}
 		}
 

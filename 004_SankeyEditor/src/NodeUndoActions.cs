@@ -27,6 +27,7 @@ namespace SankeyEditor
 		private float descriptionFontSize;
 		private System.Drawing.Color descriptionBkColor;
 		private Vector2D descriptionPosition;
+		private TextAlignment descriptionAlign;
 
 		private bool showValue;
 		private System.Drawing.Color valueColor;
@@ -38,6 +39,40 @@ namespace SankeyEditor
 
 		private SNodeForm nodeForm;
 		#endregion
+		public NodeSetAction(SNode snode)
+		{
+			node = snode;
+
+			borderWidth = node.BorderWidth;
+			borderColor = node.BorderColor;
+			length = node.Length;
+			minWidth = node.MinWidth;
+			colorFrom = node.ColorFrom;
+			colorTo = node.ColorTo;
+			angle = node.Angle;
+
+			name = node.Name;
+			position = node.Position;
+
+			showDescription = node.ShowDescription;
+			descriptionColor = node.DescriptionColor;
+			descriptionFontSize = node.DescriptionFontSize;
+			descriptionBkColor = node.DescriptionBkColor;
+			descriptionPosition = node.DescriptionPosition;
+			descriptionAlign = node.DescriptionAlign;
+
+			showValue = node.ShowValue;
+			valueColor = node.ValueColor;
+			valueFontSize = node.ValueFontSize;
+			valueBkColor = node.ValueBkColor;
+			valuePosition = node.ValuePosition;
+
+			levels = new string[node.Levels.Count];
+			for(int i=0; i<levels.Length; i++)
+				levels[i] = node.Levels[i];
+
+			nodeForm = node.NodeForm;
+		}
 		protected void SetNodeData()
 		{
 			// All levels are removed, then refilled from the stored array at the end, so their
@@ -61,6 +96,7 @@ namespace SankeyEditor
 			node.DescriptionFontSize = descriptionFontSize;
 			node.DescriptionBkColor = descriptionBkColor;
 			node.DescriptionPosition = descriptionPosition;
+			node.DescriptionAlign = descriptionAlign;
 
 			node.ShowValue = showValue;
 			node.ValueColor = valueColor;

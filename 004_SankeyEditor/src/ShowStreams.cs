@@ -213,7 +213,7 @@ namespace SankeyEditor
                     {
                         ((ButtonBase)this.Controls[i]).FlatStyle = FlatStyle.System;
                     }
-                    MagicLocalLibrary.Util.RecursivelyFormatForWinXP(this.Controls[i]);
+                    Util.RecursivelyFormatForWinXP(this.Controls[i]);
                 }
             }
         }

@@ -5,7 +5,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 
-using MagicLibrary;
 using Sankey;
 
 namespace SankeyEditor
@@ -830,6 +829,10 @@ namespace SankeyEditor
 					if (all || cornersCountTx.Text != streamModel.CornersCount.ToString())
 						stream.CornersCount = int.Parse(cornersCountTx.Text);
 
+					// MinWidth may not pass the present maximum, so a larger maximum goes in first.
+					if ((all || maxWidthVal.Value != (decimal)streamModel.MaxWidth) && (float)minWidthVal.Value > stream.MaxWidth)
+						stream.MaxWidth = (float)maxWidthVal.Value;
+
 					if (all || minWidthVal.Value != (decimal)streamModel.MinWidth)
 						stream.MinWidth =  (float)minWidthVal.Value;
 
@@ -910,6 +913,8 @@ namespace SankeyEditor
 			stream.Name = nameTx.Text;
 			stream.BorderWidth = (float)borderWidthVal.Value;
 			stream.CornersCount = (int)cornersCountTx.Value;
+			// MinWidth may not pass the present maximum, so a larger maximum goes in first.
+			if ((float)minWidthVal.Value > stream.MaxWidth) stream.MaxWidth = (float)maxWidthVal.Value;
 			stream.MinWidth = (float)minWidthVal.Value;
 			stream.MaxWidth = (float)maxWidthVal.Value;
 			stream.CornerRadius = (float)radiusVal.Value;
@@ -1031,7 +1036,7 @@ namespace SankeyEditor
 
 		/// <summary>
 		/// Converts an offset in the diagram's time unit to a DateTime after StartTime, in 100 ns
-		/// ticks. For example, 1.5 in MINUTES is 1.5 × 600,000,000 = 900,000,000 ticks, which is 90
+		/// ticks. For example, 1.5 in Minute is 1.5 × 600,000,000 = 900,000,000 ticks, which is 90
 		/// s. Any other unit treats the offset as raw ticks.
 		/// </summary>
 		private DateTime OffsetToTime(double offset)
@@ -1039,16 +1044,16 @@ namespace SankeyEditor
 			double num = (double)offset;
             switch (data.TimeUnit)
             {
-                case Sankey.TimeUnit.TENTHS:
+                case Sankey.TimeUnit.Second:
                     num *= 10000000;
                     break;
-                case Sankey.TimeUnit.MINUTES:
+                case Sankey.TimeUnit.Minute:
                     num *= 600000000;
                     break;
-                case Sankey.TimeUnit.HOURS:
+                case Sankey.TimeUnit.Hour:
                     num *= 36000000000;
                     break;
-                case Sankey.TimeUnit.DAYS:
+                case Sankey.TimeUnit.Day:
                     num *= 864000000000;
                     break;
             }
@@ -1059,7 +1064,7 @@ namespace SankeyEditor
 		}
 
 		/// <summary>
-		/// Inverse of OffsetToTime. For example, two hours after StartTime in HOURS gives
+		/// Inverse of OffsetToTime. For example, two hours after StartTime in Hour gives
 		/// 72,000,000,000 / 36,000,000,000 = 2. Times before StartTime give 0.
 		/// </summary>
 		private double TimeOffsetVal(DateTime time)
@@ -1068,16 +1073,16 @@ namespace SankeyEditor
 
 			switch(data.TimeUnit)
 			{
-                case Sankey.TimeUnit.TENTHS:
+                case Sankey.TimeUnit.Second:
                     num /= 10000000;
                     break;
-                case Sankey.TimeUnit.MINUTES:
+                case Sankey.TimeUnit.Minute:
                     num /= 600000000;
                     break;
-                case Sankey.TimeUnit.HOURS:
+                case Sankey.TimeUnit.Hour:
                     num /= 36000000000;
                     break;
-                case Sankey.TimeUnit.DAYS:
+                case Sankey.TimeUnit.Day:
                     num /= 864000000000;
                     break;
 			}

@@ -30,6 +30,7 @@ namespace SankeyEditor
 		private float descriptionFontSize;
 		private System.Drawing.Color descriptionBkColor;
 		private Vector2D descriptionPosition;
+		private TextAlignment descriptionAlign;
 
 		private bool showComponentsText;
 		private bool showComponentsValue;
@@ -41,7 +42,57 @@ namespace SankeyEditor
 		private System.Drawing.Color valueBkColor;
 		private Vector2D valuePosition;
 		private bool showValueDimension;
+		private TextAlignment valueAlign;
 		#endregion
+
+		public StreamSetAction(SStream sstream)
+		{
+			stream = sstream;
+
+			name = stream.Name;
+
+			timePoints = new TimePointValues[stream.TimePointsCount];
+			for(int i=0; i<timePoints.Length; i++)
+			{
+				TimePoint tp = stream.GetTimePoint(i);
+				timePoints[i] = new TimePointValues();
+				timePoints[i].time = tp.Time;
+				timePoints[i].components = new ComponentValue[tp.Components.Count];
+				for(int j=0; j<tp.Components.Count; j++)
+					timePoints[i].components[j] = tp.Components[j];
+			}
+			shifts = new float[stream.CornersCount];
+			for(int i=0; i<shifts.Length; i++)
+				shifts[i] = stream.GetShift(i);
+
+			borderWidth = stream.BorderWidth;
+			borderColor = stream.BorderColor;
+			fillColorFrom = stream.ColorFrom;
+			fillColorTo = stream.ColorTo;
+			minWidth = stream.MinWidth;
+			maxWidth = stream.MaxWidth;
+
+			cornerRadius = stream.CornerRadius;
+
+			showDescription = stream.ShowDescription;
+			descriptionColor = stream.DescriptionColor;
+			descriptionFontSize = stream.DescriptionFontSize;
+			descriptionBkColor = stream.DescriptionBkColor;
+			descriptionPosition = stream.DescriptionPosition;
+			descriptionAlign = stream.DescriptionAlign;
+
+			showComponentsText = stream.ShowComponentsText;
+			showComponentsValue = stream.ShowComponentsValue;
+			showComponentsDimension = stream.ShowComponentsDimension;
+
+			showValue = stream.ShowValue;
+			valueColor = stream.ValueColor;
+			valueFontSize = stream.ValueFontSize;
+			valueBkColor = stream.ValueBkColor;
+			valuePosition = stream.ValuePosition;
+			showValueDimension = stream.ShowValueDimension;
+			valueAlign = stream.ValueAlign;
+		}
 
 		protected void SetStreamData()
 		{
@@ -60,6 +111,8 @@ namespace SankeyEditor
 			stream.BorderColor = borderColor;
 			stream.ColorFrom = fillColorFrom;
 			stream.ColorTo = fillColorTo;
+			// MinWidth may not pass the present maximum, so a larger maximum goes in first.
+			if(minWidth > stream.MaxWidth) stream.MaxWidth = maxWidth;
 			stream.MinWidth = minWidth;
 			stream.MaxWidth = maxWidth;
 
@@ -70,6 +123,7 @@ namespace SankeyEditor
 			stream.DescriptionFontSize = descriptionFontSize;
 			stream.DescriptionBkColor = descriptionBkColor;
 			stream.DescriptionPosition = descriptionPosition;
+			stream.DescriptionAlign = descriptionAlign;
 
 			stream.ShowComponentsText = showComponentsText;
 			stream.ShowComponentsValue = showComponentsValue;
@@ -81,6 +135,7 @@ namespace SankeyEditor
 			stream.ValueBkColor = valueBkColor;
 			stream.ValuePosition = valuePosition;
 			stream.ShowValueDimension = showValueDimension;
+			stream.ValueAlign = valueAlign;
 
 			foreach(TimePointValues tp1 in timePoints)
 			{

@@ -9,7 +9,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Resources;
 
 using Sankey;
-using Utils;
 
 #endregion
 
@@ -307,10 +306,10 @@ namespace SankeyEditor
 			double dt = (double)(time - controlledWind.StartTime).Ticks;
 			switch(controlledWind.TimeUnit)
 			{
-				case TimeUnit.second: dt = dt / 10000000; break;
-				case TimeUnit.minute: dt = dt / 600000000; break;
-				case TimeUnit.hour: dt = dt / 36000000000; break;
-				case TimeUnit.day: dt = dt / 864000000000; break;
+				case TimeUnit.Second: dt = dt / 10000000; break;
+				case TimeUnit.Minute: dt = dt / 600000000; break;
+				case TimeUnit.Hour: dt = dt / 36000000000; break;
+				case TimeUnit.Day: dt = dt / 864000000000; break;
 			}
 			if(dt < 0)
 				return 0;

@@ -1,0 +1,189 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Sankey;
+using SankeyEditor;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The document window inside the main window. The tests start behind the licence check:
+	/// they join a ChildWindow to a shown MDIMain the way MDIMain.CreateChild does.
+	/// </summary>
+	public class EditorTests
+	{
+		internal static MDIMain ShowMain()
+		{
+			MDIMain main = new MDIMain();
+			main.Show();
+			return main;
+		}
+
+		internal static ChildWindow CreateChild(MDIMain main)
+		{
+			ChildWindow child = new ChildWindow("Untitled 1");
+			child.MdiParent = main;
+			child.Visible = true;
+			child.SetShowExcessiveWidthMark(MDIMain.showExcessiveStreamWidthMark);
+			return child;
+		}
+
+		internal static string TempXml()
+		{
+			return Path.Combine(Path.GetTempPath(), "EditorTests-" + Guid.NewGuid().ToString("N") + ".xml");
+		}
+
+		/// <summary>
+		/// Two nodes, "Source" on the levels Global and A and "Sink" on Global and B, joined by
+		/// the stream "Flow" that carries 40 of the component "Water".
+		/// </summary>
+		internal static string WriteTestDiagram()
+		{
+			DiagramData data = new DiagramData();
+			SComponent water = new SComponent();
+			water.Name = "Water";
+			data.Components.Add(water);
+			SNode source = new SNode();
+			source.Name = "Source";
+			source.Position = new Vector2D(100, 100);
+			source.Levels.Add("Global");
+			source.Levels.Add("A");
+			SNode sink = new SNode();
+			sink.Name = "Sink";
+			sink.Position = new Vector2D(300, 100);
+			sink.Levels.Add("Global");
+			sink.Levels.Add("B");
+			data.Nodes.Add(source);
+			data.Nodes.Add(sink);
+			SStream flow = new SStream();
+			flow.Name = "Flow";
+			flow.StartNode = source;
+			flow.EndNode = sink;
+			flow.Components.Add(water, 40);
+			data.Streams.Add(flow);
+			string fileName = TempXml();
+			data.SaveToXml(fileName);
+			return fileName;
+		}
+
+		[Fact]
+		public void LoadFromXmlShowsNodesStreamsAndATabPerLevel()
+		{
+			string fileName = WriteTestDiagram();
+			using (MDIMain main = ShowMain())
+			{
+				ChildWindow child = CreateChild(main);
+				child.LoadFromXml(fileName);
+
+				Assert.Equal(Path.GetFileName(fileName), child.Text);
+				Assert.Equal("Sink", child.data.Nodes[1].Name);
+				Assert.Equal(40f, child.data.Streams[0].Value);
+				Assert.Equal(3, child.diagram.TabsCount);
+				Assert.Equal("A", child.diagram.GetDiagram(1).Level);
+				Assert.Equal("B", child.diagram.GetDiagram(2).Level);
+			}
+			File.Delete(fileName);
+		}
+
+		[Fact]
+		public void SavedDiagramLoadsTheSameInANewWindow()
+		{
+			string original = WriteTestDiagram(), saved = TempXml(), resaved = TempXml();
+			using (MDIMain main = ShowMain())
+			{
+				ChildWindow child = CreateChild(main);
+				child.LoadFromXml(original);
+				child.SaveToXml(saved);
+				Assert.Equal(Path.GetFileName(saved), child.Text);
+
+				ChildWindow other = CreateChild(main);
+				other.LoadFromXml(saved);
+				other.SaveToXml(resaved);
+				Assert.Equal(File.ReadAllText(saved), File.ReadAllText(resaved));
+				Assert.Equal(child.data.Nodes.Count, other.data.Nodes.Count);
+			}
+			File.Delete(original);
+			File.Delete(saved);
+			File.Delete(resaved);
+		}
+
+		[Fact]
+		public void ZoomInEnlargesTheShownDiagram()
+		{
+			using (MDIMain main = ShowMain())
+			{
+				ChildWindow child = CreateChild(main);
+				float zoom = child.diagram.ActiveDiagram.Zoom;
+				child.ZoomIn();
+				Assert.True(child.diagram.ActiveDiagram.Zoom > zoom);
+			}
+		}
+
+		[Fact]
+		public void UndoAndRedoRestoreAndReapplyARecordedChange()
+		{
+			string fileName = WriteTestDiagram();
+			using (MDIMain main = ShowMain())
+			{
+				ChildWindow child = CreateChild(main);
+				child.LoadFromXml(fileName);
+				SNode node = child.data.Nodes[0];
+				UndoState state = new UndoState("Modify node");
+				state.AddAction(new NodeSetAction(node));
+				node.Name = "Renamed";
+				child.undoBuffer.AddUndo(state);
+				Assert.True(main.butUndo.Enabled);
+				Assert.Equal("Undo Modify node", main.butUndo.ToolTipText);
+
+				child.menuUndo_Click(main, EventArgs.Empty);
+				Assert.Equal("Source", node.Name);
+				Assert.False(main.butUndo.Enabled);
+				Assert.True(main.butRedo.Enabled);
+
+				child.menuRedo_Click(main, EventArgs.Empty);
+				Assert.Equal("Renamed", node.Name);
+				Assert.True(main.butUndo.Enabled);
+			}
+			File.Delete(fileName);
+		}
+
+		[Fact]
+		public void TrackBarStepMovesTheWindowToTheNextTime()
+		{
+			using (MDIMain main = ShowMain())
+			{
+				ChildWindow child = CreateChild(main);
+				child.data.StartTime = new DateTime(2000, 1, 1);
+				child.data.EndTime = new DateTime(2000, 1, 1, 1, 0, 0);
+				child.data.CurrentTime = child.data.StartTime;
+				child.data.PlayRate = 60;
+				main.UpdateTrackBar();
+
+				object trackBar = typeof(MDIMain).GetField("timeTrackBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+				typeof(TimeTrackBar).GetMethod("butStepForward_Click", BindingFlags.NonPublic | BindingFlags.Instance).
+					Invoke(trackBar, new object[] { null, EventArgs.Empty });
+				Assert.Equal(new DateTime(2000, 1, 1, 0, 1, 0), child.CurrentTime);
+			}
+		}
+
+		[Fact]
+		public void OptionsWrittenOnCloseAreReadBackByANewMainWindow()
+		{
+			MDIMain main = ShowMain();
+			MDIMain.showExcessiveStreamWidthMark = false;
+			MDIMain.flashControlCenter = "center.swf";
+			main.Close();
+			MDIMain.showExcessiveStreamWidthMark = true;
+			MDIMain.flashControlCenter = "";
+
+			main = ShowMain();
+			Assert.False(MDIMain.showExcessiveStreamWidthMark);
+			Assert.Equal("center.swf", MDIMain.flashControlCenter);
+			// The defaults are written back for later runs.
+			MDIMain.showExcessiveStreamWidthMark = true;
+			MDIMain.flashControlCenter = "";
+			main.Close();
+		}
+	}
+}
