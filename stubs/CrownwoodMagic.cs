@@ -262,7 +262,7 @@ namespace Crownwood.Magic.Menus
 			{
 				strip.Items.Add(CreatePendantButton("\u00D7", new EventHandler(this.pendantClose_Click)));
 				strip.Items.Add(CreatePendantButton("\u25A1", new EventHandler(this.pendantRestore_Click)));
-				strip.Items.Add(CreatePendantButton("_", new EventHandler(this.pendantMinimize_Click)));
+				strip.Items.Add(CreatePendantButton("\u2013", new EventHandler(this.pendantMinimize_Click)));
 			}
 		}
 

@@ -88,7 +88,8 @@ namespace SplashScreen
 		public static void SetStatus(string status)
 		{
 			splash.statusLabel.Text = status;
-			splash.Refresh();
+			// The caller goes on working on this thread, so the window is painted now.
+			Application.DoEvents();
 		}
 
 		public static void CloseForm()

@@ -73,6 +73,8 @@ namespace SankeyEditor
 			keepEditMode = false;
 			streamStartNode = null;
 			diagram.Cursor = mode == EditMode.Select ? Cursors.Default : Cursors.Cross;
+			// A click on the toolbar takes the focus, and Escape must reach this window.
+			diagram.ActiveDiagram.Focus();
 		}
 
 		private void AddNode(SankeyDiagram d, PointF point)
@@ -456,18 +458,20 @@ namespace SankeyEditor
 			}
 			if(nodes.Count + streams.Count + images.Count == 0) return;
 
+			// Taken last to first, so that undo, running backwards, adds them back in their order.
 			UndoState us = new UndoState("Delete");
-			foreach(SStream s in streams)
+			for(int i = streams.Count - 1; i >= 0; i--)
 			{
+				SStream s = (SStream)streams[i];
 				us.AddAction(new StreamAddAction(data, s));
 				data.Streams.Remove(s);
 				s.StartNode = null;
 				s.EndNode = null;
 			}
-			foreach(SNode node in nodes)
+			for(int i = nodes.Count - 1; i >= 0; i--)
 			{
-				us.AddAction(new NodeAddAction(data, node));
-				data.Nodes.Remove(node);
+				us.AddAction(new NodeAddAction(data, (SNode)nodes[i]));
+				data.Nodes.Remove((SNode)nodes[i]);
 			}
 			foreach(SImageBase image in images)
 			{

@@ -1074,8 +1074,8 @@ namespace SankeyEditor
 
                 // A stream's node value is the larger of its node's input and output sums. The
                 // argument separator is the current culture's list separator.
-                sheet.Cells[row, data.Components.Count+3] = "=max(" + CellAddress(sheet, startNodeIndex+nodeFirstRow, 2) + ListSeparator + CellAddress(sheet, startNodeIndex+nodeFirstRow,3);
-                sheet.Cells[row, data.Components.Count+4] = "=max(" + CellAddress(sheet, endNodeIndex+nodeFirstRow, 2) + ListSeparator + CellAddress(sheet, endNodeIndex+nodeFirstRow,3);
+                sheet.Cells[row, data.Components.Count+3] = "=max(" + CellAddress(sheet, startNodeIndex+nodeFirstRow, 2) + ListSeparator + CellAddress(sheet, startNodeIndex+nodeFirstRow,3) + ")";
+                sheet.Cells[row, data.Components.Count+4] = "=max(" + CellAddress(sheet, endNodeIndex+nodeFirstRow, 2) + ListSeparator + CellAddress(sheet, endNodeIndex+nodeFirstRow,3) + ")";
 
 
                 row++;
@@ -1217,7 +1217,7 @@ namespace SankeyEditor
                     if (stream == null)
                         throw (new Exception("Stream name " + streamName + " not found"));
 
-                    for (int i=0; i<data.Components.Count; i++)
+                    for (int i=0; i<componentList.Count; i++)
                     {
                         stream.Components[(SComponent)componentList[i]] = CellVal(sheet, row, i+2);
                     }
@@ -1247,10 +1247,10 @@ namespace SankeyEditor
                 writer = new StreamWriter(fileName);
 
                 // write current diagram time
-                writer.WriteLine("Time:," + data.CurrentTime.ToString("d MMM yyyy  H:mm:s"));
+                writer.WriteLine("Time:" + ListSeparator + data.CurrentTime.ToString("d MMM yyyy  H:mm:s"));
 
                 writer.WriteLine("Components");
-                writer.WriteLine("Name,Factor,Dimension");
+                writer.WriteLine("Name" + ListSeparator + "Factor" + ListSeparator + "Dimension");
 
                 foreach (SComponent comp in data.Components)
                 {
@@ -1259,13 +1259,13 @@ namespace SankeyEditor
 
                 writer.WriteLine("\nStreams");
 
-                writer.Write("Name," );
+                writer.Write("Name" + ListSeparator);
 
                 foreach (SComponent comp in data.Components)
                 {
                     writer.Write("" + comp.Name + ListSeparator);
                 }
-                writer.Write("Value,Input node val,Output node val\n");
+                writer.Write("Value" + ListSeparator + "Input node val" + ListSeparator + "Output node val\n");
 
                 foreach (SStream stream in data.Streams)
                 {
@@ -1280,7 +1280,7 @@ namespace SankeyEditor
                 }
             
                 writer.WriteLine("\nNodes");
-                writer.WriteLine("Name,Input value,OutputValue");
+                writer.WriteLine("Name" + ListSeparator + "Input value" + ListSeparator + "Output value");
                 // Node values come from nodesTable, which holds the sums as last shown in the
                 // grid.
                 foreach (DataRow row in nodesTable.Rows)
@@ -1297,8 +1297,8 @@ namespace SankeyEditor
         void ImportCSV(String fileName, ImportTimeType timeType)
         {
             StreamReader reader = null;
-            // Fields are split on the first character of the culture's list separator. The export
-            // writes some header lines with literal commas.
+            // Fields are split on the first character of the culture's list separator, as the
+            // export writes them.
             char   ListSeparator = System.Threading.Thread.CurrentThread.CurrentCulture.TextInfo.ListSeparator[0];
 
             try

@@ -955,6 +955,8 @@ namespace SankeyEditor
 			this.butDefinedFilters.Enabled = enabled;
 			if (enabled)
 				((ChildWindow)this.ActiveMdiChild).UpdateToolBar();
+			else
+				this.butUndo.Enabled = this.butRedo.Enabled = false;
 			AdjustImagesPanel();
 
 			// Remove the previous child's merged commands before merging the new one, or they

@@ -742,8 +742,8 @@ namespace SankeyEditor
 		{
 			AddLevel addLevel = new AddLevel();
 			addLevel.FillLevels(data);
-			// Levels the node already has are removed from the choices.
-			foreach(string s in node.Levels)
+			// Levels already in the list are removed from the choices.
+			foreach(string s in levelsLb.Items)
 			{
 				addLevel.LevelTx.Items.Remove(s);
 			}
@@ -751,8 +751,8 @@ namespace SankeyEditor
 			if (addLevel.ShowDialog(this) != DialogResult.OK)
 				return;
 
-			// Levels already on the node are not added again.
-			if (!node.Levels.Contains(addLevel.LevelTx.Text))
+			// Levels already in the list are not added again.
+			if (!levelsLb.Items.Contains(addLevel.LevelTx.Text))
 				this.levelsLb.Items.Add(addLevel.LevelTx.Text);
 		}
 

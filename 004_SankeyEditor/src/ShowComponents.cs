@@ -199,7 +199,7 @@ namespace SankeyEditor
             SComponent c = (SComponent)data.Components[namesList.SelectedIndex];
             bool streamUsesComponent = false;
             foreach (SStream s in data.Streams)
-                if (s.Components[c] != 0)
+                if (UsesComponent(s, c))
                 {
                     streamUsesComponent = true;
                     break;
@@ -217,10 +217,11 @@ namespace SankeyEditor
             // UndoState.
             UndoState us = new UndoState("Delete component");
             foreach (SStream s in data.Streams)
-                if (s.Components[c] != 0)
+                if (UsesComponent(s, c))
                 {
                     us.AddAction(new StreamSetAction(s));
-                    s.Components.Remove(c);
+                    for (int i = 0; i < s.TimePointsCount; i++)
+                        s.GetTimePoint(i).Components.Remove(c);
                 }
             us.AddAction(new ComponentAddAction(data, c));
             this._undoBuffer.AddUndo(us);
@@ -229,6 +230,17 @@ namespace SankeyEditor
             // Brings the dimension and factor lists and the Modify and Delete buttons back in line
             // with the row that UpdateLists selected.
             namesList_SelectedIndexChanged(namesList, e);
+        }
+
+        /// <summary>
+        /// True when the stream holds some of the component at any of its time points.
+        /// </summary>
+        private bool UsesComponent(SStream s, SComponent c)
+        {
+            for (int i = 0; i < s.TimePointsCount; i++)
+                if (s.GetTimePoint(i).Components[c] != 0)
+                    return true;
+            return false;
         }
 
         /// <summary>

@@ -133,6 +133,7 @@ namespace SankeyEditor
             NodeEdit dialog = new NodeEdit();
             dialog.EditNode(this, _undoBuffer, (SNode)data.Nodes[namesList.SelectedIndex], data);
             dialog.Dispose();
+            namesList.Items[namesList.SelectedIndex] = data.Nodes[namesList.SelectedIndex].Name;
         }
 
         /// <summary>

@@ -158,6 +158,8 @@ namespace SankeyEditor
         {
             StreamEdit dialog = new StreamEdit();
             dialog.EditStream(this, _undoBuffer, (SStream)data.Streams[namesList.SelectedIndex], data);
+            dialog.Dispose();
+            namesList.Items[namesList.SelectedIndex] = data.Streams[namesList.SelectedIndex].Name;
         }
 
         /// <summary>

@@ -1,0 +1,279 @@
+using System;
+using System.Collections;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using DBGrep;
+using SankeyEditor;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The SQL Server stand-in (stubs/sqlserver/tds_server.py) on a free port, with an empty data
+	/// folder, for the whole test class.
+	/// </summary>
+	public class SqlServerFixture : IDisposable
+	{
+		public const string User = "sa";
+		public const string Password = "Sankey-Test1";
+		/// <summary>The server name as the options dialog takes it: "127.0.0.1,port".</summary>
+		public readonly string Server;
+		public readonly string DataFolder;
+		private Process process;
+
+		public SqlServerFixture()
+		{
+			string root = Path.GetDirectoryName(typeof(SqlServerFixture).Assembly.Location);
+			while (!File.Exists(Path.Combine(root, "Sankey.sln")))
+				root = Path.GetDirectoryName(root);
+			DataFolder = Path.Combine(Path.GetTempPath(), "DatabaseTests-" + Guid.NewGuid().ToString("N"));
+			ProcessStartInfo info = new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "sqlserver", "tds_server.py")
+				+ "\" --port 0 --data \"" + DataFolder + "\" --user " + User + " --password " + Password);
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
+			process = Process.Start(info);
+			string line = process.StandardOutput.ReadLine();
+			Server = "127.0.0.1," + line.Substring(line.LastIndexOf(':') + 1);
+		}
+
+		public void Dispose()
+		{
+			process.Kill();
+			process.WaitForExit();
+			Directory.Delete(DataFolder, true);
+		}
+	}
+
+	/// <summary>
+	/// The database jobs: the options dialog's database list, connection test and database
+	/// creation, and loading diagrams from the database, against the SQL Server stand-in.
+	/// </summary>
+	public class DatabaseTests : IClassFixture<SqlServerFixture>
+	{
+		private SqlServerFixture server;
+
+		public DatabaseTests(SqlServerFixture server)
+		{
+			this.server = server;
+		}
+
+		/// <summary>
+		/// Answers the modal dialogs the editor opens while a test waits in its handler: the new
+		/// database dialog gets NewDbName, the diagram chooser has every diagram checked (their
+		/// names go to Listed), and the text of each message box goes to Messages.
+		/// </summary>
+		private class DialogAnswerer : IDisposable
+		{
+			public string NewDbName;
+			public string DestFolder;
+			public ArrayList Listed = new ArrayList();
+			public ArrayList Messages = new ArrayList();
+			private Timer timer = new Timer();
+
+			public DialogAnswerer()
+			{
+				timer.Interval = 50;
+				timer.Tick += new EventHandler(this.timer_Tick);
+				timer.Start();
+			}
+
+			private void timer_Tick(object sender, EventArgs e)
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (!form.Modal || !form.Visible || form.DialogResult != DialogResult.None)
+						continue;
+					if (form is DlgEnterDbName)
+					{
+						((DlgEnterDbName)form).DbNameTxt.Text = NewDbName;
+						((DlgEnterDbName)form).DestFolderTxt.Text = DestFolder;
+						form.DialogResult = DialogResult.OK;
+					}
+					else if (form is DbDiagramChoose)
+					{
+						CheckedListBox list = ((DbDiagramChoose)form).DiagramsLB;
+						for (int i = 0; i < list.Items.Count; i++)
+						{
+							Listed.Add(list.Items[i]);
+							list.SetItemChecked(i, true);
+						}
+						form.DialogResult = DialogResult.OK;
+					}
+					else
+					{
+						// Mono's message box keeps its text in this field.
+						Messages.Add(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+						form.DialogResult = DialogResult.Yes;
+					}
+					return;
+				}
+			}
+
+			public void Dispose()
+			{
+				timer.Dispose();
+			}
+		}
+
+		private static void Invoke(object target, string handler)
+		{
+			target.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).
+				Invoke(target, new object[] { null, EventArgs.Empty });
+		}
+
+		/// <summary>The editor's database settings, as the options dialog leaves them for SQL authentication.</summary>
+		private void UseDatabase(string dbName)
+		{
+			MDIMain.serverName = server.Server;
+			MDIMain.dbName = dbName;
+			MDIMain.dbUserName = SqlServerFixture.User;
+			MDIMain.dbPassword = SqlServerFixture.Password;
+			MDIMain.dbWindowsAuthentication = false;
+		}
+
+		/// <summary>The options dialog filled from the settings as menuAppOptions_Click does, shown.</summary>
+		private static AppOptions ShowOptions()
+		{
+			AppOptions options = new AppOptions();
+			options.serversComboBox.Text = MDIMain.serverName;
+			options.databasesComboBox.Text = MDIMain.dbName;
+			options.dbUserNameTxt.Text = MDIMain.dbUserName;
+			options.dbPasswordTxt.Text = MDIMain.dbPassword;
+			options.windowsRB.Checked = MDIMain.dbWindowsAuthentication;
+			options.userRB.Checked = !MDIMain.dbWindowsAuthentication;
+			options.Show();
+			return options;
+		}
+
+		/// <summary>Creates the database with "Create a New Sankey Database..." of the options dialog.</summary>
+		private ArrayList CreateDatabase(AppOptions options, string dbName)
+		{
+			using (DialogAnswerer answerer = new DialogAnswerer())
+			{
+				answerer.NewDbName = dbName;
+				answerer.DestFolder = server.DataFolder;
+				Invoke(options, "btnCreateDb_Click");
+				return answerer.Messages;
+			}
+		}
+
+		private void StoreDiagram(string dbName, string name)
+		{
+			string fileName = EditorTests.WriteTestDiagram();
+			using (SqlConnection con = new SqlConnection(SqlLocator.CreateConnectionString(server.Server, dbName,
+				SqlServerFixture.User, SqlServerFixture.Password, false)))
+			{
+				con.Open();
+				SqlCommand command = new SqlCommand("INSERT INTO DIAGRAMS ([Name], [Xml]) VALUES (@name, @xml)", con);
+				command.Parameters.Add(new SqlParameter("@name", name));
+				command.Parameters.Add(new SqlParameter("@xml", File.ReadAllText(fileName)));
+				command.ExecuteNonQuery();
+			}
+			File.Delete(fileName);
+		}
+
+		[Fact]
+		public void CreatedDatabaseIsListedByTheServer()
+		{
+			UseDatabase("master");
+			using (AppOptions options = ShowOptions())
+			{
+				Assert.Empty(CreateDatabase(options, "Created"));
+				Assert.True(options.databasesComboBox.Items.Contains("Created"));
+			}
+			Assert.Contains("Created", SqlLocator.GetDataBases(server.Server, SqlServerFixture.User, SqlServerFixture.Password));
+		}
+
+		[Fact]
+		public void LoadFromDBShowsTheStoredDiagram()
+		{
+			UseDatabase("master");
+			using (AppOptions options = ShowOptions())
+				CreateDatabase(options, "Loaded");
+			StoreDiagram("Loaded", "Plant");
+			UseDatabase("Loaded");
+			using (MDIMain main = EditorTests.ShowMain())
+			{
+				ChildWindow child = EditorTests.CreateChild(main);
+				child.DiagramName = "Plant";
+				child.LoadFromDB();
+
+				Assert.Equal("Plant", child.Text);
+				Assert.Equal("Source", child.data.Nodes[0].Name);
+				Assert.Equal("Sink", child.data.Nodes[1].Name);
+				Assert.Equal("Flow", child.data.Streams[0].Name);
+				Assert.Equal(40f, child.data.Streams[0].Value);
+				Assert.Equal(3, child.diagram.TabsCount);
+			}
+		}
+
+		[Fact]
+		public void LoadFromDatabaseOpensAWindowPerCheckedDiagram()
+		{
+			UseDatabase("master");
+			using (AppOptions options = ShowOptions())
+				CreateDatabase(options, "Listed");
+			UseDatabase("Listed");
+			FieldInfo registered = typeof(SankeyEditor.Register.Register).GetField("registered", BindingFlags.NonPublic | BindingFlags.Static);
+			registered.SetValue(null, true);
+			try
+			{
+				using (MDIMain main = EditorTests.ShowMain())
+				using (DialogAnswerer answerer = new DialogAnswerer())
+				{
+					Invoke(main, "menuLoadFromDatabase_Click");
+					Assert.Equal(new object[] { "There's no diagrams in the selected database" }, answerer.Messages.ToArray());
+
+					StoreDiagram("Listed", "Plant");
+					StoreDiagram("Listed", "Mill");
+					Invoke(main, "menuLoadFromDatabase_Click");
+					Assert.Equal(new object[] { "Plant", "Mill" }, answerer.Listed.ToArray());
+					Assert.Equal(2, main.MdiChildren.Length);
+					Assert.Equal(2, ((ChildWindow)main.MdiChildren[1]).data.Nodes.Count);
+				}
+			}
+			finally
+			{
+				registered.SetValue(null, false);
+			}
+		}
+
+		[Fact]
+		public void OkReportsAnUnknownDatabaseAndAWrongPassword()
+		{
+			UseDatabase("master");
+			using (AppOptions options = ShowOptions())
+			using (DialogAnswerer answerer = new DialogAnswerer())
+			{
+				options.databasesComboBox.Text = "Missing";
+				Invoke(options, "okBtn_Click");
+				options.databasesComboBox.Text = "master";
+				options.dbPasswordTxt.Text = "wrong";
+				Invoke(options, "okBtn_Click");
+
+				Assert.Equal("Couldn't open database \"Missing\"\nDo you want to change it?", answerer.Messages[0]);
+				Assert.Equal("Couldn't open the specified database, with the following error:\nLogin failed for user 'sa'.\nDo you want to change it?", answerer.Messages[1]);
+				Assert.Equal(DialogResult.None, options.DialogResult);
+			}
+		}
+
+		[Fact]
+		public void PasswordIsStoredEncryptedAndReadAtTheNextStart()
+		{
+			UseDatabase("master");
+			MDIMain.dbPassword = "kept secret";
+			using (MDIMain main = EditorTests.ShowMain())
+				main.Close();
+			byte[] stored = (byte[])Application.UserAppDataRegistry.GetValue("DatabasePassword");
+			Assert.NotEqual(Encoding.Unicode.GetBytes("kept secret"), stored);
+
+			MDIMain.dbPassword = "";
+			using (MDIMain main = new MDIMain())
+				Assert.Equal("kept secret", MDIMain.dbPassword);
+		}
+	}
+}
