@@ -195,9 +195,9 @@ namespace Tests
 			using (AppOptions options = ShowOptions())
 				CreateDatabase(options, "Loaded");
 			StoreDiagram("Loaded", "Plant");
-			UseDatabase("Loaded");
 			using (MDIMain main = EditorTests.ShowMain())
 			{
+				UseDatabase("Loaded");
 				ChildWindow child = EditorTests.CreateChild(main);
 				child.DiagramName = "Plant";
 				child.LoadFromDB();
@@ -217,28 +217,21 @@ namespace Tests
 			UseDatabase("master");
 			using (AppOptions options = ShowOptions())
 				CreateDatabase(options, "Listed");
-			UseDatabase("Listed");
-			FieldInfo registered = typeof(SankeyEditor.Register.Register).GetField("registered", BindingFlags.NonPublic | BindingFlags.Static);
-			registered.SetValue(null, true);
-			try
+			// The test begins behind the licence check: the menu handler returns at once while
+			// the program is unregistered, so it calls what the handler runs after the check.
+			using (MDIMain main = EditorTests.ShowMain())
+			using (DialogAnswerer answerer = new DialogAnswerer())
 			{
-				using (MDIMain main = EditorTests.ShowMain())
-				using (DialogAnswerer answerer = new DialogAnswerer())
-				{
-					Invoke(main, "menuLoadFromDatabase_Click");
-					Assert.Equal(new object[] { "There's no diagrams in the selected database" }, answerer.Messages.ToArray());
+				UseDatabase("Listed");
+				main.LoadFromDatabase();
+				Assert.Equal(new object[] { "There's no diagrams in the selected database" }, answerer.Messages.ToArray());
 
-					StoreDiagram("Listed", "Plant");
-					StoreDiagram("Listed", "Mill");
-					Invoke(main, "menuLoadFromDatabase_Click");
-					Assert.Equal(new object[] { "Plant", "Mill" }, answerer.Listed.ToArray());
-					Assert.Equal(2, main.MdiChildren.Length);
-					Assert.Equal(2, ((ChildWindow)main.MdiChildren[1]).data.Nodes.Count);
-				}
-			}
-			finally
-			{
-				registered.SetValue(null, false);
+				StoreDiagram("Listed", "Plant");
+				StoreDiagram("Listed", "Mill");
+				main.LoadFromDatabase();
+				Assert.Equal(new object[] { "Plant", "Mill" }, answerer.Listed.ToArray());
+				Assert.Equal(2, main.MdiChildren.Length);
+				Assert.Equal(2, ((ChildWindow)main.MdiChildren[1]).data.Nodes.Count);
 			}
 		}
 
@@ -256,7 +249,8 @@ namespace Tests
 				Invoke(options, "okBtn_Click");
 
 				Assert.Equal("Couldn't open database \"Missing\"\nDo you want to change it?", answerer.Messages[0]);
-				Assert.Equal("Couldn't open the specified database, with the following error:\nLogin failed for user 'sa'.\nDo you want to change it?", answerer.Messages[1]);
+				// Mono's SqlException.Message repeats the server's text, so only its start is compared.
+				Assert.StartsWith("Couldn't open the specified database, with the following error:\nLogin failed for user 'sa'.", (string)answerer.Messages[1]);
 				Assert.Equal(DialogResult.None, options.DialogResult);
 			}
 		}
@@ -264,10 +258,12 @@ namespace Tests
 		[Fact]
 		public void PasswordIsStoredEncryptedAndReadAtTheNextStart()
 		{
-			UseDatabase("master");
-			MDIMain.dbPassword = "kept secret";
+			Application.UserAppDataRegistry.DeleteValue("DatabasePassword", false);
 			using (MDIMain main = EditorTests.ShowMain())
-				main.Close();
+			{
+				MDIMain.dbPassword = "kept secret";
+				Invoke(main, "menuExit_Click");
+			}
 			byte[] stored = (byte[])Application.UserAppDataRegistry.GetValue("DatabasePassword");
 			Assert.NotEqual(Encoding.Unicode.GetBytes("kept secret"), stored);
 

@@ -157,6 +157,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DraggingAcrossATabSelectsOnlyWhatItShows()
+		{
+			using (MDIMain main = EditorTests.ShowMain())
+			{
+				ChildWindow child = LoadTestDiagram(main);
+				child.diagram.ShowLevel("A");
+				SankeyDiagram d = child.diagram.ActiveDiagram;
+				DiagramMouseEventArgs down = Empty(child, 50, 50);
+				Point corner = Point.Round(d.DiagramPointToClient(new PointF(350, 150)));
+				Drag(child, down, corner.X - down.X, corner.Y - down.Y);
+				child.ChildWindow_KeyDown(child, new KeyEventArgs(Keys.Delete));
+
+				Assert.Equal("Sink", child.data.Nodes[0].Name);
+				Assert.Equal(1, child.data.Nodes.Count);
+			}
+		}
+
+		[Fact]
 		public void DeleteRemovesANodeWithItsStreamsAndUndoBringsThemBack()
 		{
 			using (MDIMain main = EditorTests.ShowMain())

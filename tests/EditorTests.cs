@@ -9,7 +9,7 @@ namespace Tests
 {
 	/// <summary>
 	/// The document window inside the main window. The tests start behind the licence check:
-	/// they join a ChildWindow to a shown MDIMain the way MDIMain.CreateChild does.
+	/// they open a ChildWindow in a shown MDIMain through MDIMain.CreateChild.
 	/// </summary>
 	public class EditorTests
 	{
@@ -22,11 +22,8 @@ namespace Tests
 
 		internal static ChildWindow CreateChild(MDIMain main)
 		{
-			ChildWindow child = new ChildWindow("Untitled 1");
-			child.MdiParent = main;
-			child.Visible = true;
-			child.SetShowExcessiveWidthMark(MDIMain.showExcessiveStreamWidthMark);
-			return child;
+			return (ChildWindow)typeof(MDIMain).GetMethod("CreateChild", BindingFlags.NonPublic | BindingFlags.Instance).
+				Invoke(main, null);
 		}
 
 		internal static string TempXml()
@@ -146,6 +143,18 @@ namespace Tests
 				Assert.True(main.butUndo.Enabled);
 			}
 			File.Delete(fileName);
+		}
+
+		[Fact]
+		public void UndoIsDisabledOnceTheLastWindowCloses()
+		{
+			using (MDIMain main = ShowMain())
+			{
+				ChildWindow child = CreateChild(main);
+				child.undoBuffer.AddUndo(new UndoState("Modify node"));
+				child.Close();
+				Assert.False(main.butUndo.Enabled);
+			}
 		}
 
 		[Fact]

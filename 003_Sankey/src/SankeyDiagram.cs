@@ -2132,16 +2132,16 @@ namespace Sankey
 			string extension = ".png";
 			// The export name is made unique by appending a counter, for example pic.png, then
 			// pic1.png, pic2.png.
-			FileInfo info = new FileInfo(outPath + "\\" + filename);
+			FileInfo info = new FileInfo(Path.Combine(outPath, filename));
 			if(img is SImage)
 				if(info.Extension.ToLower() == "jpg" || info.Extension.ToLower() == "jpeg")
 					extension = info.Extension;
 			if(info.Extension.ToLower() != "") filename = filename.Replace(info.Extension, "");
-			info = new FileInfo(outPath + "\\" + filename + extension);
+			info = new FileInfo(Path.Combine(outPath, filename + extension));
 			while(info.Exists)
 			{
 				i++;
-				info = new FileInfo(outPath + "\\" + filename + i.ToString() + extension);
+				info = new FileInfo(Path.Combine(outPath, filename + i.ToString() + extension));
 			}
 			
 			// JPEG and PNG sources are written as their stored bytes. Other formats are re-encoded
@@ -2268,7 +2268,9 @@ namespace Sankey
 			if(unlock != 1) 
 				return;
 			if(data == null) return;
-			IntPtr movie = FlashWriterApi.CreateMovieObject((int)ContentsRect.Width, (int)ContentsRect.Height, 8);
+			// The shapes keep their diagram coordinates, so the movie reaches from 0, 0 to the far
+			// corner of the contents.
+			IntPtr movie = FlashWriterApi.CreateMovieObject((int)ContentsRect.Right, (int)ContentsRect.Bottom, 8);
 
 			DateTime d = data.CurrentTime;
 			double animTime = 0.125; //time that is shown in 1 sec of animation

@@ -220,6 +220,7 @@ namespace SankeyEditor
 		{
 			data.LoadFromXml(fileName);
 			Text = Path.GetFileName(fileName);
+			MDIMain.MDI.AdjustImagesPanel();
 		}
 
 		internal void menuSaveXml_Click(object sender, System.EventArgs e)
@@ -265,6 +266,7 @@ namespace SankeyEditor
 				con.Close();
 			}
 			Text = diagramName;
+			MDIMain.MDI.AdjustImagesPanel();
 		}
 
 		private const float zoomStep = 1.25f;
@@ -303,6 +305,7 @@ namespace SankeyEditor
 		{
 			diagram.Refresh();
 			UpdateToolBar();
+			MDIMain.MDI.AdjustImagesPanel();
 		}
 
 		/// <summary>

@@ -526,6 +526,7 @@ namespace SankeyEditor
 			this.imagesLView.Size = new System.Drawing.Size(80, 266);
 			this.imagesLView.TabIndex = 1;
 			this.imagesLView.SelectedIndexChanged += new System.EventHandler(this.imagesLView_SelectedIndexChanged);
+			this.imagesLView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.imagesLView_KeyDown);
 			// 
 			// images
 			// 
@@ -811,7 +812,9 @@ namespace SankeyEditor
 
 		private void menuExit_Click(object sender, System.EventArgs e)
 		{
-			Application.Exit();
+			// Closing the main window ends the program and, unlike Application.Exit under Mono,
+			// raises Closed, where the settings are saved.
+			Close();
 		}
 		
 		private ChildWindow CreateChild()
@@ -856,6 +859,11 @@ namespace SankeyEditor
 		private void menuLoadFromDatabase_Click(object sender, System.EventArgs e)
 		{
 			if (!Register.Register.Registered) return;
+			LoadFromDatabase();
+		}
+
+		internal void LoadFromDatabase()
+		{
 			SqlConnection con = new SqlConnection();
 			SqlDataAdapter dataAdapter = new SqlDataAdapter();
 			con.ConnectionString = GetDbConnectionString();
@@ -1380,7 +1388,8 @@ namespace SankeyEditor
 			if (this.ActiveMdiChild != null)
 				this.Text = "SankeyEditor - " + this.ActiveMdiChild.Text;
 			else
-				this.Text = "SankeyEditor";
+				// Mono raises no MdiChildActivate when the last child closes.
+				MDIMain_MdiChildActivate(this, e);
 		}
 		public void UpdateTrackBar()
 		{

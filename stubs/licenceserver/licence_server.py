@@ -5,7 +5,7 @@
 # answers the password with "!OK", so the client shows "Wrong server password"
 # and the program stays unregistered. It hands out no keys and no hash.
 #
-# Start: python3 stubs/licenceserver/licence_server.py [port]   (default 2317, on 127.0.0.1)
+# Start: python3 stubs/licenceserver/licence_server.py [port [address]]   (default 2317 on 127.0.0.1)
 
 import socketserver
 import struct
@@ -54,8 +54,9 @@ class Server(socketserver.TCPServer):
 
 def main():
 	port = int(sys.argv[1]) if len(sys.argv) > 1 else 2317
-	server = Server(("127.0.0.1", port), Handler)
-	print("licence server stand-in (always refuses) on 127.0.0.1:%d" % port, flush=True)
+	address = sys.argv[2] if len(sys.argv) > 2 else "127.0.0.1"
+	server = Server((address, port), Handler)
+	print("licence server stand-in (always refuses) on %s:%d" % (address, port), flush=True)
 	try:
 		server.serve_forever()
 	except KeyboardInterrupt:

@@ -1,0 +1,109 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Xml;
+using Sankey;
+using SankeyEditor;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Export SVG... and Export Flash... of a ChildWindow, through the methods its menu handlers
+	/// call with the chosen file.
+	/// </summary>
+	public class ExportTests
+	{
+		static string TempDir()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "ExportTests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		[Fact]
+		public void ExportSvgWritesTheShownTabWithItsPictureBesideIt()
+		{
+			string fileName = EditorTests.WriteTestDiagram(), dir = TempDir();
+			string svg = Path.Combine(dir, "diagram.svg"), picture = Path.Combine(dir, "source.png");
+			new Bitmap(4, 3).Save(picture, ImageFormat.Png);
+			using (MDIMain main = EditorTests.ShowMain())
+			{
+				ChildWindow child = EditorTests.CreateChild(main);
+				child.LoadFromXml(fileName);
+				SImage image = new SImage();
+				image.LoadFromFile(picture);
+				image.Name = "pic.png";
+				image.Level = child.diagram.ActiveDiagram.Level;
+				child.data.Images.Add(image);
+				child.ExportSvg(svg);
+			}
+			XmlDocument doc = new XmlDocument();
+			doc.Load(svg);
+			XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+			ns.AddNamespace("svg", "http://www.w3.org/2000/svg");
+			ns.AddNamespace("xlink", "http://www.w3.org/1999/xlink");
+			Assert.NotNull(doc.SelectSingleNode("//svg:g[@id='s0']", ns));
+			Assert.NotNull(doc.SelectSingleNode("//svg:g[@id='n1']", ns));
+			Assert.Contains("Sink", doc.DocumentElement.InnerText);
+			Assert.Equal("pic.png", doc.SelectSingleNode("//svg:image/@xlink:href", ns).Value);
+			Assert.True(File.Exists(Path.Combine(dir, "pic.png")));
+			File.Delete(fileName);
+			Directory.Delete(dir, true);
+		}
+
+		[Fact]
+		public void ExportFlashWritesAFramePerStepOfTheTimeRange()
+		{
+			string fileName = EditorTests.WriteTestDiagram(), movie = Path.Combine(TempDir(), "diagram.swf");
+			RectangleF rect;
+			using (MDIMain main = EditorTests.ShowMain())
+			{
+				ChildWindow child = EditorTests.CreateChild(main);
+				child.LoadFromXml(fileName);
+				child.data.StartTime = new DateTime(2000, 1, 1);
+				child.data.EndTime = new DateTime(2000, 1, 1, 0, 0, 10);
+				child.data.PlayRate = 8;	// one diagram second per frame at 8 frames per second
+				child.diagram.ActiveDiagram.Refresh();	// drawn as the window shows it, which sets ContentsRect
+				child.ExportFlash(movie);
+				rect = child.diagram.ActiveDiagram.ContentsRect;
+			}
+			string[] lines = File.ReadAllLines(movie);
+			// Shapes keep their diagram coordinates: the movie reaches the far corner of the contents.
+			Assert.Equal("movie " + (int)rect.Right + " x " + (int)rect.Bottom + ", 8 frames per second, 10 frames", lines[0]);
+			Assert.Contains(lines, delegate(string line) { return line.EndsWith("\"Sink\""); });
+			File.Delete(fileName);
+			Directory.Delete(Path.GetDirectoryName(movie), true);
+		}
+
+		[Fact]
+		public void ExportFlashWithControlCenterNamesTheMovieOnce()
+		{
+			string dir = TempDir();
+			string movie = Path.Combine(dir, "diagram.swf"), center = Path.Combine(dir, "center.xml");
+			File.WriteAllText(center, "<ControlCenter/>");
+			using (MDIMain main = EditorTests.ShowMain())
+			{
+				ChildWindow child = EditorTests.CreateChild(main);
+				MDIMain.flashExportControlCenter = true;
+				MDIMain.flashControlCenter = center;
+				try
+				{
+					child.ExportFlash(movie);
+					child.ExportFlash(movie);
+				}
+				finally
+				{
+					MDIMain.flashExportControlCenter = false;
+					MDIMain.flashControlCenter = "";
+				}
+			}
+			XmlDocument doc = new XmlDocument();
+			doc.Load(center);
+			Assert.Equal(1, doc.DocumentElement.ChildNodes.Count);
+			Assert.Equal(movie, ((XmlElement)doc.DocumentElement.FirstChild).GetAttribute("File"));
+			Directory.Delete(dir, true);
+		}
+	}
+}
