@@ -67,9 +67,13 @@ namespace Tests
 			Assert.True(ran, formName + " was not shown");
 		}
 
+		/// <summary>A private field of the object's class or of a class it derives from.</summary>
 		internal static object Field(object target, string name)
 		{
-			return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+			Type type = target.GetType();
+			while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+				type = type.BaseType;
+			return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 		}
 
 		internal static object Call(object target, string method, params object[] args)

@@ -319,8 +319,10 @@ namespace Sankey
 				if(filter.DisabledComponents != null)
 				{
 					w.WriteStartElement("DisabledComponents");
+					// A component deleted since the filter was kept is left out.
 					foreach(SComponent component in filter.DisabledComponents)
-						w.WriteElementString("Component", XmlConvert.ToString(components.IndexOf(component)));
+						if(components.Contains(component))
+							w.WriteElementString("Component", XmlConvert.ToString(components.IndexOf(component)));
 					w.WriteEndElement();
 				}
 				if(filter.DisabledDimensions != null)
