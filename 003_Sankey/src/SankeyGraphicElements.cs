@@ -121,7 +121,7 @@ namespace Sankey
 	{
 		/// <summary>
 		/// Decodes the bytes as a bitmap file; data that is not an image throws before Notify is
-		/// raised. The stream stays open: GDI+ reads a Bitmap's stream for the Bitmap's whole life.
+		/// raised.
 		/// </summary>
 		public override byte[] Data
 		{
@@ -130,6 +130,7 @@ namespace Sankey
 				data = value;
 				MemoryStream ms = new MemoryStream(data,false);
 				image = new Bitmap(ms);
+				ms.Close();
 				Notify();
 			}
 		}
