@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using DBGrep;
@@ -27,9 +26,7 @@ namespace Tests
 
 		public SqlServerFixture()
 		{
-			string root = Path.GetDirectoryName(typeof(SqlServerFixture).Assembly.Location);
-			while (!File.Exists(Path.Combine(root, "Sankey.sln")))
-				root = Path.GetDirectoryName(root);
+			string root = TestHelpers.RepoRoot();
 			DataFolder = Path.Combine(Path.GetTempPath(), "DatabaseTests-" + Guid.NewGuid().ToString("N"));
 			ProcessStartInfo info = new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "sqlserver", "tds_server.py")
 				+ "\" --port 0 --data \"" + DataFolder + "\" --user " + User + " --password " + Password);
@@ -61,68 +58,27 @@ namespace Tests
 			this.server = server;
 		}
 
-		/// <summary>
-		/// Answers the modal dialogs the editor opens while a test waits in its handler: the new
-		/// database dialog gets NewDbName, the diagram chooser has every diagram checked (their
-		/// names go to Listed), and the text of each message box goes to Messages.
-		/// </summary>
-		private class DialogAnswerer : IDisposable
+		private string newDbName;
+		private ArrayList listed = new ArrayList();
+
+		/// <summary>The new database dialog gets newDbName in the server's data folder.</summary>
+		private void EnterDbName(Form form)
 		{
-			public string NewDbName;
-			public string DestFolder;
-			public ArrayList Listed = new ArrayList();
-			public ArrayList Messages = new ArrayList();
-			private Timer timer = new Timer();
-
-			public DialogAnswerer()
-			{
-				timer.Interval = 50;
-				timer.Tick += new EventHandler(this.timer_Tick);
-				timer.Start();
-			}
-
-			private void timer_Tick(object sender, EventArgs e)
-			{
-				foreach (Form form in Application.OpenForms)
-				{
-					if (!form.Modal || !form.Visible || form.DialogResult != DialogResult.None)
-						continue;
-					if (form is DlgEnterDbName)
-					{
-						((DlgEnterDbName)form).DbNameTxt.Text = NewDbName;
-						((DlgEnterDbName)form).DestFolderTxt.Text = DestFolder;
-						form.DialogResult = DialogResult.OK;
-					}
-					else if (form is DbDiagramChoose)
-					{
-						CheckedListBox list = ((DbDiagramChoose)form).DiagramsLB;
-						for (int i = 0; i < list.Items.Count; i++)
-						{
-							Listed.Add(list.Items[i]);
-							list.SetItemChecked(i, true);
-						}
-						form.DialogResult = DialogResult.OK;
-					}
-					else
-					{
-						// Mono's message box keeps its text in this field.
-						Messages.Add(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-						form.DialogResult = DialogResult.Yes;
-					}
-					return;
-				}
-			}
-
-			public void Dispose()
-			{
-				timer.Dispose();
-			}
+			((DlgEnterDbName)form).DbNameTxt.Text = newDbName;
+			((DlgEnterDbName)form).DestFolderTxt.Text = server.DataFolder;
+			form.DialogResult = DialogResult.OK;
 		}
 
-		private static void Invoke(object target, string handler)
+		/// <summary>The diagram chooser has every diagram checked; their names go to listed.</summary>
+		private void ChooseAllDiagrams(Form form)
 		{
-			target.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).
-				Invoke(target, new object[] { null, EventArgs.Empty });
+			CheckedListBox list = ((DbDiagramChoose)form).DiagramsLB;
+			for (int i = 0; i < list.Items.Count; i++)
+			{
+				listed.Add(list.Items[i]);
+				list.SetItemChecked(i, true);
+			}
+			form.DialogResult = DialogResult.OK;
 		}
 
 		/// <summary>The editor's database settings, as the options dialog leaves them for SQL authentication.</summary>
@@ -152,11 +108,11 @@ namespace Tests
 		/// <summary>Creates the database with "Create a New Sankey Database..." of the options dialog.</summary>
 		private ArrayList CreateDatabase(AppOptions options, string dbName)
 		{
-			using (DialogAnswerer answerer = new DialogAnswerer())
+			newDbName = dbName;
+			using (DialogDriver answerer = DialogDriver.Answering("DlgEnterDbName", new FormAction(this.EnterDbName)))
 			{
-				answerer.NewDbName = dbName;
-				answerer.DestFolder = server.DataFolder;
-				Invoke(options, "btnCreateDb_Click");
+				TestHelpers.Click(options, "btnCreateDb_Click");
+				answerer.Done();
 				return answerer.Messages;
 			}
 		}
@@ -220,7 +176,7 @@ namespace Tests
 			// The test begins behind the licence check: the menu handler returns at once while
 			// the program is unregistered, so it calls what the handler runs after the check.
 			using (MDIMain main = EditorTests.ShowMain())
-			using (DialogAnswerer answerer = new DialogAnswerer())
+			using (DialogDriver answerer = DialogDriver.Answering("DbDiagramChoose", new FormAction(this.ChooseAllDiagrams)))
 			{
 				UseDatabase("Listed");
 				main.LoadFromDatabase();
@@ -229,9 +185,10 @@ namespace Tests
 				StoreDiagram("Listed", "Plant");
 				StoreDiagram("Listed", "Mill");
 				main.LoadFromDatabase();
-				Assert.Equal(new object[] { "Plant", "Mill" }, answerer.Listed.ToArray());
+				Assert.Equal(new object[] { "Plant", "Mill" }, listed.ToArray());
 				Assert.Equal(2, main.MdiChildren.Length);
 				Assert.Equal(2, ((ChildWindow)main.MdiChildren[1]).data.Nodes.Count);
+				answerer.Done();
 			}
 		}
 
@@ -240,13 +197,13 @@ namespace Tests
 		{
 			UseDatabase("master");
 			using (AppOptions options = ShowOptions())
-			using (DialogAnswerer answerer = new DialogAnswerer())
+			using (DialogDriver answerer = DialogDriver.Answering(null, null))
 			{
 				options.databasesComboBox.Text = "Missing";
-				Invoke(options, "okBtn_Click");
+				TestHelpers.Click(options, "okBtn_Click");
 				options.databasesComboBox.Text = "master";
 				options.dbPasswordTxt.Text = "wrong";
-				Invoke(options, "okBtn_Click");
+				TestHelpers.Click(options, "okBtn_Click");
 
 				Assert.Equal("Couldn't open database \"Missing\"\nDo you want to change it?", answerer.Messages[0]);
 				// Mono's SqlException.Message repeats the server's text, so only its start is compared.
@@ -262,7 +219,7 @@ namespace Tests
 			using (MDIMain main = EditorTests.ShowMain())
 			{
 				MDIMain.dbPassword = "kept secret";
-				Invoke(main, "menuExit_Click");
+				TestHelpers.Click(main, "menuExit_Click");
 			}
 			byte[] stored = (byte[])Application.UserAppDataRegistry.GetValue("DatabasePassword");
 			Assert.NotEqual(Encoding.Unicode.GetBytes("kept secret"), stored);

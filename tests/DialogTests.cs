@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Sankey;
@@ -11,95 +10,6 @@ using Xunit;
 
 namespace Tests
 {
-	internal delegate void FormAction(Form form);
-
-	/// <summary>
-	/// Works a modal dialog that the code under test opens: a timer, which ticks inside the modal
-	/// loop, finds the shown form by its class name and runs the action on it. An exception in the
-	/// action closes the form and is thrown again by Done.
-	/// </summary>
-	internal class DialogDriver
-	{
-		private System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-		private string formName;
-		private FormAction action;
-		private bool ran;
-		private Exception error;
-
-		internal static DialogDriver OnShown(string formName, FormAction action)
-		{
-			DialogDriver driver = new DialogDriver();
-			driver.formName = formName;
-			driver.action = action;
-			driver.timer.Interval = 50;
-			driver.timer.Tick += new EventHandler(driver.timer_Tick);
-			driver.timer.Start();
-			return driver;
-		}
-
-		private void timer_Tick(object sender, EventArgs e)
-		{
-			foreach (Form form in Application.OpenForms)
-			{
-				if (form.GetType().Name == formName && form.Visible)
-				{
-					timer.Stop();
-					ran = true;
-					try
-					{
-						action(form);
-					}
-					catch (Exception ex)
-					{
-						error = ex;
-						form.Close();
-					}
-					return;
-				}
-			}
-		}
-
-		internal void Done()
-		{
-			timer.Dispose();
-			if (error != null)
-				throw new Exception(formName + ": " + error.Message, error);
-			Assert.True(ran, formName + " was not shown");
-		}
-
-		/// <summary>A private field of the object's class or of a class it derives from.</summary>
-		internal static object Field(object target, string name)
-		{
-			Type type = target.GetType();
-			while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-				type = type.BaseType;
-			return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-		}
-
-		internal static object Call(object target, string method, params object[] args)
-		{
-			return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-		}
-
-		internal static void Click(object target, string handler)
-		{
-			Call(target, handler, null, EventArgs.Empty);
-		}
-
-		internal static void ClickButton(Form form, string button)
-		{
-			((Button)Field(form, button)).PerformClick();
-		}
-
-		/// <summary>Clicks the message box's button of that text.</summary>
-		internal static void Answer(Form messageBox, string button)
-		{
-			foreach (Control control in messageBox.Controls)
-				if (control is Button && control.Text == button)
-					((Button)control).PerformClick();
-		}
-	}
-
 	/// <summary>
 	/// The document window's dialogs, opened as its menu commands open them, on the test diagram
 	/// of EditorTests: "Flow" carries 40 of "Water" (kg) and, from the second time point on, 10.
@@ -142,16 +52,16 @@ namespace Tests
 						((AddComponent)form).dimensionTx.Text = "t";
 						DialogDriver.ClickButton(form, "okBtn");
 					});
-					DialogDriver.Click(dialog, "addBtn_Click");
-					((ListBox)DialogDriver.Field(dialog, "namesList")).SelectedIndex = 0;
+					TestHelpers.Click(dialog, "addBtn_Click");
+					((ListBox)TestHelpers.Field(dialog, "namesList")).SelectedIndex = 0;
 					modify = DialogDriver.OnShown("ModifyComponent", delegate(Form form)
 					{
 						((ModifyComponent)form).factorTx.Text = "3";
 						DialogDriver.ClickButton(form, "okBtn");
 					});
-					DialogDriver.Click(dialog, "modifyBtn_Click");
+					TestHelpers.Click(dialog, "modifyBtn_Click");
 					delete = DialogDriver.OnShown("MessageBoxForm", delegate(Form form) { DialogDriver.Answer(form, "Yes"); });
-					DialogDriver.Click(dialog, "deleteBtn_Click");
+					TestHelpers.Click(dialog, "deleteBtn_Click");
 					DialogDriver.ClickButton(dialog, "closeBtn");
 				});
 				child.menuComponents_Click(main, EventArgs.Empty);
@@ -185,32 +95,32 @@ namespace Tests
 				DialogDriver edit = null, level = null, transfer = null;
 				DialogDriver list = DialogDriver.OnShown("ShowNodes", delegate(Form dialog)
 				{
-					((ListBox)DialogDriver.Field(dialog, "namesList")).SelectedIndex = 0;
+					((ListBox)TestHelpers.Field(dialog, "namesList")).SelectedIndex = 0;
 					edit = DialogDriver.OnShown("NodeEdit", delegate(Form form)
 					{
-						((NumericUpDown)DialogDriver.Field(form, "borderWidthVal")).Value = 5;
-						((ComboBox)DialogDriver.Field(form, "descAlignCmb")).SelectedIndex = (int)TextAlignment.Right;
+						((NumericUpDown)TestHelpers.Field(form, "borderWidthVal")).Value = 5;
+						((ComboBox)TestHelpers.Field(form, "descAlignCmb")).SelectedIndex = (int)TextAlignment.Right;
 						// "B" is new to the node; "A" is removed and added back.
-						ListBox levels = (ListBox)DialogDriver.Field(form, "levelsLb");
+						ListBox levels = (ListBox)TestHelpers.Field(form, "levelsLb");
 						foreach (string name in new string[] { "B", "A" })
 						{
 							if (name == "A")
 							{
 								levels.SelectedIndex = 1;
-								DialogDriver.Click(form, "removeBtn_Click");
+								TestHelpers.Click(form, "removeBtn_Click");
 							}
 							level = DialogDriver.OnShown("AddLevel", delegate(Form add)
 							{
 								((AddLevel)add).LevelTx.Text = name;
 								DialogDriver.ClickButton(add, "okBtn");
 							});
-							DialogDriver.Click(form, "addBtn_Click");
+							TestHelpers.Click(form, "addBtn_Click");
 							level.Done();
 						}
 						transfer = DialogDriver.OnShown("ModifyNodes", delegate(Form modify) { DialogDriver.ClickButton(modify, "okBtn"); });
 						DialogDriver.ClickButton(form, "okBtn");
 					});
-					DialogDriver.Click(dialog, "modifyBtn_Click");
+					TestHelpers.Click(dialog, "modifyBtn_Click");
 					DialogDriver.ClickButton(dialog, "closeBtn");
 				});
 				child.menuNodes_Click(main, EventArgs.Empty);
@@ -245,17 +155,17 @@ namespace Tests
 				DialogDriver edit = null, transfer = null;
 				DialogDriver list = DialogDriver.OnShown("ShowStreams", delegate(Form dialog)
 				{
-					((ListBox)DialogDriver.Field(dialog, "namesList")).SelectedIndex = 0;
+					((ListBox)TestHelpers.Field(dialog, "namesList")).SelectedIndex = 0;
 					edit = DialogDriver.OnShown("StreamEdit", delegate(Form form)
 					{
 						((StreamEdit)form).timePointDt.Value = thirdTime;
-						DialogDriver.Click(form, "butAddTimePoint_Click");
-						DataTable values = (DataTable)DialogDriver.Field(form, "valuesTable");
+						TestHelpers.Click(form, "butAddTimePoint_Click");
+						DataTable values = (DataTable)TestHelpers.Field(form, "valuesTable");
 						values.Rows[2]["Water"] = 25f;
 						transfer = DialogDriver.OnShown("ModifyStreams", delegate(Form modify) { DialogDriver.ClickButton(modify, "okBtn"); });
 						DialogDriver.ClickButton(form, "button4");
 					});
-					DialogDriver.Click(dialog, "modifyBtn_Click");
+					TestHelpers.Click(dialog, "modifyBtn_Click");
 					DialogDriver.ClickButton(dialog, "closeBtn");
 				});
 				child.menuStreams_Click(main, EventArgs.Empty);
@@ -280,7 +190,7 @@ namespace Tests
 				float shown = 0;
 				DialogDriver sheet = DialogDriver.OnShown("DataSheet", delegate(Form form)
 				{
-					DataTable streams = (DataTable)DialogDriver.Field(form, "streamsTable");
+					DataTable streams = (DataTable)TestHelpers.Field(form, "streamsTable");
 					streams.Rows[0]["Water"] = 55f;
 					shown = flow.Value;
 					DialogDriver.ClickButton(form, "cancelBtn");
@@ -304,8 +214,8 @@ namespace Tests
 				DialogDriver sheet = DialogDriver.OnShown("DataSheet", delegate(Form form)
 				{
 					((DataSheet)form).timePointDt.Value = secondTime;
-					DialogDriver.Click(form, "timePointDt_Leave");
-					DataTable streams = (DataTable)DialogDriver.Field(form, "streamsTable");
+					TestHelpers.Click(form, "timePointDt_Leave");
+					DataTable streams = (DataTable)TestHelpers.Field(form, "streamsTable");
 					shown = (float)streams.Rows[0]["Value"];
 					streams.Rows[0]["Water"] = 12f;
 					DialogDriver.ClickButton(form, "okBtn");
@@ -340,12 +250,12 @@ namespace Tests
 					DateTime time = child.CurrentTime;
 					DialogDriver sheet = DialogDriver.OnShown("DataSheet", delegate(Form form)
 					{
-						DialogDriver.Call(form, "ExportCSV", fileName);
-						DataTable streams = (DataTable)DialogDriver.Field(form, "streamsTable");
+						TestHelpers.Call(form, "ExportCSV", fileName);
+						DataTable streams = (DataTable)TestHelpers.Field(form, "streamsTable");
 						streams.Rows[0]["Water"] = 7.5f;
-						((DataTable)DialogDriver.Field(form, "componentsTable")).Rows[0]["Factor"] = 2f;
+						((DataTable)TestHelpers.Field(form, "componentsTable")).Rows[0]["Factor"] = 2f;
 						child.data.CurrentTime = secondTime;
-						DialogDriver.Call(form, "ImportCSV", fileName, ImportTimeType.SavedTime);
+						TestHelpers.Call(form, "ImportCSV", fileName, ImportTimeType.SavedTime);
 						DialogDriver.ClickButton(form, "okBtn");
 					});
 					child.menuModifyVals_Click(main, EventArgs.Empty);
@@ -377,7 +287,7 @@ namespace Tests
 				SStream flow = child.data.Streams[0];
 				DialogDriver export = DialogDriver.OnShown("DataSheet", delegate(Form form)
 				{
-					DialogDriver.Call(form, "ExportExcel", fileName);
+					TestHelpers.Call(form, "ExportExcel", fileName);
 					DialogDriver.ClickButton(form, "okBtn");
 				});
 				child.menuModifyVals_Click(main, EventArgs.Empty);
@@ -389,7 +299,7 @@ namespace Tests
 
 				DialogDriver import = DialogDriver.OnShown("DataSheet", delegate(Form form)
 				{
-					DialogDriver.Call(form, "ImportExcel", fileName, ImportTimeType.NewTimePoint);
+					TestHelpers.Call(form, "ImportExcel", fileName, ImportTimeType.NewTimePoint);
 					DialogDriver.ClickButton(form, "okBtn");
 				});
 				child.menuModifyVals_Click(main, EventArgs.Empty);
@@ -419,10 +329,10 @@ namespace Tests
 					preview = DialogDriver.OnShown("PrintPreviewDialog", delegate(Form dialog)
 					{
 						Application.DoEvents();
-						pages = (int)DialogDriver.Field(form, "printPageNumber");
+						pages = (int)TestHelpers.Field(form, "printPageNumber");
 						dialog.Close();
 					});
-					DialogDriver.Click(form, "printBtn_Click");
+					TestHelpers.Click(form, "printBtn_Click");
 					DialogDriver.ClickButton(form, "okBtn");
 				});
 				child.menuModifyVals_Click(main, EventArgs.Empty);
@@ -462,7 +372,7 @@ namespace Tests
 					((FilterName)form).nameTx.Text = "No water";
 					DialogDriver.ClickButton(form, "okBtn");
 				});
-				ContextMenu menu = (ContextMenu)DialogDriver.Call(child, "CreateFiltersMenu");
+				ContextMenu menu = (ContextMenu)TestHelpers.Call(child, "CreateFiltersMenu");
 				menu.MenuItems[menu.MenuItems.Count - 1].PerformClick();
 				name.Done();
 
@@ -478,7 +388,7 @@ namespace Tests
 				dimensions.Done();
 				Assert.Equal(40f, flow.Value);
 
-				menu = (ContextMenu)DialogDriver.Call(child, "CreateFiltersMenu");
+				menu = (ContextMenu)TestHelpers.Call(child, "CreateFiltersMenu");
 				Assert.Equal("No water", menu.MenuItems[0].Text);
 				menu.MenuItems[0].PerformClick();
 				Assert.Equal(5f, flow.Value);

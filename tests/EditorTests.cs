@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using Sankey;
 using SankeyEditor;
 using Xunit;
@@ -22,8 +21,7 @@ namespace Tests
 
 		internal static ChildWindow CreateChild(MDIMain main)
 		{
-			return (ChildWindow)typeof(MDIMain).GetMethod("CreateChild", BindingFlags.NonPublic | BindingFlags.Instance).
-				Invoke(main, null);
+			return (ChildWindow)TestHelpers.Call(main, "CreateChild");
 		}
 
 		internal static string TempXml()
@@ -169,9 +167,7 @@ namespace Tests
 				child.data.PlayRate = 60;
 				main.UpdateTrackBar();
 
-				object trackBar = typeof(MDIMain).GetField("timeTrackBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-				typeof(TimeTrackBar).GetMethod("butStepForward_Click", BindingFlags.NonPublic | BindingFlags.Instance).
-					Invoke(trackBar, new object[] { null, EventArgs.Empty });
+				TestHelpers.Click(TestHelpers.Field(main, "timeTrackBar"), "butStepForward_Click");
 				Assert.Equal(new DateTime(2000, 1, 1, 0, 1, 0), child.CurrentTime);
 			}
 		}

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Sankey;
 using SankeyEditor;
@@ -111,16 +110,15 @@ namespace Tests
 			using (MDIMain main = EditorTests.ShowMain())
 			{
 				ChildWindow child = EditorTests.CreateChild(main);
-				((Panel)typeof(MDIMain).GetField("imagesPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).Visible = true;
-				ListView list = (ListView)typeof(MDIMain).GetField("imagesLView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+				((Panel)TestHelpers.Field(main, "imagesPanel")).Visible = true;
+				ListView list = (ListView)TestHelpers.Field(main, "imagesLView");
 				child.AddBkImage(file);
 				SImageBase img = child.data.Images[0];
 				Assert.Equal(1, list.Items.Count);
 
 				list.Items[0].Selected = true;
 				Assert.True(child.diagram.ActiveDiagram.IsObjectSelected(img));
-				typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).
-					Invoke(list, new object[] { new KeyEventArgs(Keys.Delete) });
+				TestHelpers.Call(list, "OnKeyDown", new KeyEventArgs(Keys.Delete));
 				Assert.Equal(0, child.data.Images.Count);
 				Assert.Equal(0, list.Items.Count);
 

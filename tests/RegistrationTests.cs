@@ -1,7 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using SankeyEditor;
 using Xunit;
@@ -10,11 +8,10 @@ namespace Tests
 {
 	/// <summary>
 	/// Registering this copy from the About dialog. Client.Register reports a failure in a modal
-	/// message box: a timer started before the call takes its text and closes it.
+	/// message box: a DialogDriver started before the call takes its text and closes it.
 	/// </summary>
 	public class RegistrationTests
 	{
-		private string message;
 		private bool changed;
 
 		[Fact]
@@ -27,22 +24,20 @@ namespace Tests
 			{
 				using (MDIMain main = EditorTests.ShowMain())
 				using (AboutDlg about = new AboutDlg())
+				using (DialogDriver closer = DialogDriver.Answering(null, null))
 				{
 					about.Show(main);
 					about.Controls.Find("serverTx", true)[0].Text = address;
 					about.Controls.Find("passwordTx", true)[0].Text = "secret";
-					Timer closer = StartMessageCloser();
 					((Button)about.Controls.Find("registerBtn", true)[0]).PerformClick();
-					closer.Stop();
 
-					Assert.Equal("Wrong server password", message);
+					Assert.Equal(new object[] { "Wrong server password" }, closer.Messages.ToArray());
 					Assert.False(SankeyEditor.Register.Register.Registered);
 					Assert.False(changed);
 					Assert.Equal("Not registered", about.Controls.Find("stateLbl", true)[0].Text);
 					foreach (string menu in new string[] {"menuFile", "menuView", "menuPreferences", "menuWindow"})
 					{
-						Crownwood.Magic.Menus.MenuCommand command = (Crownwood.Magic.Menus.MenuCommand)typeof(MDIMain).
-							GetField(menu, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+						Crownwood.Magic.Menus.MenuCommand command = (Crownwood.Magic.Menus.MenuCommand)TestHelpers.Field(main, menu);
 						Assert.False(command.Enabled, menu);
 					}
 				}
@@ -58,43 +53,20 @@ namespace Tests
 		[Fact]
 		public void NoServerListeningIsReportedAndLeavesItUnregistered()
 		{
-			Timer closer = StartMessageCloser();
-			bool registered = SankeyEditor.Register.Register.RegisterCopy("127.0.0.2", "secret");
-			closer.Stop();
+			using (DialogDriver closer = DialogDriver.Answering(null, null))
+			{
+				bool registered = SankeyEditor.Register.Register.RegisterCopy("127.0.0.2", "secret");
 
-			Assert.False(registered);
-			Assert.False(SankeyEditor.Register.Register.Registered);
-			Assert.StartsWith("Failed to communicate with the server", message);
+				Assert.False(registered);
+				Assert.False(SankeyEditor.Register.Register.Registered);
+				Assert.Equal(1, closer.Messages.Count);
+				Assert.StartsWith("Failed to communicate with the server", (string)closer.Messages[0]);
+			}
 		}
 
 		private void Register_RegisteredChanged(object sender, EventArgs e)
 		{
 			changed = true;
-		}
-
-		private Timer StartMessageCloser()
-		{
-			Timer closer = new Timer();
-			closer.Interval = 100;
-			closer.Tick += new EventHandler(closer_Tick);
-			closer.Start();
-			return closer;
-		}
-
-		/// <summary>
-		/// Mono's message box is a modal form that keeps its text in the field msgbox_text.
-		/// </summary>
-		private void closer_Tick(object sender, EventArgs e)
-		{
-			foreach (Form form in Application.OpenForms)
-			{
-				if (form.Modal)
-				{
-					message = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-					form.Close();
-					return;
-				}
-			}
 		}
 
 		/// <summary>
@@ -104,9 +76,7 @@ namespace Tests
 		/// </summary>
 		private static Process StartLicenceServer(out string address)
 		{
-			string root = Path.GetDirectoryName(typeof(RegistrationTests).Assembly.Location);
-			while (!File.Exists(Path.Combine(root, "Sankey.sln")))
-				root = Path.GetDirectoryName(root);
+			string root = TestHelpers.RepoRoot();
 			for (int n = 1; n < 20; n += 2)
 			{
 				address = "127.0.0." + n;
