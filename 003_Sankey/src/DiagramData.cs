@@ -524,16 +524,16 @@ namespace Sankey
 			{
 				SComponent[] disabledComponents = null;
 				string[] disabledDimensions = null;
-				XmlNodeList list = e.SelectNodes("DisabledComponents/Component");
 				if(e.SelectSingleNode("DisabledComponents") != null)
 				{
+					XmlNodeList list = e.SelectNodes("DisabledComponents/Component");
 					disabledComponents = new SComponent[list.Count];
 					for(int i = 0; i < list.Count; i++)
 						disabledComponents[i] = (SComponent)components[XmlConvert.ToInt32(list[i].InnerText)];
 				}
-				list = e.SelectNodes("DisabledDimensions/Dimension");
 				if(e.SelectSingleNode("DisabledDimensions") != null)
 				{
+					XmlNodeList list = e.SelectNodes("DisabledDimensions/Dimension");
 					disabledDimensions = new string[list.Count];
 					for(int i = 0; i < list.Count; i++)
 						disabledDimensions[i] = list[i].InnerText;
@@ -584,16 +584,9 @@ namespace Sankey
 			// The limits are set in the order that keeps MinWidth <= MaxWidth at every step.
 			float minWidth = ReadFloat(e, "MinWidth");
 			float maxWidth = ReadFloat(e, "MaxWidth");
-			if(minWidth > stream.MaxWidth)
-			{
-				stream.MaxWidth = maxWidth;
-				stream.MinWidth = minWidth;
-			}
-			else
-			{
-				stream.MinWidth = minWidth;
-				stream.MaxWidth = maxWidth;
-			}
+			if(minWidth > stream.MaxWidth) stream.MaxWidth = maxWidth;
+			stream.MinWidth = minWidth;
+			stream.MaxWidth = maxWidth;
 			stream.CornerRadius = ReadFloat(e, "CornerRadius");
 			stream.BorderWidth = ReadFloat(e, "BorderWidth");
 			stream.BorderColor = ReadColor(e, "BorderColor");

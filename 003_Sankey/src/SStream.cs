@@ -59,7 +59,7 @@ namespace Sankey {
 
         /// <summary>
         /// Two corners 30 apart, a base time point at DateTime.MinValue and widths between 1 and
-        /// 1000; the maximum is set first so the minimum can be checked against it.
+        /// 1000.
         /// </summary>
         public SStream() {
             name = "";

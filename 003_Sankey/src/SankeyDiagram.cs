@@ -757,8 +757,9 @@ namespace Sankey
 				// Half the inner angle of the corner; the arc touches both sides at radius/tan of
 				// it from the corner, and its centre lies on the bisector.
 				float half = Math.Abs(toPrev.Angle(toNext))/2;
-				Vector2D arcStart = corner + toPrev*(radius/(float)Math.Tan(half));
-				Vector2D arcEnd = corner + toNext*(radius/(float)Math.Tan(half));
+				float along = radius/(float)Math.Tan(half);
+				Vector2D arcStart = corner + toPrev*along;
+				Vector2D arcEnd = corner + toNext*along;
 				Vector2D center = corner + (toPrev + toNext).Normalize()*(radius/(float)Math.Sin(half));
 				float startAngle = (arcStart - center).Angle();
 				float endAngle = (arcEnd - center).Angle();

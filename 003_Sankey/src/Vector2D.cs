@@ -90,7 +90,7 @@ namespace Sankey
 
 		public static Vector2D operator *(float f, Vector2D a)
 		{
-			return new Vector2D(a.X*f, a.Y*f);
+			return a*f;
 		}
 
 		public static Vector2D operator /(Vector2D a, float f)

@@ -1,10 +1,8 @@
 using System;
-using System.Drawing;
 using System.Data.SqlClient;
 using System.IO;
 using System.Windows.Forms;
 using Sankey;
-using Crownwood.Magic.Menus;
 
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
 
@@ -247,8 +245,7 @@ namespace SankeyEditor
 		}
 
 		/// <summary>
-		/// SQL errors are left to the caller, MDIMain.menuLoadFromDatabase_Click, which reports
-		/// them.
+		/// SQL errors are left to the caller, MDIMain.LoadFromDatabase, which reports them.
 		/// </summary>
 		internal void LoadFromDB()
 		{
@@ -301,6 +298,20 @@ namespace SankeyEditor
 			undoBuffer.Redo();
 		}
 
+		/// <summary>
+		/// Puts a step of one action on the undo buffer.
+		/// </summary>
+		private void AddUndo(string name, UndoAction action)
+		{
+			UndoState us = new UndoState(name);
+			us.AddAction(action);
+			undoBuffer.AddUndo(us);
+		}
+
+		/// <summary>
+		/// Every undo step, and its undo and redo, come through here, so the images panel follows
+		/// them too.
+		/// </summary>
 		private void undoBuffer_BufferChanged(object sender, EventArgs e)
 		{
 			diagram.Refresh();

@@ -85,9 +85,7 @@ namespace SankeyEditor
 			node.Position = (Vector2D)point;
 			node.Levels.Add(d.Level);
 			data.Nodes.Add(node);
-			UndoState us = new UndoState("Add node");
-			us.AddAction(new NodeDeleteAction(data, node));
-			undoBuffer.AddUndo(us);
+			AddUndo("Add node", new NodeDeleteAction(data, node));
 			if(!keepEditMode) SetEditMode(EditMode.Select);
 		}
 
@@ -109,9 +107,7 @@ namespace SankeyEditor
 			stream.StartNode = streamStartNode;
 			stream.EndNode = node;
 			data.Streams.Add(stream);
-			UndoState us = new UndoState("Add stream");
-			us.AddAction(new StreamDeleteAction(data, stream));
-			undoBuffer.AddUndo(us);
+			AddUndo("Add stream", new StreamDeleteAction(data, stream));
 			streamStartNode = null;
 			d.ClearSelection();
 			d.SelectObject(stream);
@@ -459,27 +455,15 @@ namespace SankeyEditor
 			if(nodes.Count + streams.Count + images.Count == 0) return;
 
 			// Taken last to first, so that undo, running backwards, adds them back in their order.
+			// Each delete action removes its object and returns the action that adds it back.
 			UndoState us = new UndoState("Delete");
 			for(int i = streams.Count - 1; i >= 0; i--)
-			{
-				SStream s = (SStream)streams[i];
-				us.AddAction(new StreamAddAction(data, s));
-				data.Streams.Remove(s);
-				s.StartNode = null;
-				s.EndNode = null;
-			}
+				us.AddAction(new StreamDeleteAction(data, (SStream)streams[i]).Do());
 			for(int i = nodes.Count - 1; i >= 0; i--)
-			{
-				us.AddAction(new NodeAddAction(data, (SNode)nodes[i]));
-				data.Nodes.Remove((SNode)nodes[i]);
-			}
+				us.AddAction(new NodeDeleteAction(data, (SNode)nodes[i]).Do());
 			foreach(SImageBase image in images)
-			{
-				us.AddAction(new ImageAddAction(data, image));
-				data.Images.Remove(image);
-			}
+				us.AddAction(new ImageDeleteAction(data, image).Do());
 			undoBuffer.AddUndo(us);
-			if(images.Count > 0) MDIMain.MDI.AdjustImagesPanel();
 		}
 	}
 }

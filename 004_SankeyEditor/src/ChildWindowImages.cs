@@ -45,10 +45,7 @@ namespace SankeyEditor
 			img.Level = d.Level;
 			img.Position = (Vector2D)d.ClientPointToDiagram(new PointF(0, 0));
 			data.Images.Add(img);
-			UndoState us = new UndoState("Add image");
-			us.AddAction(new ImageDeleteAction(data, img));
-			undoBuffer.AddUndo(us);
-			MDIMain.MDI.AdjustImagesPanel();
+			AddUndo("Add image", new ImageDeleteAction(data, img));
 		}
 
 		/// <summary>
@@ -97,12 +94,7 @@ namespace SankeyEditor
 
 		internal void DeleteImage(int index)
 		{
-			SImageBase img = data.Images[index];
-			data.Images.Remove(img);
-			UndoState us = new UndoState("Delete image");
-			us.AddAction(new ImageAddAction(data, img));
-			undoBuffer.AddUndo(us);
-			MDIMain.MDI.AdjustImagesPanel();
+			AddUndo("Delete image", new ImageDeleteAction(data, data.Images[index]).Do());
 		}
 
 		/// <summary>

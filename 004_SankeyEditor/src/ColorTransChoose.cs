@@ -132,8 +132,7 @@ namespace SankeyEditor
 			colorDialog1.Color = color;
 			if (colorDialog1.ShowDialog(this) != DialogResult.OK)
 				return;
-			color = Color.FromArgb(255, colorDialog1.Color);
-			colorPnl.BackColor = color;
+			Color = Color.FromArgb((int)opacityVal.Value, colorDialog1.Color);
 		}
 	}
 }

@@ -9,7 +9,7 @@
 #include <stdlib.h>
 #include <string.h>
 
-enum { POLYGON, PIPE, TEXT, IMAGE, TRANSPARENT_IMAGE };
+enum { POLYGON, TEXT, IMAGE, TRANSPARENT_IMAGE };
 
 typedef struct
 {
@@ -17,7 +17,7 @@ typedef struct
 	int id;
 	int added;		/* frame in which the shape was added */
 	int removed;	/* frame in which it was cleared, -1 while on show */
-	float *points;	/* polygon: nPoints floats as given; pipe: nPoints points of side 1, then of side 2 */
+	float *points;	/* polygon: nPoints floats as given */
 	int nPoints;
 	unsigned int borderColor, color1, color2, fontColor;
 	float borderWidth;
@@ -97,22 +97,6 @@ void *AddPolygon(Movie *movie, const float *poly, int nSize,
 	return shape;
 }
 
-/* Each side holds segments points (x, y). */
-void *AddPipe(Movie *movie, const float *side1, const float *side2, int segments,
-	unsigned int borderColor, float borderWidth, unsigned int color1, unsigned int color2)
-{
-	Shape *shape = NewShape(movie, PIPE);
-	shape->nPoints = segments;
-	shape->points = malloc(4*segments*sizeof(float));
-	memcpy(shape->points, side1, 2*segments*sizeof(float));
-	memcpy(shape->points + 2*segments, side2, 2*segments*sizeof(float));
-	shape->borderColor = borderColor;
-	shape->borderWidth = borderWidth;
-	shape->color1 = color1;
-	shape->color2 = color2;
-	return shape;
-}
-
 void *AddText(Movie *movie, float xmin, float ymin, float xmax, float ymax,
 	const char *text, int align, const char *fontName, float fontHeight, unsigned int fontColor)
 {
@@ -164,24 +148,15 @@ void ClearShape(Movie *movie, Shape *shape)
 	if(shape->removed < 0) shape->removed = movie->frame;
 }
 
-void ClearAllShapes(Movie *movie)
+static void WritePoint(FILE *f, const float *point)
 {
-	int i;
-	for(i = 0; i < movie->count; i++)
-		ClearShape(movie, movie->shapes[i]);
-}
-
-static void WritePoints(FILE *f, const float *points, int n)
-{
-	int i;
-	for(i = 0; i < n; i++)
-		fprintf(f, " %g,%g", points[2*i], points[2*i + 1]);
+	fprintf(f, " %g,%g", point[0], point[1]);
 }
 
 static void WritePolygon(FILE *f, const float *p, int n)
 {
 	int i = 2;
-	WritePoints(f, p, 1);
+	WritePoint(f, p);
 	while(i < n)
 	{
 		if(p[i] == 1 && i + 7 < n)
@@ -193,7 +168,7 @@ static void WritePolygon(FILE *f, const float *p, int n)
 		else if(p[i] == 0 && i + 2 < n)
 		{
 			fprintf(f, " line");
-			WritePoints(f, p + i + 1, 1);
+			WritePoint(f, p + i + 1);
 			i += 3;
 		}
 		else
@@ -225,13 +200,6 @@ static void WriteShape(FILE *f, Shape *s)
 				s->id, s->borderColor, s->borderWidth, s->color1, s->gradient[0], s->gradient[1],
 				s->color2, s->gradient[2], s->gradient[3]);
 			WritePolygon(f, s->points, s->nPoints);
-			break;
-		case PIPE:
-			fprintf(f, "  pipe %d border #%08X %g fill #%08X #%08X segments %d side1:",
-				s->id, s->borderColor, s->borderWidth, s->color1, s->color2, s->nPoints);
-			WritePoints(f, s->points, s->nPoints);
-			fprintf(f, " side2:");
-			WritePoints(f, s->points + 2*s->nPoints, s->nPoints);
 			break;
 		case TEXT:
 			fprintf(f, "  text %d bounds %g,%g %g,%g align %d font %s %g colour #%08X \"",
