@@ -316,12 +316,15 @@ namespace Tests
 		/// Under Mono a preview needs a printer queue: .ci/run sets one up in CUPS.
 		/// </summary>
 		[Fact]
-		public void PrintPreviewRendersPagesOfTheThreeTables()
+		public void PrintPreviewRendersEveryPageOfTheThreeTables()
 		{
 			Assert.True(System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count > 0, "no printer queue for the preview");
 			using (MDIMain main = EditorTests.ShowMain())
 			{
 				ChildWindow child = OpenTestDiagram(main);
+				// Enough nodes that their table takes a second page.
+				for (int i = 0; i < 80; i++)
+					child.data.Nodes.Add(new SNode());
 				int pages = 0;
 				DialogDriver preview = null;
 				DialogDriver sheet = DialogDriver.OnShown("DataSheet", delegate(Form form)
@@ -338,7 +341,7 @@ namespace Tests
 				child.menuModifyVals_Click(main, EventArgs.Empty);
 				sheet.Done(); preview.Done();
 
-				Assert.Equal(3, pages);
+				Assert.Equal(4, pages);
 			}
 		}
 

@@ -890,10 +890,7 @@ namespace SankeyEditor
                     e.HasMorePages = true;
                     break;
                 case 2:
-                    if (!dgPrinter.PrintPage(e))
-                    {
-                        e.HasMorePages = false;
-                    }
+                    e.HasMorePages = dgPrinter.PrintPage(e);
                     break;
             }
 
