@@ -248,6 +248,9 @@ namespace Crownwood.Magic.Menus
 		private void Rebuild()
 		{
 			rebuildPending = false;
+			// A rebuild left waiting when the window closed finds the bar disposed.
+			if (this.IsDisposed)
+				return;
 			foreach (MenuCommand command in shownCommands)
 				command.Changed -= new EventHandler(this.commands_Changed);
 			shownCommands.Clear();
@@ -258,7 +261,7 @@ namespace Crownwood.Magic.Menus
 				shownCommands.Add(menuCommands[i]);
 				strip.Items.Add(CreateItem(menuCommands[i]));
 			}
-			if (showPendant && MdiContainer != null)
+			if (showPendant && MdiContainer != null && MdiContainer.ActiveMdiChild != null)
 			{
 				strip.Items.Add(CreatePendantButton("\u00D7", new EventHandler(this.pendantClose_Click)));
 				strip.Items.Add(CreatePendantButton("\u25A1", new EventHandler(this.pendantRestore_Click)));

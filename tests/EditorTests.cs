@@ -156,6 +156,35 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheFrameFollowsTheActiveWindowWhenSwitchingAndClosing()
+		{
+			using (MDIMain main = ShowMain())
+			{
+				ChildWindow first = CreateChild(main);
+				first.Text = "First";
+				ChildWindow second = CreateChild(main);
+				second.Text = "Second";
+				Crownwood.Magic.Menus.MenuControl menuBar = (Crownwood.Magic.Menus.MenuControl)TestHelpers.Field(main, "menuBar");
+				object trackBar = TestHelpers.Field(main, "timeTrackBar");
+
+				first.Activate();
+				Assert.Equal("SankeyEditor - First", main.Text);
+				Assert.Same(TestHelpers.Field(first, "menuEdit"), menuBar.MenuCommands[1]);
+				Assert.Same(first, TestHelpers.Field(trackBar, "controlledWind"));
+
+				first.Close();
+				Assert.Equal("SankeyEditor - Second", main.Text);
+				Assert.Same(TestHelpers.Field(second, "menuEdit"), menuBar.MenuCommands[1]);
+				Assert.Same(second, TestHelpers.Field(trackBar, "controlledWind"));
+
+				second.Close();
+				Assert.Equal("SankeyEditor", main.Text);
+				Assert.Null(TestHelpers.Field(trackBar, "controlledWind"));
+				Assert.False(((System.Windows.Forms.Control)trackBar).Enabled);
+			}
+		}
+
+		[Fact]
 		public void TrackBarStepMovesTheWindowToTheNextTime()
 		{
 			using (MDIMain main = ShowMain())

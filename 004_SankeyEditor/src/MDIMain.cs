@@ -828,6 +828,9 @@ namespace SankeyEditor
 			child.VisibleChanged+=new EventHandler(ChildWindow_VisibleChanged);
 			child.TextChanged+=new EventHandler(ChildWindow_VisibleChanged);
 			child.SizeChanged+=new EventHandler(mf_SizeChanged);
+			// Mono raises no MdiChildActivate when another child is clicked or the active one
+			// closes; the child that becomes active raises Activated then.
+			child.Activated+=new EventHandler(MDIMain_MdiChildActivate);
 			if (maximizeChilds)
 			{
 				MaximizeWindow(child);
@@ -991,7 +994,10 @@ namespace SankeyEditor
 				
 			}
 			else
+			{
+				this.timeTrackBar.SetControlledWindow(null);
 				this.Text = "SankeyEditor";
+			}
 		}
 
 		/// <summary>

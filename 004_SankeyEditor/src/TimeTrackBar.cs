@@ -204,7 +204,7 @@ namespace SankeyEditor
 
 		#region main processing
 		/// <summary>
-		/// Passing null disables the whole control, along with its buttons.
+		/// Passing null stops playing and disables the whole control, along with its buttons.
 		/// </summary>
 		public void SetControlledWindow(ChildWindow window)
 		{
@@ -215,6 +215,7 @@ namespace SankeyEditor
 		{
 			if(controlledWind == null)
 			{
+				timer1.Enabled = false;
 				Enabled = false;
 				return;
 			}
