@@ -94,9 +94,20 @@ namespace Crownwood.Magic.Menus
 		private ImageList imageList;
 		private int imageIndex = -1;
 		private MenuCommandCollection menuCommands = new MenuCommandCollection();
+		private object tag;
+		private string description;
 
-		public object Tag { get; set; }
-		public string Description { get; set; }
+		public object Tag
+		{
+			get { return tag; }
+			set { tag = value; }
+		}
+
+		public string Description
+		{
+			get { return description; }
+			set { description = value; }
+		}
 
 		public event EventHandler Click;
 		/// <summary>Raised before the command is shown or its submenu opens.</summary>
@@ -191,12 +202,12 @@ namespace Crownwood.Magic.Menus
 		private bool raising;
 
 		// Kept and not used: the MenuStrip draws and animates in its own way.
-		public Animation AnimateStyle { get; set; }
-		public int AnimateTime { get; set; }
-		public Crownwood.Magic.Common.Direction Direction { get; set; }
-		public Crownwood.Magic.Common.VisualStyle Style { get; set; }
-		public Color HighlightTextColor { get; set; }
-		public Form MdiContainer { get; set; }
+		private Animation animateStyle;
+		private int animateTime;
+		private Crownwood.Magic.Common.Direction direction;
+		private Crownwood.Magic.Common.VisualStyle style;
+		private Color highlightTextColor;
+		private Form mdiContainer;
 
 		/// <summary>Raised by the restore button of the pendant.</summary>
 		public event EventHandler MdiRestoreClick;
@@ -207,6 +218,42 @@ namespace Crownwood.Magic.Menus
 			this.Controls.Add(strip);
 			this.Height = strip.Height;
 			menuCommands.Changed += new EventHandler(this.commands_Changed);
+		}
+
+		public Animation AnimateStyle
+		{
+			get { return animateStyle; }
+			set { animateStyle = value; }
+		}
+
+		public int AnimateTime
+		{
+			get { return animateTime; }
+			set { animateTime = value; }
+		}
+
+		public Crownwood.Magic.Common.Direction Direction
+		{
+			get { return direction; }
+			set { direction = value; }
+		}
+
+		public Crownwood.Magic.Common.VisualStyle Style
+		{
+			get { return style; }
+			set { style = value; }
+		}
+
+		public Color HighlightTextColor
+		{
+			get { return highlightTextColor; }
+			set { highlightTextColor = value; }
+		}
+
+		public Form MdiContainer
+		{
+			get { return mdiContainer; }
+			set { mdiContainer = value; }
 		}
 
 		public MenuCommandCollection MenuCommands

@@ -23,7 +23,8 @@ namespace SankeyEditor
 
 		/// <summary>
 		/// Draws the grid's caption, the column headers and as many of the next rows as fit within
-		/// the margins. Returns false when this page held the last rows.
+		/// the margins. Sets e.HasMorePages while rows remain and returns false when this page held
+		/// the last rows.
 		/// </summary>
 		public bool PrintPage(PrintPageEventArgs e)
 		{
@@ -49,7 +50,8 @@ namespace SankeyEditor
 				y += rowHeight;
 				rowIndex++;
 			}
-			return rowIndex < table.Rows.Count;
+			e.HasMorePages = rowIndex < table.Rows.Count;
+			return e.HasMorePages;
 		}
 
 		private void DrawRow(Graphics g, string[] texts, Rectangle bounds, float y, float height,

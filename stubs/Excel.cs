@@ -3,7 +3,7 @@
 // written to a cell is kept as a number or a date when it reads as one in the current culture
 // (Value2 of a date is its OLE automation date), as text otherwise; formulas are kept as written
 // and not computed. SaveAs writes the values as a tab-separated text grid that Open reads back;
-// cell colours are kept only in memory.
+// cell colours are not kept.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -97,8 +97,6 @@ namespace Excel
 		// A double (also for a date), a string, or null for an empty cell.
 		public object Value;
 		public bool IsDate;
-		public int InteriorColor;
-		public int FontColor;
 	}
 
 	public class _Worksheet
@@ -109,16 +107,18 @@ namespace Excel
 
 		public Range Cells
 		{
-			get { return new Range(this, 1, 1, 65536, 256); }
+			get { return new Range(this, 1, 1); }
 		}
 
-		/// <summary>The cells from one A1 reference to the other, as in get_Range("A3", "L3").</summary>
+		/// <summary>
+		/// The cells from one A1 reference to the other, as in get_Range("A3", "L3"); only their
+		/// colours are set, and those are not kept.
+		/// </summary>
 		public Range get_Range(object cell1, object cell2)
 		{
-			int top, left, bottom, right;
+			int top, left;
 			ParseReference((string)cell1, out top, out left);
-			ParseReference((string)cell2, out bottom, out right);
-			return new Range(this, top, left, bottom, right);
+			return new Range(this, top, left);
 		}
 
 		public void SaveAs(string fileName, object fileFormat, object password, object writeResPassword,
@@ -299,15 +299,13 @@ namespace Excel
 	public class Range
 	{
 		private _Worksheet sheet;
-		private int top, left, bottom, right;
+		private int top, left;
 
-		internal Range(_Worksheet sheet, int top, int left, int bottom, int right)
+		internal Range(_Worksheet sheet, int top, int left)
 		{
 			this.sheet = sheet;
 			this.top = top;
 			this.left = left;
-			this.bottom = bottom;
-			this.right = right;
 		}
 
 		/// <summary>Reads as the cell at that place in this range; writing sets its value.</summary>
@@ -317,7 +315,7 @@ namespace Excel
 			{
 				int cellRow = top + Convert.ToInt32(row) - 1;
 				int cellColumn = left + Convert.ToInt32(column) - 1;
-				return new Range(sheet, cellRow, cellColumn, cellRow, cellColumn);
+				return new Range(sheet, cellRow, cellColumn);
 			}
 			set { sheet.SetValue(top + Convert.ToInt32(row) - 1, left + Convert.ToInt32(column) - 1, value); }
 		}
@@ -350,12 +348,12 @@ namespace Excel
 
 		public Interior Interior
 		{
-			get { return new Interior(this); }
+			get { return new Interior(); }
 		}
 
 		public Font Font
 		{
-			get { return new Font(this); }
+			get { return new Font(); }
 		}
 
 		/// <summary>The A1 address; a row or column argument of false or 0 leaves out its "$".</summary>
@@ -364,10 +362,7 @@ namespace Excel
 		{
 			bool absoluteRow = rowAbsolute is Missing || Convert.ToBoolean(rowAbsolute);
 			bool absoluteColumn = columnAbsolute is Missing || Convert.ToBoolean(columnAbsolute);
-			string address = Address(top, left, absoluteRow, absoluteColumn);
-			if (bottom != top || right != left)
-				address += ":" + Address(bottom, right, absoluteRow, absoluteColumn);
-			return address;
+			return Address(top, left, absoluteRow, absoluteColumn);
 		}
 
 		private static string Address(int row, int column, bool absoluteRow, bool absoluteColumn)
@@ -377,61 +372,22 @@ namespace Excel
 				name = (char)('A' + (rest - 1) % 26) + name;
 			return (absoluteColumn ? "$" : "") + name + (absoluteRow ? "$" : "") + row;
 		}
-
-		internal int GetColor(bool font)
-		{
-			Cell cell = sheet.GetCell(top, left);
-			if (cell == null)
-				return 0;
-			return font ? cell.FontColor : cell.InteriorColor;
-		}
-
-		internal void SetColor(bool font, int color)
-		{
-			for (int row = top; row <= bottom; row++)
-			{
-				for (int column = left; column <= right; column++)
-				{
-					Cell cell = sheet.GetOrAddCell(row, column);
-					if (font)
-						cell.FontColor = color;
-					else
-						cell.InteriorColor = color;
-				}
-			}
-		}
 	}
 
-	/// <summary>A colour of the cells of a range (red + green * 256 + blue * 65536).</summary>
+	/// <summary>A colour of the cells of a range; the text file keeps none, so setting it keeps nothing.</summary>
 	public class CellColor
 	{
-		private Range range;
-		private bool font;
-
-		internal CellColor(Range range, bool font)
-		{
-			this.range = range;
-			this.font = font;
-		}
-
 		public object Color
 		{
-			get { return range.GetColor(font); }
-			set { range.SetColor(font, Convert.ToInt32(value)); }
+			set { }
 		}
 	}
 
 	public class Interior : CellColor
 	{
-		internal Interior(Range range) : base(range, false)
-		{
-		}
 	}
 
 	public class Font : CellColor
 	{
-		internal Font(Range range) : base(range, true)
-		{
-		}
 	}
 }

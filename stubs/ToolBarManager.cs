@@ -105,11 +105,10 @@ namespace rpaulo.toolbar
 		private Form floatForm = new Form();
 		// Visible reads false until the form is shown, so the area counts this instead.
 		internal bool Shown = true;
-
-		public bool ShowCloseButton { get; set; }
-		public ToolBarDockArea PreferredDockedArea { get; set; }
-		public Point PreferredDockedLocation { get; set; }
-		public AllowedBorders AllowedBorders { get; set; }
+		private bool showCloseButton;
+		private ToolBarDockArea preferredDockedArea;
+		private Point preferredDockedLocation;
+		private AllowedBorders allowedBorders;
 
 		internal ToolBarDockHolder(Control control)
 		{
@@ -119,6 +118,30 @@ namespace rpaulo.toolbar
 			this.Height = control.Height;
 			this.Controls.Add(control);
 			control.SizeChanged += new EventHandler(this.control_SizeChanged);
+		}
+
+		public bool ShowCloseButton
+		{
+			get { return showCloseButton; }
+			set { showCloseButton = value; }
+		}
+
+		public ToolBarDockArea PreferredDockedArea
+		{
+			get { return preferredDockedArea; }
+			set { preferredDockedArea = value; }
+		}
+
+		public Point PreferredDockedLocation
+		{
+			get { return preferredDockedLocation; }
+			set { preferredDockedLocation = value; }
+		}
+
+		public AllowedBorders AllowedBorders
+		{
+			get { return allowedBorders; }
+			set { allowedBorders = value; }
 		}
 
 		public string ToolbarTitle

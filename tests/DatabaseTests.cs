@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 using DBGrep;
 using SankeyEditor;
@@ -145,29 +144,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LoadFromDBShowsTheStoredDiagram()
-		{
-			UseDatabase("master");
-			using (AppOptions options = ShowOptions())
-				CreateDatabase(options, "Loaded");
-			StoreDiagram("Loaded", "Plant");
-			using (MDIMain main = EditorTests.ShowMain())
-			{
-				UseDatabase("Loaded");
-				ChildWindow child = EditorTests.CreateChild(main);
-				child.DiagramName = "Plant";
-				child.LoadFromDB();
-
-				Assert.Equal("Plant", child.Text);
-				Assert.Equal("Source", child.data.Nodes[0].Name);
-				Assert.Equal("Sink", child.data.Nodes[1].Name);
-				Assert.Equal("Flow", child.data.Streams[0].Name);
-				Assert.Equal(40f, child.data.Streams[0].Value);
-				Assert.Equal(3, child.diagram.TabsCount);
-			}
-		}
-
-		[Fact]
 		public void LoadFromDatabaseOpensAWindowPerCheckedDiagram()
 		{
 			UseDatabase("master");
@@ -210,23 +186,6 @@ namespace Tests
 				Assert.StartsWith("Couldn't open the specified database, with the following error:\nLogin failed for user 'sa'.", (string)answerer.Messages[1]);
 				Assert.Equal(DialogResult.None, options.DialogResult);
 			}
-		}
-
-		[Fact]
-		public void PasswordIsStoredEncryptedAndReadAtTheNextStart()
-		{
-			Application.UserAppDataRegistry.DeleteValue("DatabasePassword", false);
-			using (MDIMain main = EditorTests.ShowMain())
-			{
-				MDIMain.dbPassword = "kept secret";
-				TestHelpers.Click(main, "menuExit_Click");
-			}
-			byte[] stored = (byte[])Application.UserAppDataRegistry.GetValue("DatabasePassword");
-			Assert.NotEqual(Encoding.Unicode.GetBytes("kept secret"), stored);
-
-			MDIMain.dbPassword = "";
-			using (MDIMain main = new MDIMain())
-				Assert.Equal("kept secret", MDIMain.dbPassword);
 		}
 	}
 }

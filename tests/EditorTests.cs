@@ -202,22 +202,31 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OptionsWrittenOnCloseAreReadBackByANewMainWindow()
+		public void OptionsAndTheEncryptedPasswordWrittenOnExitAreReadAtTheNextStart()
 		{
-			MDIMain main = ShowMain();
-			MDIMain.showExcessiveStreamWidthMark = false;
-			MDIMain.flashControlCenter = "center.swf";
-			main.Close();
+			Microsoft.Win32.RegistryKey settings = System.Windows.Forms.Application.UserAppDataRegistry;
+			settings.DeleteValue("DatabasePassword", false);
+			using (MDIMain main = ShowMain())
+			{
+				MDIMain.showExcessiveStreamWidthMark = false;
+				MDIMain.flashControlCenter = "center.swf";
+				MDIMain.dbPassword = "kept secret";
+				TestHelpers.Click(main, "menuExit_Click");
+			}
+			Assert.NotEqual(System.Text.Encoding.Unicode.GetBytes("kept secret"), (byte[])settings.GetValue("DatabasePassword"));
 			MDIMain.showExcessiveStreamWidthMark = true;
 			MDIMain.flashControlCenter = "";
+			MDIMain.dbPassword = "";
 
-			main = ShowMain();
+			MDIMain next = ShowMain();
 			Assert.False(MDIMain.showExcessiveStreamWidthMark);
 			Assert.Equal("center.swf", MDIMain.flashControlCenter);
+			Assert.Equal("kept secret", MDIMain.dbPassword);
 			// The defaults are written back for later runs.
 			MDIMain.showExcessiveStreamWidthMark = true;
 			MDIMain.flashControlCenter = "";
-			main.Close();
+			MDIMain.dbPassword = "";
+			next.Close();
 		}
 	}
 }

@@ -890,7 +890,10 @@ namespace SankeyEditor
                     e.HasMorePages = true;
                     break;
                 case 2:
-                    e.HasMorePages = dgPrinter.PrintPage(e);
+                    if (!dgPrinter.PrintPage(e))
+                    {
+                        e.HasMorePages = false;
+                    }
                     break;
             }
 
@@ -1286,7 +1289,7 @@ namespace SankeyEditor
                 }
             
                 writer.WriteLine("\nNodes");
-                writer.WriteLine("Name" + ListSeparator + "Input value" + ListSeparator + "Output value");
+                writer.WriteLine("Name" + ListSeparator + "Input value" + ListSeparator + "OutputValue");
                 // Node values come from nodesTable, which holds the sums as last shown in the
                 // grid.
                 foreach (DataRow row in nodesTable.Rows)

@@ -79,12 +79,9 @@ def find_db(name):
 
 
 def read_value(b, p):
-	"""Reads TYPE_INFO and the value of one RPC parameter, an int or an nvarchar (up to 4000
-	characters, else in PLP chunks); returns (value, new position)."""
+	"""Reads TYPE_INFO and the value of one RPC parameter, an nvarchar (up to 4000 characters, else
+	in PLP chunks); returns (value, new position)."""
 	t = b[p]
-	if t == 0x26:  # intn: its maximum length, then the value's length (0 for NULL) and bytes
-		n = b[p + 2]
-		return (int.from_bytes(b[p + 3:p + 3 + n], 'little', signed=True) if n else None), p + 3 + n
 	if t != 0xE7:
 		raise SqlError(8016, 'The parameter type 0x%02X is not supported.' % t)
 	maxlen = struct.unpack_from('<H', b, p + 1)[0]
