@@ -268,7 +268,7 @@ namespace Crownwood.Magic.Menus
 		public bool ShowPendant
 		{
 			get { return showPendant; }
-			set { showPendant = value; Rebuild(); }
+			set { showPendant = value; RequestRebuild(); }
 		}
 
 		protected override void OnFontChanged(EventArgs e)
@@ -279,17 +279,29 @@ namespace Crownwood.Magic.Menus
 
 		private void commands_Changed(object sender, EventArgs e)
 		{
-			if (raising)
+			if (!raising)
+				RequestRebuild();
+		}
+
+		/// <summary>
+		/// The bar is rebuilt once for a run of changes: when its window is made, or once shown on
+		/// the message loop, since the change may come from the click handler of an item that the
+		/// rebuild removes. A bar that is never shown is never built.
+		/// </summary>
+		private void RequestRebuild()
+		{
+			if (rebuildPending)
 				return;
-			// Once shown, the rebuild waits for the message loop, since the change may come from
-			// the click handler of an item that the rebuild removes.
-			if (!this.IsHandleCreated)
-				Rebuild();
-			else if (!rebuildPending)
-			{
-				rebuildPending = true;
+			rebuildPending = true;
+			if (this.IsHandleCreated)
 				this.BeginInvoke(new MethodInvoker(this.Rebuild));
-			}
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			if (rebuildPending)
+				Rebuild();
 		}
 
 		private void Rebuild()

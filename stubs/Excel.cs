@@ -207,11 +207,6 @@ namespace Excel
 				else
 					cell.Value = text;
 			}
-			else if (value is DateTime)
-			{
-				cell.Value = ((DateTime)value).ToOADate();
-				cell.IsDate = true;
-			}
 			else if (value == null || value is DBNull)
 				cell.Value = null;
 			else
@@ -225,7 +220,6 @@ namespace Excel
 
 		private static void ParseReference(string reference, out int row, out int column)
 		{
-			reference = reference.Replace("$", "").ToUpper();
 			int i = 0;
 			column = 0;
 			while (char.IsLetter(reference[i]))
@@ -356,21 +350,14 @@ namespace Excel
 			get { return new Font(); }
 		}
 
-		/// <summary>The A1 address; a row or column argument of false or 0 leaves out its "$".</summary>
+		/// <summary>The relative A1 address, as DataSheet asks for it (row and column absolute 0).</summary>
 		public string get_Address(object rowAbsolute, object columnAbsolute, XlReferenceStyle referenceStyle,
 			object external, object relativeTo)
 		{
-			bool absoluteRow = rowAbsolute is Missing || Convert.ToBoolean(rowAbsolute);
-			bool absoluteColumn = columnAbsolute is Missing || Convert.ToBoolean(columnAbsolute);
-			return Address(top, left, absoluteRow, absoluteColumn);
-		}
-
-		private static string Address(int row, int column, bool absoluteRow, bool absoluteColumn)
-		{
 			string name = "";
-			for (int rest = column; rest > 0; rest = (rest - 1) / 26)
+			for (int rest = left; rest > 0; rest = (rest - 1) / 26)
 				name = (char)('A' + (rest - 1) % 26) + name;
-			return (absoluteColumn ? "$" : "") + name + (absoluteRow ? "$" : "") + row;
+			return name + top;
 		}
 	}
 

@@ -630,14 +630,8 @@ namespace SankeyEditor
                 rows.Add(new Object[] {node.Name, dataIn, dataOut});
             }
 
-            // Mono's DataGrid keeps no row for the first row added to an empty table, so the
-            // grids are bound again to the filled tables.
             foreach (DataGrid grid in new DataGrid[] {componentsGrid, streamsGrid, nodesGrid})
-            {
-                object view = grid.DataSource;
-                grid.DataSource = null;
-                grid.DataSource = view;
-            }
+                Util.RebindGrid(grid);
 
             userMode = true;
 

@@ -143,11 +143,7 @@ namespace SankeyEditor
 
 				valuesTable.Rows.Add(obj);
 			}
-			// Mono's DataGrid keeps no row for the first row added to an empty table, so the grid
-			// is bound again to the filled table.
-			object view = valuesGrid.DataSource;
-			valuesGrid.DataSource = null;
-			valuesGrid.DataSource = view;
+			Util.RebindGrid(valuesGrid);
 		}
 
 		/// <summary>

@@ -34,6 +34,17 @@ namespace SankeyEditor
 		}
 
 		/// <summary>
+		/// Mono's DataGrid keeps no row for the first row added to an empty table, so a grid is
+		/// bound again once its table is filled.
+		/// </summary>
+		public static void RebindGrid(DataGrid grid)
+		{
+			object view = grid.DataSource;
+			grid.DataSource = null;
+			grid.DataSource = view;
+		}
+
+		/// <summary>
 		/// Gives every button, check box and radio button inside the control the system's look,
 		/// at any depth.
 		/// </summary>
