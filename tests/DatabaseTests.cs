@@ -116,11 +116,11 @@ namespace Tests
 			}
 		}
 
-		private void StoreDiagram(string dbName, string name)
+		/// <summary>Stores the test diagram in the database the settings name.</summary>
+		private static void StoreDiagram(string name)
 		{
 			string fileName = EditorTests.WriteTestDiagram();
-			using (SqlConnection con = new SqlConnection(SqlLocator.CreateConnectionString(server.Server, dbName,
-				SqlServerFixture.User, SqlServerFixture.Password, false)))
+			using (SqlConnection con = new SqlConnection(MDIMain.GetDbConnectionString()))
 			{
 				con.Open();
 				SqlCommand command = new SqlCommand("INSERT INTO DIAGRAMS ([Name], [Xml]) VALUES (@name, @xml)", con);
@@ -158,8 +158,8 @@ namespace Tests
 				main.LoadFromDatabase();
 				Assert.Equal(new object[] { "There's no diagrams in the selected database" }, answerer.Messages.ToArray());
 
-				StoreDiagram("Listed", "Plant");
-				StoreDiagram("Listed", "Mill");
+				StoreDiagram("Plant");
+				StoreDiagram("Mill");
 				main.LoadFromDatabase();
 				Assert.Equal(new object[] { "Plant", "Mill" }, listed.ToArray());
 				Assert.Equal(2, main.MdiChildren.Length);

@@ -175,35 +175,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ExportSvgFileWritesNodesAndStreams()
-		{
-			Form form = new Form();
-			try
-			{
-				TabbedSankeyDiagram diagram = ShowDiagram(form);
-				diagram.AutoUpdateContentsRect = true;
-				Fill(diagram.Data);
-				Paint(diagram.ActiveDiagram);
-				string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".svg");
-
-				diagram.ActiveDiagram.ExportSvgFile(file);
-
-				string svg = File.ReadAllText(file);
-				File.Delete(file);
-				new XmlDocument().LoadXml(svg);
-				Assert.Contains("id=\"s1\"", svg);
-				Assert.Contains("id=\"h_s1\"", svg);
-				Assert.Contains("id=\"n2\"", svg);
-				Assert.Contains(">A-B</tspan>", svg);
-				Assert.Contains(">C</tspan>", svg);
-			}
-			finally
-			{
-				form.Dispose();
-			}
-		}
-
-		[Fact]
 		public void DrawnDiagramFindsNodeStreamAndControlPoint()
 		{
 			Form form = new Form();

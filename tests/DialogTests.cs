@@ -21,10 +21,7 @@ namespace Tests
 
 		private static ChildWindow OpenTestDiagram(MDIMain main)
 		{
-			string fileName = EditorTests.WriteTestDiagram();
-			ChildWindow child = EditorTests.CreateChild(main);
-			child.LoadFromXml(fileName);
-			File.Delete(fileName);
+			ChildWindow child = EditorTests.OpenTestDiagram(main);
 			child.data.Components[0].Dimension = "kg";
 			child.data.Streams[0].AddTimePoint(secondTime).Components.Add(child.data.Components[0], 10);
 			return child;
@@ -60,7 +57,7 @@ namespace Tests
 						DialogDriver.ClickButton(form, "okBtn");
 					});
 					TestHelpers.Click(dialog, "modifyBtn_Click");
-					delete = DialogDriver.OnShown("MessageBoxForm", delegate(Form form) { DialogDriver.Answer(form, "Yes"); });
+					delete = DialogDriver.OnShown("MessageBoxForm", delegate(Form form) { form.DialogResult = DialogResult.Yes; });
 					TestHelpers.Click(dialog, "deleteBtn_Click");
 					DialogDriver.ClickButton(dialog, "closeBtn");
 				});

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 using Sankey;
 using SankeyEditor;
@@ -46,19 +45,6 @@ namespace Tests
 			child.diagram_DiagramMouseUp(child.diagram, e);
 		}
 
-		/// <summary>
-		/// The window holding EditorTests' diagram: "Source" at (100,100) joined by "Flow" to
-		/// "Sink" at (300,100).
-		/// </summary>
-		static ChildWindow LoadTestDiagram(MDIMain main)
-		{
-			string fileName = EditorTests.WriteTestDiagram();
-			ChildWindow child = EditorTests.CreateChild(main);
-			child.LoadFromXml(fileName);
-			File.Delete(fileName);
-			return child;
-		}
-
 		[Fact]
 		public void AddNodeByAClickThenUndoIt()
 		{
@@ -85,7 +71,7 @@ namespace Tests
 		{
 			using (MDIMain main = EditorTests.ShowMain())
 			{
-				ChildWindow child = LoadTestDiagram(main);
+				ChildWindow child = EditorTests.OpenTestDiagram(main);
 				SNode source = child.data.Nodes[0], sink = child.data.Nodes[1];
 				child.menuAddStream_Click(main, EventArgs.Empty);
 				Click(child, OnNode(child, sink));
@@ -108,7 +94,7 @@ namespace Tests
 		{
 			using (MDIMain main = EditorTests.ShowMain())
 			{
-				ChildWindow child = LoadTestDiagram(main);
+				ChildWindow child = EditorTests.OpenTestDiagram(main);
 				SNode source = child.data.Nodes[0];
 				SStream flow = child.data.Streams[0];
 				Vector2D start = flow.StartPoint;
@@ -129,7 +115,7 @@ namespace Tests
 		{
 			using (MDIMain main = EditorTests.ShowMain())
 			{
-				ChildWindow child = LoadTestDiagram(main);
+				ChildWindow child = EditorTests.OpenTestDiagram(main);
 				SStream flow = child.data.Streams[0];
 				float shift = flow.GetShift(0);
 				// The first corner lies along the start node's direction, here to the right.
@@ -140,35 +126,27 @@ namespace Tests
 			}
 		}
 
-		[Fact]
-		public void DraggingAcrossEmptySpaceSelectsTheNodesItMeets()
+		/// <summary>Drags across empty space from (50,50) to (350,150) of the tab shown.</summary>
+		static void DragAcrossBothNodes(ChildWindow child)
 		{
-			using (MDIMain main = EditorTests.ShowMain())
-			{
-				ChildWindow child = LoadTestDiagram(main);
-				SankeyDiagram d = child.diagram.ActiveDiagram;
-				DiagramMouseEventArgs down = Empty(child, 50, 50);
-				Point corner = Point.Round(d.DiagramPointToClient(new PointF(350, 150)));
-				Drag(child, down, corner.X - down.X, corner.Y - down.Y);
-
-				Assert.True(d.IsObjectSelected(child.data.Nodes[0]));
-				Assert.True(d.IsObjectSelected(child.data.Nodes[1]));
-			}
+			DiagramMouseEventArgs down = Empty(child, 50, 50);
+			Point corner = Point.Round(child.diagram.ActiveDiagram.DiagramPointToClient(new PointF(350, 150)));
+			Drag(child, down, corner.X - down.X, corner.Y - down.Y);
 		}
 
 		[Fact]
-		public void DraggingAcrossATabSelectsOnlyWhatItShows()
+		public void DraggingAcrossEmptySpaceSelectsTheNodesItMeetsOnTheTabShown()
 		{
 			using (MDIMain main = EditorTests.ShowMain())
 			{
-				ChildWindow child = LoadTestDiagram(main);
-				child.diagram.ShowLevel("A");
-				SankeyDiagram d = child.diagram.ActiveDiagram;
-				DiagramMouseEventArgs down = Empty(child, 50, 50);
-				Point corner = Point.Round(d.DiagramPointToClient(new PointF(350, 150)));
-				Drag(child, down, corner.X - down.X, corner.Y - down.Y);
-				child.ChildWindow_KeyDown(child, new KeyEventArgs(Keys.Delete));
+				ChildWindow child = EditorTests.OpenTestDiagram(main);
+				DragAcrossBothNodes(child);
+				Assert.True(child.diagram.ActiveDiagram.IsObjectSelected(child.data.Nodes[0]));
+				Assert.True(child.diagram.ActiveDiagram.IsObjectSelected(child.data.Nodes[1]));
 
+				child.diagram.ShowLevel("A");
+				DragAcrossBothNodes(child);
+				child.ChildWindow_KeyDown(child, new KeyEventArgs(Keys.Delete));
 				Assert.Equal("Sink", child.data.Nodes[0].Name);
 				Assert.Equal(1, child.data.Nodes.Count);
 			}
@@ -179,7 +157,7 @@ namespace Tests
 		{
 			using (MDIMain main = EditorTests.ShowMain())
 			{
-				ChildWindow child = LoadTestDiagram(main);
+				ChildWindow child = EditorTests.OpenTestDiagram(main);
 				SNode source = child.data.Nodes[0], sink = child.data.Nodes[1];
 				SStream flow = child.data.Streams[0];
 				Click(child, OnNode(child, source));

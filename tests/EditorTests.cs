@@ -62,6 +62,19 @@ namespace Tests
 			return fileName;
 		}
 
+		/// <summary>
+		/// A window holding the test diagram: "Source" at (100,100) joined by "Flow" to "Sink" at
+		/// (300,100).
+		/// </summary>
+		internal static ChildWindow OpenTestDiagram(MDIMain main)
+		{
+			string fileName = WriteTestDiagram();
+			ChildWindow child = CreateChild(main);
+			child.LoadFromXml(fileName);
+			File.Delete(fileName);
+			return child;
+		}
+
 		[Fact]
 		public void LoadFromXmlShowsNodesStreamsAndATabPerLevel()
 		{
@@ -118,11 +131,9 @@ namespace Tests
 		[Fact]
 		public void UndoAndRedoRestoreAndReapplyARecordedChange()
 		{
-			string fileName = WriteTestDiagram();
 			using (MDIMain main = ShowMain())
 			{
-				ChildWindow child = CreateChild(main);
-				child.LoadFromXml(fileName);
+				ChildWindow child = OpenTestDiagram(main);
 				SNode node = child.data.Nodes[0];
 				UndoState state = new UndoState("Modify node");
 				state.AddAction(new NodeSetAction(node));
@@ -140,7 +151,6 @@ namespace Tests
 				Assert.Equal("Renamed", node.Name);
 				Assert.True(main.butUndo.Enabled);
 			}
-			File.Delete(fileName);
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -25,13 +26,12 @@ namespace Tests
 		[Fact]
 		public void ExportSvgWritesTheShownTabWithItsPictureBesideIt()
 		{
-			string fileName = EditorTests.WriteTestDiagram(), dir = TempDir();
+			string dir = TempDir();
 			string svg = Path.Combine(dir, "diagram.svg"), picture = Path.Combine(dir, "source.png");
 			new Bitmap(4, 3).Save(picture, ImageFormat.Png);
 			using (MDIMain main = EditorTests.ShowMain())
 			{
-				ChildWindow child = EditorTests.CreateChild(main);
-				child.LoadFromXml(fileName);
+				ChildWindow child = EditorTests.OpenTestDiagram(main);
 				SImage image = new SImage();
 				image.LoadFromFile(picture);
 				image.Name = "pic.png";
@@ -45,36 +45,55 @@ namespace Tests
 			ns.AddNamespace("svg", "http://www.w3.org/2000/svg");
 			ns.AddNamespace("xlink", "http://www.w3.org/1999/xlink");
 			Assert.NotNull(doc.SelectSingleNode("//svg:g[@id='s0']", ns));
+			Assert.NotNull(doc.SelectSingleNode("//*[@id='h_s0']", ns));
 			Assert.NotNull(doc.SelectSingleNode("//svg:g[@id='n1']", ns));
-			Assert.Contains("Sink", doc.DocumentElement.InnerText);
+			Assert.Equal("Flow", doc.SelectSingleNode("//svg:tspan[.='Flow']", ns).InnerText);
+			Assert.Equal("Sink", doc.SelectSingleNode("//svg:tspan[.='Sink']", ns).InnerText);
 			Assert.Equal("pic.png", doc.SelectSingleNode("//svg:image/@xlink:href", ns).Value);
 			Assert.True(File.Exists(Path.Combine(dir, "pic.png")));
-			File.Delete(fileName);
 			Directory.Delete(dir, true);
 		}
 
+		/// <summary>
+		/// "Flow" carries 10 from half a second after the start on: the movie shows the change from
+		/// its second frame on.
+		/// </summary>
 		[Fact]
 		public void ExportFlashWritesAFramePerStepOfTheTimeRange()
 		{
-			string fileName = EditorTests.WriteTestDiagram(), movie = Path.Combine(TempDir(), "diagram.swf");
+			string movie = Path.Combine(TempDir(), "diagram.swf");
 			RectangleF rect;
 			using (MDIMain main = EditorTests.ShowMain())
 			{
-				ChildWindow child = EditorTests.CreateChild(main);
-				child.LoadFromXml(fileName);
+				ChildWindow child = EditorTests.OpenTestDiagram(main);
 				child.data.StartTime = new DateTime(2000, 1, 1);
 				child.data.EndTime = new DateTime(2000, 1, 1, 0, 0, 10);
 				child.data.PlayRate = 8;	// one diagram second per frame at 8 frames per second
+				child.data.Streams[0].AddTimePoint(child.data.StartTime.AddSeconds(0.5)).Components.Add(child.data.Components[0], 10);
 				child.diagram.ActiveDiagram.Refresh();	// drawn as the window shows it, which sets ContentsRect
 				child.ExportFlash(movie);
 				rect = child.diagram.ActiveDiagram.ContentsRect;
 			}
 			string[] lines = File.ReadAllLines(movie);
+			Directory.Delete(Path.GetDirectoryName(movie), true);
 			// Shapes keep their diagram coordinates: the movie reaches the far corner of the contents.
 			Assert.Equal("movie " + (int)rect.Right + " x " + (int)rect.Bottom + ", 8 frames per second, 10 frames", lines[0]);
 			Assert.Contains(lines, delegate(string line) { return line.EndsWith("\"Sink\""); });
-			File.Delete(fileName);
-			Directory.Delete(Path.GetDirectoryName(movie), true);
+			// The stream is the first polygon of each frame; its outline follows the ':'.
+			ArrayList streamOutlines = new ArrayList();
+			bool frameStarted = false;
+			foreach(string line in lines)
+			{
+				if(line.StartsWith("frame")) frameStarted = true;
+				else if(frameStarted && line.StartsWith("  polygon"))
+				{
+					streamOutlines.Add(line.Substring(line.IndexOf(':')));
+					frameStarted = false;
+				}
+			}
+			Assert.Equal(10, streamOutlines.Count);
+			Assert.NotEqual(streamOutlines[0], streamOutlines[1]);
+			Assert.Equal(streamOutlines[1], streamOutlines[2]);
 		}
 
 		[Fact]

@@ -126,13 +126,5 @@ namespace Tests
 		{
 			((Button)TestHelpers.Field(form, button)).PerformClick();
 		}
-
-		/// <summary>Clicks the message box's button of that text.</summary>
-		internal static void Answer(Form messageBox, string button)
-		{
-			foreach (Control control in messageBox.Controls)
-				if (control is Button && control.Text == button)
-					((Button)control).PerformClick();
-		}
 	}
 }

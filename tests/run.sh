@@ -6,7 +6,7 @@ dotnet build Sankey.sln -c Release -nologo -v q -clp:ErrorsOnly || exit 1
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
 log=$(mktemp)
 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-	tests/bin/Release/net48/Tests.dll -noshadow -parallel none "$@" 2>&1 | tee "$log"
+	tests/bin/Release/net48/Tests.dll -noshadow "$@" 2>&1 | tee "$log"
 rc=$?
 summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$log" | tail -1)
 rm -f "$log"
