@@ -32,6 +32,22 @@ namespace Tests
 			return stream.GetTimePoint(timePoint).Components[component];
 		}
 
+		/// <summary>
+		/// OK with a font size that is not a number is reported and keeps the dialog open; the size
+		/// is then put back.
+		/// </summary>
+		private static void OkWithAFontSizeThatIsNoNumber(Form form, string combo, string okButton)
+		{
+			ComboBox font = (ComboBox)TestHelpers.Field(form, combo);
+			string size = font.Text;
+			font.Text = "x";
+			DialogDriver message = DialogDriver.OnShown("MessageBoxForm", delegate(Form box) { box.DialogResult = DialogResult.OK; });
+			DialogDriver.ClickButton(form, okButton);
+			message.Done();
+			Assert.Equal(DialogResult.None, form.DialogResult);
+			font.Text = size;
+		}
+
 		[Fact]
 		public void ComponentsAreAddedModifiedAndDeletedWithUndo()
 		{
@@ -43,6 +59,22 @@ namespace Tests
 				DialogDriver add = null, modify = null, delete = null;
 				DialogDriver list = DialogDriver.OnShown("ShowComponents", delegate(Form dialog)
 				{
+					// A factor that is not a number is reported, and neither adds nor changes one.
+					((ListBox)TestHelpers.Field(dialog, "namesList")).SelectedIndex = 0;
+					foreach (string name in new string[] { "AddComponent", "ModifyComponent" })
+					{
+						DialogDriver bad = DialogDriver.OnShown(name, delegate(Form form)
+						{
+							((AddComponent)form).descriptionTx.Text = "Oil";
+							((AddComponent)form).factorTx.Text = "x";
+							DialogDriver.ClickButton(form, "okBtn");
+						});
+						DialogDriver message = DialogDriver.OnShown("MessageBoxForm", delegate(Form form) { form.DialogResult = DialogResult.OK; });
+						TestHelpers.Click(dialog, name == "AddComponent" ? "addBtn_Click" : "modifyBtn_Click");
+						bad.Done(); message.Done();
+					}
+					Assert.Equal("Water", water.Name);
+					Assert.Equal(1, child.data.Components.Count);
 					add = DialogDriver.OnShown("AddComponent", delegate(Form form)
 					{
 						((AddComponent)form).descriptionTx.Text = "Oil";
@@ -89,6 +121,7 @@ namespace Tests
 			{
 				ChildWindow child = OpenTestDiagram(main);
 				SNode source = child.data.Nodes[0], sink = child.data.Nodes[1];
+				sink.NodeForm = SNodeForm.FilledArrow;
 				DialogDriver edit = null, level = null, transfer = null;
 				DialogDriver list = DialogDriver.OnShown("ShowNodes", delegate(Form dialog)
 				{
@@ -114,7 +147,13 @@ namespace Tests
 							TestHelpers.Click(form, "addBtn_Click");
 							level.Done();
 						}
-						transfer = DialogDriver.OnShown("ModifyNodes", delegate(Form modify) { DialogDriver.ClickButton(modify, "okBtn"); });
+						transfer = DialogDriver.OnShown("ModifyNodes", delegate(Form modify)
+						{
+							((ModifyNodes)modify).rbAll.Checked = true;
+							DialogDriver.ClickButton(modify, "okBtn");
+						});
+						OkWithAFontSizeThatIsNoNumber(form, "descFontCmb", "okBtn");
+						Assert.Equal(1f, sink.BorderWidth);
 						DialogDriver.ClickButton(form, "okBtn");
 					});
 					TestHelpers.Click(dialog, "modifyBtn_Click");
@@ -126,6 +165,7 @@ namespace Tests
 				Assert.Equal(5f, source.BorderWidth);
 				Assert.Equal(5f, sink.BorderWidth);
 				Assert.Equal(TextAlignment.Right, sink.DescriptionAlign);
+				Assert.Equal(SNodeForm.RectangleSquare, sink.NodeForm);
 				Assert.Equal(3, source.Levels.Count);
 				Assert.Equal("A", source.Levels[1]);
 				Assert.Equal("B", source.Levels[2]);
@@ -134,6 +174,7 @@ namespace Tests
 				child.menuUndo_Click(main, EventArgs.Empty);
 				Assert.Equal(1f, sink.BorderWidth);
 				Assert.Equal(TextAlignment.Center, sink.DescriptionAlign);
+				Assert.Equal(SNodeForm.FilledArrow, sink.NodeForm);
 				Assert.Equal(2, source.Levels.Count);
 			}
 			MDIMain.modifyAskTransfer = ask;
@@ -160,6 +201,7 @@ namespace Tests
 						DataTable values = (DataTable)TestHelpers.Field(form, "valuesTable");
 						values.Rows[2]["Water"] = 25f;
 						transfer = DialogDriver.OnShown("ModifyStreams", delegate(Form modify) { DialogDriver.ClickButton(modify, "okBtn"); });
+						OkWithAFontSizeThatIsNoNumber(form, "valFontCmb", "button4");
 						DialogDriver.ClickButton(form, "button4");
 					});
 					TestHelpers.Click(dialog, "modifyBtn_Click");
@@ -322,6 +364,9 @@ namespace Tests
 				// Enough nodes that their table takes a second page.
 				for (int i = 0; i < 80; i++)
 					child.data.Nodes.Add(new SNode());
+				// The sheet opens on an offset below the spin box's range.
+				child.data.ShowTimeOffset = true;
+				child.data.StartTime = child.CurrentTime.AddSeconds(30);
 				int pages = 0;
 				DialogDriver preview = null;
 				DialogDriver sheet = DialogDriver.OnShown("DataSheet", delegate(Form form)

@@ -187,10 +187,13 @@ namespace Tests
 				Assert.Same(TestHelpers.Field(second, "menuEdit"), menuBar.MenuCommands[1]);
 				Assert.Same(second, TestHelpers.Field(trackBar, "controlledWind"));
 
+				// Closing the last window while it plays stops the play timer too.
+				TestHelpers.Click(trackBar, "butPlay_Click");
 				second.Close();
 				Assert.Equal("SankeyEditor", main.Text);
 				Assert.Null(TestHelpers.Field(trackBar, "controlledWind"));
 				Assert.False(((System.Windows.Forms.Control)trackBar).Enabled);
+				Assert.False(((System.Windows.Forms.Timer)TestHelpers.Field(trackBar, "timer1")).Enabled);
 			}
 		}
 

@@ -27,14 +27,20 @@ namespace Tests
 		public void ExportSvgWritesTheShownTabWithItsPictureBesideIt()
 		{
 			string dir = TempDir();
-			string svg = Path.Combine(dir, "diagram.svg"), picture = Path.Combine(dir, "source.png");
+			string svg = Path.Combine(dir, "diagram.svg"), picture = Path.Combine(dir, "source.png"), photo = Path.Combine(dir, "source.jpg");
 			new Bitmap(4, 3).Save(picture, ImageFormat.Png);
+			new Bitmap(4, 3).Save(photo, ImageFormat.Jpeg);
 			using (MDIMain main = EditorTests.ShowMain())
 			{
 				ChildWindow child = EditorTests.OpenTestDiagram(main);
 				SImage image = new SImage();
 				image.LoadFromFile(picture);
 				image.Name = "pic.png";
+				image.Level = child.diagram.ActiveDiagram.Level;
+				child.data.Images.Add(image);
+				image = new SImage();
+				image.LoadFromFile(photo);
+				image.Name = "photo.jpg";
 				image.Level = child.diagram.ActiveDiagram.Level;
 				child.data.Images.Add(image);
 				child.ExportSvg(svg);
@@ -51,6 +57,9 @@ namespace Tests
 			Assert.Equal("Sink", doc.SelectSingleNode("//svg:tspan[.='Sink']", ns).InnerText);
 			Assert.Equal("pic.png", doc.SelectSingleNode("//svg:image/@xlink:href", ns).Value);
 			Assert.True(File.Exists(Path.Combine(dir, "pic.png")));
+			// The JPEG picture is written as its own bytes, under a .jpg name.
+			Assert.Equal("photo.jpg", doc.SelectSingleNode("//svg:image[2]/@xlink:href", ns).Value);
+			Assert.Equal(File.ReadAllBytes(photo), File.ReadAllBytes(Path.Combine(dir, "photo.jpg")));
 			Directory.Delete(dir, true);
 		}
 

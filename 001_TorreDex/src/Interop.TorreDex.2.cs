@@ -82,13 +82,12 @@ namespace TorreDex {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         int VdColorIndexToRGB(short Index);
         /// <summary>
-        /// Every colour component and the index are passed by value. Any index the control might
-        /// choose therefore cannot come back through this parameter, and only the bool result
-        /// reaches the caller.
+        /// The colour components are passed by value; the index the control finds comes back
+        /// through Index.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(3011)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        bool RGBToVdColorIndex(short RedValue, short GreenValue, short BlueValue, short Index);
+        bool RGBToVdColorIndex(short RedValue, short GreenValue, short BlueValue, ref short Index);
         /// <summary>
         /// This call runs on the caller's thread. Calling it from inside an event handler can
         /// re-enter other event handlers before it returns.

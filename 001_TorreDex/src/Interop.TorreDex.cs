@@ -56,12 +56,12 @@ namespace TorreDex
         public virtual extern int VdColorIndexToRGB(short Index);
         
         /// <summary>
-        /// All four arguments are passed by value, so nothing written to Index comes back to the
-        /// caller; only the bool result returns.
+        /// The colour components are passed by value; the index the control finds comes back
+        /// through Index.
         /// </summary>
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(3011)]
-        public virtual extern bool RGBToVdColorIndex(short RedValue, short GreenValue, short BlueValue, short Index);
+        public virtual extern bool RGBToVdColorIndex(short RedValue, short GreenValue, short BlueValue, ref short Index);
         
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(320)]

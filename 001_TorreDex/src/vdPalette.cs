@@ -53,13 +53,13 @@ namespace TorreDex
 		[DispId(10)]
 		int VdColorIndexToRGB([In] [MarshalAs(UnmanagedType.I2)] short Index);
 		/// <summary>
-		/// All four arguments cross as 16-bit shorts; the result is a VARIANT_BOOL converted to
-		/// bool by the marshaler.
+		/// All four arguments cross as 16-bit shorts, and the index found comes back through Index;
+		/// the result is a VARIANT_BOOL converted to bool by the marshaler.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(2)]
 		[return: MarshalAs(UnmanagedType.VariantBool)]
-		bool RGBToVdColorIndex([In] [MarshalAs(UnmanagedType.I2)] short RedValue, [In] [MarshalAs(UnmanagedType.I2)] short GreenValue, [In] [MarshalAs(UnmanagedType.I2)] short BlueValue, [In] [MarshalAs(UnmanagedType.I2)] short Index);
+		bool RGBToVdColorIndex([In] [MarshalAs(UnmanagedType.I2)] short RedValue, [In] [MarshalAs(UnmanagedType.I2)] short GreenValue, [In] [MarshalAs(UnmanagedType.I2)] short BlueValue, [In] [Out] [MarshalAs(UnmanagedType.I2)] ref short Index);
 		/// <summary>
 		/// Both numeric arguments and the return value are 16-bit shorts.
 		/// </summary>

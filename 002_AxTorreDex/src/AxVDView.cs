@@ -1477,16 +1477,16 @@ namespace AxTorreDex
         }
 
         /// <summary>
-        /// Each colour component and the index are passed as 16-bit shorts. The bool result comes
-        /// from the control.
+        /// Each colour component and the index are passed as 16-bit shorts; the index the control
+        /// finds comes back through index. The bool result comes from the control.
         /// </summary>
-        public virtual bool RGBToVdColorIndex(short redValue, short greenValue, short blueValue, short index)
+        public virtual bool RGBToVdColorIndex(short redValue, short greenValue, short blueValue, ref short index)
         {
             if (ocx == null)
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("RGBToVdColorIndex", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            return ocx.RGBToVdColorIndex(redValue, greenValue, blueValue, index);
+            return ocx.RGBToVdColorIndex(redValue, greenValue, blueValue, ref index);
         }
 
         /// <summary>

@@ -263,6 +263,7 @@ namespace Sankey
 
 			Draw(g);
 			if(DemoVersion) DrawDemo(g);
+			g.Dispose();
 			if(diagramMask == null) diagramMask = new Bitmap(ClientSize.Width + 1, ClientSize.Height + 1,
 									  PixelFormat.Format32bppRgb);
 			Graphics maskg = Graphics.FromImage(diagramMask);
@@ -272,6 +273,7 @@ namespace Sankey
 			maskg.ScaleTransform(zoom, zoom);
 			maskg.TranslateTransform(-origin.X , -origin.Y);
 			DrawMask(maskg);
+			maskg.Dispose();
 		}
 
 		/// <summary>
@@ -794,7 +796,8 @@ namespace Sankey
 			else
 				pen = new Pen(stream.BorderColor, stream.BorderWidth);
 			DrawStreamShape(g, stream, pen, sBrush);
-			
+			pen.Dispose();
+			if(sBrush != null) sBrush.Dispose();
 
 			DrawStreamText(g, stream, selected);
 			// draw control points for selected stream
@@ -982,6 +985,8 @@ namespace Sankey
 			else
 				brush = null;
 			DrawNodeShape(g, node, pen, brush, false);
+			pen.Dispose();
+			if(brush != null) brush.Dispose();
 
 			DrawNodeText(g, node, selected);
 		}
@@ -1018,6 +1023,7 @@ namespace Sankey
 				for(int i = 0; i < stream.Components.Count; i++)
 				{
 					ComponentValue comp = (ComponentValue)stream.Components[i];
+					if(!comp.Component.Enabled) continue;
 					t += comp.Component.Name;
 					if(stream.ShowComponentsValue) t += " " + comp.Value;
 					if(stream.ShowComponentsDimension) t += " " + comp.Component.Dimension;
@@ -2134,9 +2140,8 @@ namespace Sankey
 			// The export name is made unique by appending a counter, for example pic.png, then
 			// pic1.png, pic2.png.
 			FileInfo info = new FileInfo(Path.Combine(outPath, filename));
-			if(img is SImage)
-				if(info.Extension.ToLower() == "jpg" || info.Extension.ToLower() == "jpeg")
-					extension = info.Extension;
+			if(img is SImage && img.Image.RawFormat.Equals(ImageFormat.Jpeg))
+				extension = ".jpg";
 			if(info.Extension.ToLower() != "") filename = filename.Replace(info.Extension, "");
 			info = new FileInfo(Path.Combine(outPath, filename + extension));
 			while(info.Exists)
@@ -2147,7 +2152,7 @@ namespace Sankey
 			
 			// JPEG and PNG sources are written as their stored bytes. Other formats are re-encoded
 			// through Bitmap.Save.
-			if(img is SImage && (img.Image.RawFormat == ImageFormat.Jpeg || img.Image.RawFormat == ImageFormat.Png))
+			if(img is SImage && (img.Image.RawFormat.Equals(ImageFormat.Jpeg) || img.Image.RawFormat.Equals(ImageFormat.Png)))
 			{
 				FileStream stream = info.OpenWrite();
 				SImage image = (SImage)img;
@@ -2169,7 +2174,7 @@ namespace Sankey
 			}
 
 			string returnString = string.Format("<image x=\"{0}\" y=\"{1}\" width=\"{2}\" height=\"{3}\" xlink:href=\"{4}\"><title>{5}</title>  </image>\n",
-				img.Position.X, img.Position.Y,	img.Size.X, img.Size.Y, info.Name, img.Name);
+				img.Position.X, img.Position.Y,	img.Size.X, img.Size.Y, System.Security.SecurityElement.Escape(info.Name), System.Security.SecurityElement.Escape(img.Name));
 			return returnString;
 		}
 
@@ -2181,9 +2186,10 @@ namespace Sankey
 			// restores the caller's culture even on failure.
 			Application.CurrentCulture = new System.Globalization.CultureInfo(0x0409);	//set EN culture
 			//for us culture system doesn't convert double values to string correctly
+			StreamWriter sw = null;
 			try
 			{
-				StreamWriter sw = new StreamWriter(fileName, false);
+				sw = new StreamWriter(fileName, false);
 				Assembly asm = Assembly.GetExecutingAssembly();
 				Stream s = asm.GetManifestResourceStream("Sankey.SVGHeader.txt");
 				StreamReader sr = new StreamReader(s);
@@ -2219,6 +2225,7 @@ namespace Sankey
 			}
 			finally
 			{
+				if(sw != null) sw.Close();
 				Application.CurrentCulture = ci;
 			}
 		}
@@ -2375,6 +2382,8 @@ namespace Sankey
 					image.Position.X + image.Size.X, image.Position.Y + image.Size.Y,
 					image.Image.Width, image.Image.Height, jpgData, jpgLength);
 			}
+			bitmap.Dispose();
+			stream.Close();
 		}
 
 		void AddFlashText(IntPtr movie, string text, Vector2D pos, 

@@ -120,6 +120,7 @@ namespace Sankey
 			Graphics g = Graphics.FromImage(bmp);
 			g.TranslateTransform(-r.Left, -r.Top);
 			DrawMask(g);
+			g.Dispose();
 			int w = bmp.Width;
 			int h = bmp.Height;
 			for(int i = 0; i < h; i++)
@@ -149,6 +150,7 @@ namespace Sankey
 						SelectObject(node);
 					}
 				}
+			bmp.Dispose();
 		}
         
 	}

@@ -100,8 +100,14 @@ namespace Sankey
 			FileStream fs = new FileStream(fileName,FileMode.Open,FileAccess.Read);
 			int len = (int)fs.Length;
 			BinaryReader br = new BinaryReader(fs);
-			Data = br.ReadBytes(len);
-			br.Close();
+			try
+			{
+				Data = br.ReadBytes(len);
+			}
+			finally
+			{
+				br.Close();
+			}
 		}
         
 		public virtual Byte[] Data
@@ -121,7 +127,7 @@ namespace Sankey
 	{
 		/// <summary>
 		/// Decodes the bytes as a bitmap file; data that is not an image throws before Notify is
-		/// raised.
+		/// raised. The stream stays open, since the bitmap reads from it for as long as it lives.
 		/// </summary>
 		public override byte[] Data
 		{
@@ -130,7 +136,6 @@ namespace Sankey
 				data = value;
 				MemoryStream ms = new MemoryStream(data,false);
 				image = new Bitmap(ms);
-				ms.Close();
 				Notify();
 			}
 		}
@@ -242,6 +247,7 @@ namespace Sankey
 			stdole.IPictureDisp oleBmp = (stdole.IPictureDisp)axVDView.ActiveDocument.RenderToBitmap((int)size.X,(int)size.Y,topLeft,bottomRight);
 
 			// convert the OLE image to a BMP
+			if(image != null) image.Dispose();
 			image = Image.FromHbitmap(new IntPtr(oleBmp.Handle), new IntPtr(oleBmp.hPal));
 		}
 

@@ -143,13 +143,15 @@ namespace Sankey
 					}
 				}
 
-				// The old tab's level is no longer wanted; it is dropped and its handlers detached
-				// so it no longer forwards events.
+				// The old tab's level is no longer wanted; it is dropped, its handlers detached so
+				// it no longer forwards events, and its diagram disposed so it no longer follows
+				// the data.
 				oldTab.Diagram.DiagramMouseDown -= new DiagramMouseEventHandler(TabMouseDown);
 				oldTab.Diagram.DiagramMouseUp -= new DiagramMouseEventHandler(TabMouseUp);
 				oldTab.Diagram.DiagramMouseMove -= new DiagramMouseEventHandler(TabMouseMove);
 				oldTab.Diagram.DiagramDoublClick -= new DiagramMouseEventHandler(TabDoubleClick);
 				oldTab.Diagram.PaintDiagram -= new PaintEventHandler(TabPaintDiagram);
+				oldTab.Diagram.Dispose();
 				i++; 
 				needsUpdate = true;
 			}

@@ -459,7 +459,7 @@ namespace SankeyEditor
 			int i;
 			// The loop is the whole body of this if. Only top-level controls are checked here, and
 			// only those whose direct base type is ButtonBase; nested controls are left to Util.
-			if (Environment.OSVersion.Version.Major > 4 && Environment.OSVersion.Version.Minor > 0 && File.Exists(Application.ExecutablePath + ".manifest"))
+			if (Environment.OSVersion.Version >= new Version(5, 1) && File.Exists(Application.ExecutablePath + ".manifest"))
 			for (i=0; i<this.Controls.Count; i++)
 			{
 				if (Controls[i].GetType().BaseType==typeof(ButtonBase))
@@ -539,7 +539,10 @@ namespace SankeyEditor
 			while(true)
 			{
 				if(dlgName.ShowDialog(this)!=DialogResult.OK)
+				{
+					dlgName.Dispose();
 					return;
+				}
 				dbName=dlgName.DbNameTxt.Text;
 				// The name goes straight into the script and the script is split on ';', so these
 				// characters are refused here. The loop ends only on a valid name not already in
@@ -555,6 +558,7 @@ namespace SankeyEditor
 			}
 
 			string destFolder=dlgName.DestFolderTxt.Text;
+			dlgName.Dispose();
 			//create new database
 			SqlConnection tmpConnection = new SqlConnection();
 			// This connects to master, because the new database does not exist yet.

@@ -637,8 +637,12 @@ namespace SankeyEditor
 
             if (data.ShowTimeOffset)
             {
-                // The spin box keeps 2 decimal places with an upper limit of 10000, both set in
-                // the designer.
+                // The spin box keeps 2 decimal places with limits set in the designer; as in
+                // UpdateGrid, they are widened to take an offset outside them.
+                if (data.TimeOffset < (double)timeOffsetVal.Minimum)
+                    timeOffsetVal.Minimum = (decimal)data.TimeOffset;
+                if (data.TimeOffset > (double)timeOffsetVal.Maximum)
+                    timeOffsetVal.Maximum = (decimal)data.TimeOffset;
                 timeOffsetVal.Value = (decimal)data.TimeOffset;
             }
             else
@@ -772,7 +776,8 @@ namespace SankeyEditor
                 {
                     // Column k+1 holds the amount of data.Components[k]; this is the layout built
                     // in CreateTables.
-                    data.Streams[rowIndex].Components[comp] = (float)e.Row.ItemArray[column+1];
+                    // A cleared cell holds DBNull and counts as no amount.
+                    data.Streams[rowIndex].Components[comp] = e.Row.IsNull(column+1) ? 0 : (float)e.Row.ItemArray[column+1];
                     column++;
                 }
                 UpdateGrid();
@@ -820,10 +825,9 @@ namespace SankeyEditor
         private void DataSheet_Load(object sender, System.EventArgs e)
         {
             // System button styling and the XP formatting are applied only when the application
-            // has a manifest file and the OS version is above 4 with a minor part above 0. For
-            // example, 5.1 passes, while 5.0 and 6.0 don't.
-            if (System.Environment.OSVersion.Version.Major > 4 
-                && System.Environment.OSVersion.Version.Minor > 0
+            // has a manifest file and the OS version is 5.1 or later. For example, 5.1 and 6.0
+            // pass, while 5.0 doesn't.
+            if (System.Environment.OSVersion.Version >= new Version(5, 1)
                 && File.Exists(Application.ExecutablePath + ".manifest"))
             {
                 for (int i=0; i<this.Controls.Count; i++)

@@ -749,11 +749,15 @@ namespace SankeyEditor
 			}
 
 			if (addLevel.ShowDialog(this) != DialogResult.OK)
+			{
+				addLevel.Dispose();
 				return;
+			}
 
 			// Levels already in the list are not added again.
 			if (!levelsLb.Items.Contains(addLevel.LevelTx.Text))
 				this.levelsLb.Items.Add(addLevel.LevelTx.Text);
+			addLevel.Dispose();
 		}
 
 		private void removeBtn_Click(object sender, System.EventArgs e)
@@ -809,8 +813,7 @@ namespace SankeyEditor
 					if (always || this.valCol.Color.ToArgb() != snode.ValueColor.ToArgb()) node.ValueColor = this.valCol.Color;
 					if (always || this.valBackCol.Color.ToArgb() != snode.ValueBkColor.ToArgb()) node.ValueBkColor = this.valBackCol.Color;
 					if (always || this.valFontCmb.Text != ""+snode.ValueFontSize) node.ValueFontSize = float.Parse(this.valFontCmb.Text);
-					// NodeForm is copied only when it changed, even when "All" is chosen.
-					if (snode.NodeForm != (SNodeForm)(this.nodeFormCb.SelectedIndex+1)) 
+					if (always || snode.NodeForm != (SNodeForm)(this.nodeFormCb.SelectedIndex+1)) 
 					{
 						node.NodeForm = (SNodeForm)(this.nodeFormCb.SelectedIndex+1);
 					}
@@ -822,6 +825,14 @@ namespace SankeyEditor
 		{
             SNode snode = node;
             UndoState undoState = new UndoState("Modify node");
+			// Font sizes are checked before any node changes, so a size that is not a number
+			// leaves every node as it was and this dialog open.
+			float fontSize;
+			if (!float.TryParse(this.descFontCmb.Text, out fontSize) || !float.TryParse(this.valFontCmb.Text, out fontSize))
+			{
+				MessageBox.Show(this, "Couldn't modify the node,\nThe font size is not a number.", "Modify Node Error");
+				return;
+			}
 			// Other nodes must be updated before this node's fields are overwritten, because
 			// UpdateAllNodes compares the dialog values with this node's stored ones to find what
 			// changed. Cancelling the transfer dialog returns here, which leaves this dialog open
@@ -892,8 +903,7 @@ namespace SankeyEditor
 		private void NodeEdit_Load(object sender, System.EventArgs e)
 		{
 			// Check whether to use Windows visual style
-			if(System.Environment.OSVersion.Version.Major>4 && 
-				System.Environment.OSVersion.Version.Minor>0&& 
+			if(System.Environment.OSVersion.Version >= new Version(5, 1) && 
 				System.IO.File.Exists(System.Windows.Forms.Application.ExecutablePath+".manifest"))
 			{
 				for (int ctrl=0; ctrl<this.Controls.Count; ctrl++)

@@ -244,7 +244,8 @@ namespace SankeyEditor
         }
 
         /// <summary>
-        /// The component's fields are only written when the dialog returns OK.
+        /// The component's fields are only written when the dialog returns OK, with a factor that
+        /// is a number and a name no other component has.
         /// </summary>
         private void modifyBtn_Click(object sender, System.EventArgs e)
         {
@@ -255,17 +256,33 @@ namespace SankeyEditor
             mc.dimensionTx.Text = c.Dimension;
             if (mc.ShowDialog() == DialogResult.OK)
             {
+                float factor;
+                if (!float.TryParse(mc.factorTx.Text, out factor))
+                {
+                    MessageBox.Show(this, "Couldn't modify the component,\nThe factor is not a number.",
+                        "Modify Component Error");
+                    mc.Dispose();
+                    return;
+                }
+                if (data.Components[mc.descriptionTx.Text] != null && data.Components[mc.descriptionTx.Text] != c)
+                {
+                    MessageBox.Show(this, "Couldn't modify the component,\nA component with the same name already exists.",
+                        "Modify Component Error");
+                    mc.Dispose();
+                    return;
+                }
                 UndoState us = new UndoState("Modify component");
                 // Built while c still holds its old name, dimension and factor.
                 us.AddAction(new ComponentSetAction(c));
                 this._undoBuffer.AddUndo(us);
                 c.Name = mc.descriptionTx.Text;
                 c.Dimension = mc.dimensionTx.Text;
-                // float.Parse throws FormatException if the factor text is not a number.
-                c.Factor = float.Parse(mc.factorTx.Text);
+                c.Factor = factor;
                 mc.Dispose();
                 UpdateLists();
             }
+            else
+                mc.Dispose();
         }
 
         /// <summary>
@@ -328,12 +345,21 @@ namespace SankeyEditor
                 {
                     MessageBox.Show(this, "Could't add the component,\nA component with the same name already exists.",
                         "Add Component Error");
+                    mc.Dispose();
+                    return;
+                }
+                float factor;
+                if (!float.TryParse(mc.factorTx.Text, out factor))
+                {
+                    MessageBox.Show(this, "Couldn't add the component,\nThe factor is not a number.",
+                        "Add Component Error");
+                    mc.Dispose();
                     return;
                 }
                 SComponent c = new SComponent();
                 c.Name = mc.descriptionTx.Text;
                 c.Dimension = mc.dimensionTx.Text;
-                c.Factor = float.Parse(mc.factorTx.Text);
+                c.Factor = factor;
                 data.Components.Add(c);
                 UndoState us = new UndoState("Add component");
                 // Undoing an add removes the component again, hence ComponentDeleteAction.
@@ -342,6 +368,8 @@ namespace SankeyEditor
                 mc.Dispose();
                 UpdateLists();
             }
+            else
+                mc.Dispose();
         }
 
         /// <summary>
@@ -376,7 +404,7 @@ namespace SankeyEditor
         private void ShowComponents_Load(object sender, System.EventArgs e)
         {
             //disable flat style if manifest file is present (staying with XP style)
-            if (Environment.OSVersion.Version.Major > 4 & Environment.OSVersion.Version.Minor > 0 & System.IO.File.Exists(System.Windows.Forms.Application.ExecutablePath + ".manifest"))
+            if (Environment.OSVersion.Version >= new Version(5, 1) & System.IO.File.Exists(System.Windows.Forms.Application.ExecutablePath + ".manifest"))
             {
                 for (Int32 i = 0; i <= (this.Controls.Count - 1); i++)
                 {

@@ -205,7 +205,7 @@ namespace SankeyEditor
         private void ShowStreams_Load(object sender, System.EventArgs e)
         {
             //disable flat style if manifest file is present (staying with XP style)
-            if (Environment.OSVersion.Version.Major > 4 & Environment.OSVersion.Version.Minor > 0 & System.IO.File.Exists(System.Windows.Forms.Application.ExecutablePath + ".manifest"))
+            if (Environment.OSVersion.Version >= new Version(5, 1) & System.IO.File.Exists(System.Windows.Forms.Application.ExecutablePath + ".manifest"))
             {
                 for (Int32 i = 0; i <= (this.Controls.Count - 1); i++)
                 {

@@ -907,7 +907,14 @@ namespace SankeyEditor
 			// Other flows must be updated before this flow's fields are written. In "modified
 			// only" mode each control is compared with this flow's old value, so writing this flow
 			// first would make every comparison equal and nothing would be copied. A false result
-			// means the transfer dialog was cancelled, and this dialog stays open.
+			// means the transfer dialog was cancelled, and this dialog stays open. Font sizes are
+			// checked first, so a size that is not a number changes no flow and keeps it open too.
+			float fontSize;
+			if (!float.TryParse(descFontCmb.Text, out fontSize) || !float.TryParse(valFontCmb.Text, out fontSize))
+			{
+				MessageBox.Show(this, "Couldn't modify the stream,\nThe font size is not a number.", "Modify Stream Error");
+				return;
+			}
 			if( MDIMain.modifyAskTransfer && !UpdateAllStreams(this.undoState) )
 				return;
 			
@@ -960,8 +967,7 @@ namespace SankeyEditor
 		private void StreamEdit_Load(object sender, System.EventArgs e)
 		{
 			//Winxp manifest file OS support, needs to change controls appearance to flat
-           if( (System.Environment.OSVersion.Version.Major > 4 ) && 
-			   (System.Environment.OSVersion.Version.Minor > 0) &&
+           if( (System.Environment.OSVersion.Version >= new Version(5, 1)) &&
 			   File.Exists(Application.ExecutablePath + ".manifest")) {
 
 				for(int ix = 0; ix < Controls.Count; ++ix) {
@@ -1000,7 +1006,8 @@ namespace SankeyEditor
 			TimePoint tp = (TimePoint)stream.GetTimePoint(ind);
 			for (int j=0; j<data.Components.Count; j++)
 			{
-				tp.Components[data.Components[j]] = (float)e.Row.ItemArray[j+1];
+				// A cleared cell holds DBNull and counts as no amount.
+				tp.Components[data.Components[j]] = e.Row.IsNull(j+1) ? 0 : (float)e.Row.ItemArray[j+1];
 			}		
 		}
 
@@ -1097,11 +1104,11 @@ namespace SankeyEditor
 		private void butGetCurTime_Click(object sender, System.EventArgs e)
 		{
 			// Any failure stops at the failing assignment. Examples are no current row, or an
-			// offset above the control's maximum of 10000.
+			// offset above the control's maximum of 10000, which still leaves the date set.
 			try
 			{
-				timeOffsetVal.Value = (decimal)TimeOffsetVal(stream.GetTimePoint(valuesGrid.CurrentRowIndex).Time);
 				timePointDt.Value = ((TimePoint)stream.GetTimePoint(valuesGrid.CurrentRowIndex)).Time;
+				timeOffsetVal.Value = (decimal)TimeOffsetVal(stream.GetTimePoint(valuesGrid.CurrentRowIndex).Time);
 			}
 			catch {}
 		}
