@@ -898,7 +898,9 @@ namespace SankeyEditor
             printPageNumber++;
             // The page number is centred between the margins, 35 units above the bottom of the
             // page.
-            e.Graphics.DrawString(printPageNumber.ToString(), new Font("Times New Roman", 10), new SolidBrush(Color.Black), (e.MarginBounds.Left + e.MarginBounds.Right)/2, e.PageBounds.Bottom - 35);
+            Font font = new Font("Times New Roman", 10);
+            e.Graphics.DrawString(printPageNumber.ToString(), font, Brushes.Black, (e.MarginBounds.Left + e.MarginBounds.Right)/2, e.PageBounds.Bottom - 35);
+            font.Dispose();
         }
 
         #region Import/Export
