@@ -637,18 +637,25 @@ namespace SankeyEditor
 
             if (data.ShowTimeOffset)
             {
-                // The spin box keeps 2 decimal places with limits set in the designer; as in
-                // UpdateGrid, they are widened to take an offset outside them.
-                if (data.TimeOffset < (double)timeOffsetVal.Minimum)
-                    timeOffsetVal.Minimum = (decimal)data.TimeOffset;
-                if (data.TimeOffset > (double)timeOffsetVal.Maximum)
-                    timeOffsetVal.Maximum = (decimal)data.TimeOffset;
-                timeOffsetVal.Value = (decimal)data.TimeOffset;
+                ShowTimeOffset();
             }
             else
             {
                 timePointDt.Value = data.CurrentTime;
             }
+        }
+
+        /// <summary>
+        /// NumericUpDown throws when Value is outside Minimum/Maximum, so the designer's range is
+        /// widened first to show an offset outside it.
+        /// </summary>
+        void ShowTimeOffset()
+        {
+            if (data.TimeOffset < (double)timeOffsetVal.Minimum)
+                timeOffsetVal.Minimum = (decimal)data.TimeOffset;
+            if (data.TimeOffset > (double)timeOffsetVal.Maximum)
+                timeOffsetVal.Maximum = (decimal)data.TimeOffset;
+            timeOffsetVal.Value = (decimal)data.TimeOffset;
         }
 
         void UpdateGrid()
@@ -714,17 +721,12 @@ namespace SankeyEditor
 
             if (data.ShowTimeOffset)
             {
-                // NumericUpDown and DateTimePicker throw when Value is outside Minimum/Maximum or
-                // MinDate/MaxDate. The range is widened first so a diagram time outside the
-                // initial range can still be shown.
-                if (data.TimeOffset < (double)timeOffsetVal.Minimum)
-                    timeOffsetVal.Minimum = (decimal)data.TimeOffset;
-                if (data.TimeOffset > (double)timeOffsetVal.Maximum)
-                    timeOffsetVal.Maximum = (decimal)data.TimeOffset;
-                timeOffsetVal.Value = (decimal)data.TimeOffset;
+                ShowTimeOffset();
             }
             else
             {
+                // DateTimePicker throws when Value is outside MinDate/MaxDate, so the range is
+                // widened first as well.
                 if (data.CurrentTime < timePointDt.MinDate)
                     timePointDt.MinDate = data.CurrentTime;
                 if (data.CurrentTime > timePointDt.MaxDate)
