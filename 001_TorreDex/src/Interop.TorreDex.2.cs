@@ -315,7 +315,7 @@ namespace TorreDex {
     public delegate void _DVdrawEvents_MouseWheelEventHandler(short Flags, short Delta, double Xpos, double Ypos, ref short Cancel);
 
     /// <summary>
-    /// The parameter order and the ref markers copy NewFileConvert's event method one for one. Only
+    /// The parameter order and the ref markers copy NeedFileConvert's event method one for one. Only
     /// CadVer is passed by value.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]

@@ -79,13 +79,13 @@ namespace TorreDex
 			}
 		}
 
-		public void IsValidOpenFormat(ref string FileName, ref bool IsValid)
+		public void IsValidOpenFormat(ref string FileExtension, ref bool IsValid)
 		{
 			if (m_IsValidOpenFormatDelegate != null)
 			{
 				// IsValid is by ref, so the handler's verdict reaches the viewer; with no handler
 				// it keeps whatever value the viewer passed in.
-				m_IsValidOpenFormatDelegate(ref FileName, ref IsValid);
+				m_IsValidOpenFormatDelegate(ref FileExtension, ref IsValid);
 			}
 		}
 
@@ -97,23 +97,23 @@ namespace TorreDex
 			}
 		}
 
-		public void NeedFileConvert(ref string oldfile, ref string newfile, VdConstFileVer newversion, ref bool Iscontinue)
+		public void NeedFileConvert(ref string FileToOpen, ref string TempFileName, VdConstFileVer CadVer, ref bool success)
 		{
 			if (m_NeedFileConvertDelegate != null)
 			{
-				// Iscontinue and both file names are by ref, letting the handler change the target
+				// success and both file names are by ref, letting the handler change the target
 				// name or stop the conversion.
-				m_NeedFileConvertDelegate(ref oldfile, ref newfile, newversion, ref Iscontinue);
+				m_NeedFileConvertDelegate(ref FileToOpen, ref TempFileName, CadVer, ref success);
 			}
 		}
 
-		public void Timer(int curtimer, ref short Iscontinue)
+		public void Timer(int timerid, ref short Cancel)
 		{
 			if (m_TimerDelegate != null)
 			{
-				// The short Iscontinue is written back to the viewer, so a handler can set it to
+				// The short Cancel is written back to the viewer, so a handler can set it to
 				// end the timer loop.
-				m_TimerDelegate(curtimer, ref Iscontinue);
+				m_TimerDelegate(timerid, ref Cancel);
 			}
 		}
 
@@ -151,21 +151,21 @@ namespace TorreDex
 			}
 		}
 
-		public void UpdateDlgData(int Moderef, short Menuid, ref double val1, ref string val2, ref short Iscancel)
+		public void UpdateDlgData(int DlgItemID, short SaveAndValidateFlag, ref double Value, ref string TextString, ref short Cancel)
 		{
 			if (m_UpdateDlgDataDelegate != null)
 			{
-				// val1, val2 and Iscancel are all by ref, so a handler can both fill dialog data
+				// Value, TextString and Cancel are all by ref, so a handler can both fill dialog data
 				// and cancel.
-				m_UpdateDlgDataDelegate(Moderef, Menuid, ref val1, ref val2, ref Iscancel);
+				m_UpdateDlgDataDelegate(DlgItemID, SaveAndValidateFlag, ref Value, ref TextString, ref Cancel);
 			}
 		}
 
-		public void ChangeCoord(short oldMapmethod, double oldLeft, double oldBottom, double oldRight, ref string Mark)
+		public void ChangeCoord(short stype, double X, double Y, double Z, ref string NewString)
 		{
 			if (m_ChangeCoordDelegate != null)
 			{
-				m_ChangeCoordDelegate(oldMapmethod, oldLeft, oldBottom, oldRight, ref Mark);
+				m_ChangeCoordDelegate(stype, X, Y, Z, ref NewString);
 			}
 		}
 
@@ -227,22 +227,22 @@ namespace TorreDex
 			}
 		}
 
-		public void ScrollView(ref double ScrollX, ref double ScrollY, ref short IsContinue)
+		public void ScrollView(ref double ScrollX, ref double ScrollY, ref short Cancel)
 		{
 			if (m_ScrollViewDelegate != null)
 			{
-				// ScrollX, ScrollY and IsContinue are written back, so a handler can adjust or
+				// ScrollX, ScrollY and Cancel are written back, so a handler can adjust or
 				// block the scroll.
-				m_ScrollViewDelegate(ref ScrollX, ref ScrollY, ref IsContinue);
+				m_ScrollViewDelegate(ref ScrollX, ref ScrollY, ref Cancel);
 			}
 		}
 
-		public void MouseWheel(short Button, short Shift, double X, double Y, ref short Cancel)
+		public void MouseWheel(short Flags, short Delta, double X, double Y, ref short Cancel)
 		{
 			if (m_MouseWheelDelegate != null)
 			{
 				// Cancel is by ref; a handler can use it to suppress the wheel action.
-				m_MouseWheelDelegate(Button, Shift, X, Y, ref Cancel);
+				m_MouseWheelDelegate(Flags, Delta, X, Y, ref Cancel);
 			}
 		}
 
@@ -254,11 +254,11 @@ namespace TorreDex
 			}
 		}
 
-		public void OpenURL(ref string bsFile, ref short isContinue)
+		public void OpenURL(ref string URLname, ref short Cancel)
 		{
 			if (m_OpenURLDelegate != null)
 			{
-				m_OpenURLDelegate(ref bsFile, ref isContinue);
+				m_OpenURLDelegate(ref URLname, ref Cancel);
 			}
 		}
 
