@@ -7,21 +7,21 @@ namespace TorreDex
 
     #pragma warning disable 108
     /// <summary>
-    /// COM interop view of a viewport; TypeLibType 4160 marks it dual and dispatchable, so each
+    /// COM interop view of a viewport; TypeLibType marks it dual and dispatchable, so each
     /// member is reached by its DispId. Member order and DispIds must match the type library
     /// exactly, since a mismatch calls the wrong slot without any compile error.
     /// </summary>
-    [TypeLibType(((short) (4160))), Guid("19E0429E-3128-4DA7-AABA-6FB5DCABCFDB")]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("19E0429E-3128-4DA7-AABA-6FB5DCABCFDB")]
     [ComImport]
     public interface vdViewport : vdFigure
     {
         /// <summary>
-        /// TypeLibFunc 64 marks this member hidden in the type library; it returns a raw native
+        /// FHidden marks this member hidden in the type library; it returns a raw native
         /// value as an int, so it is only meaningful inside the hosting process.
         /// </summary>
         [DispId(5000)]
         int objectptr {
-            [TypeLibFunc(((short) (64))), DispId(5000), MethodImpl(MethodImplOptions.InternalCall)]
+            [TypeLibFunc(TypeLibFuncFlags.FHidden), DispId(5000), MethodImpl(MethodImplOptions.InternalCall)]
             get;
         }
         /// <summary>
@@ -214,13 +214,13 @@ namespace TorreDex
     /// Extended property list that can be walked with the Start/Next/Previous/Last cursor members
     /// or enumerated with foreach through GetEnumerator.
     /// </summary>
-    [Guid("E01628FD-2DBC-442C-9924-D4641BF1BEBE"), TypeLibType(((short) (4160)))]
+    [Guid("E01628FD-2DBC-442C-9924-D4641BF1BEBE"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [ComImport]
     public interface vdXProperties : vdObject, System.Collections.IEnumerable
     {
         [DispId(5000)]
         int objectptr {
-            [DispId(5000), TypeLibFunc(((short) (64))), MethodImpl(MethodImplOptions.InternalCall)]
+            [DispId(5000), TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall)]
             get;
         }
         /// <summary>
@@ -269,9 +269,9 @@ namespace TorreDex
         }
         /// <summary>
         /// DispId -4 is the COM NewEnum slot; the custom marshaler wraps the native IEnumVARIANT as
-        /// a .NET IEnumerator so foreach works. TypeLibFunc 65 marks it hidden and restricted.
+        /// a .NET IEnumerator so foreach works. FRestricted and FHidden mark it restricted and hidden.
         /// </summary>
-        [DispId(-4), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(((short) (65)))]
+        [DispId(-4), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(TypeLibFuncFlags.FRestricted | TypeLibFuncFlags.FHidden)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=1.0.5000.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         new System.Collections.IEnumerator GetEnumerator();
         [DispId(1)]
@@ -298,13 +298,13 @@ namespace TorreDex
     /// DefaultMember("Name") together with DispId 0 on Name makes the name the default value of a
     /// property object.
     /// </summary>
-    [Guid("0E4984A7-3086-4258-AB9A-9893E612D09E"), TypeLibType(((short) (4160)))]
+    [Guid("0E4984A7-3086-4258-AB9A-9893E612D09E"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [ComImport, DefaultMember("Name")]
     public interface vdXProperty : vdObject
     {
         [DispId(5000)]
         int objectptr {
-            [DispId(5000), TypeLibFunc(((short) (64))), MethodImpl(MethodImplOptions.InternalCall)]
+            [DispId(5000), TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall)]
             get;
         }
         [DispId(0)]
@@ -334,7 +334,7 @@ namespace TorreDex
     /// Transformation matrix; every operation below mutates this instance in place and returns
     /// nothing.
     /// </summary>
-    [ComImport, TypeLibType(((short) (4160))), Guid("59E629C2-E1EE-4409-AA75-9309F5A4ED27")]
+    [ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("59E629C2-E1EE-4409-AA75-9309F5A4ED27")]
     public interface vdmatrix : System.Collections.IEnumerable
     {
         /// <summary>
@@ -349,7 +349,7 @@ namespace TorreDex
             [DispId(0), MethodImpl(MethodImplOptions.InternalCall)]
             set;
         }
-        [DispId(-4), TypeLibFunc(((short) (65))), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(-4), TypeLibFunc(TypeLibFuncFlags.FRestricted | TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=1.0.5000.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         new System.Collections.IEnumerator GetEnumerator();
         /// <summary>
@@ -399,7 +399,7 @@ namespace TorreDex
     /// 3D point object with both whole-value access through Value and per-axis access through x, y
     /// and z.
     /// </summary>
-    [TypeLibType(((short) (4160))), Guid("DD498204-D5C3-418D-9EF1-06B10020843E")]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("DD498204-D5C3-418D-9EF1-06B10020843E")]
     [ComImport]
     public interface vdxyz
     {

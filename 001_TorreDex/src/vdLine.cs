@@ -12,14 +12,14 @@ namespace TorreDex
 	public interface vdLine :vdFigure
 	{
 		/// <summary>
-		/// Redeclared with the same DispId as on vdFigure; hidden from browsers by TypeLibFunc 64,
+		/// Redeclared with the same DispId as on vdFigure; hidden from browsers by TypeLibFuncFlags.FHidden,
 		/// so IntelliSense-style tools may not list it.
 		/// </summary>
 		[DispId(5000)]
 		int objectptr 
 		{
 			[MethodImpl(MethodImplOptions.InternalCall)]
-			[TypeLibFunc((short) 64)]
+			[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 			[DispId(5000)]
 			get;
 		}

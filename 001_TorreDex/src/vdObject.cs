@@ -12,14 +12,14 @@ namespace TorreDex
 	public interface vdObject
 	{
 		/// <summary>
-		/// Hidden by TypeLibFunc 64 and hidden as a type by FHidden; vdLine and vdPoint redeclare
+		/// Hidden by TypeLibFuncFlags.FHidden and hidden as a type by FHidden; vdLine and vdPoint redeclare
 		/// it with the same DispId 5000.
 		/// </summary>
 		[DispId(5000)]
 		int objectptr 
 		{
 			[MethodImpl(MethodImplOptions.InternalCall)]
-			[TypeLibFunc((short) 64)]
+			[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 			[DispId(5000)]
 			get;
 		}

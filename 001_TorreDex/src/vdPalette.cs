@@ -34,7 +34,7 @@ namespace TorreDex
 		/// works, and `new` hides IEnumerable.GetEnumerator with this COM-backed one.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		[TypeLibFunc((short) 65)]
+		[TypeLibFunc(TypeLibFuncFlags.FRestricted | TypeLibFuncFlags.FHidden)]
 		[DispId(-4)]
 		[return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=1.0.5000.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a", MarshalCookie = "")]
 		new IEnumerator GetEnumerator();

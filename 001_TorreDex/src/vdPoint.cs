@@ -18,7 +18,7 @@ namespace TorreDex
 		int objectptr 
 		{
 			[MethodImpl(MethodImplOptions.InternalCall)]
-			[TypeLibFunc((short) 64)]
+			[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 			[DispId(5000)]
 			get;
 		}
