@@ -3,9 +3,8 @@ namespace TorreDex
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    // The control's IIDs for the interfaces below are not in the repository. Their Guids are
-    // placeholders, so a cast of one of the control's objects to them fails until the real IID is
-    // put in. They hold only the members this code calls; the others take no members yet.
+    // The control's IIDs for the interfaces below are not known, so their Guids are local ones and
+    // a cast of one of the control's objects to them fails. They declare no members.
     [ComImport, Guid("6AA9BAF2-6451-4EC4-89BB-D77108AC9759"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface vdPrimary { }
     [ComImport, Guid("B7C657B8-1F68-4CEF-979F-9313FA10999E"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
@@ -26,7 +25,7 @@ namespace TorreDex
     public interface vdActions { }
 
     /// <summary>
-    /// The document shown by the control. Its DispIds and vtable order are not in the repository
+    /// The document shown by the control. Its DispIds and vtable order are not known
     /// either, so it is declared dispatch-only without DispIds: the runtime then looks each member
     /// up by name (GetIDsOfNames), and the order here does not matter.
     /// </summary>

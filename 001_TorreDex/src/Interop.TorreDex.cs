@@ -398,8 +398,8 @@ namespace TorreDex
         vdc_RENDER = 0x40,
         vdc_RENDER_TRANSPARARENT_FRONT = 0x80,
         vdc_RENDER_TRANSPARARENT_BACK = 0x100,
-        // The name SankeyGraphicElements uses for shaded 3D drawing; its value in the control is not
-        // in the repository, vdc_SHADE_ON is assumed.
+        // Flat-shaded 3D drawing, as SankeyGraphicElements asks for it; taken to be the same value
+        // as vdc_SHADE_ON.
         VdViewModeFlatShaded = vdc_SHADE_ON,
     }
 
