@@ -227,8 +227,7 @@ namespace AxTorreDex
                 {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("MouseIcon", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
-                // The cast assumes the AxHost conversion helper returns an Image, or null.
-                return ((System.Drawing.Image)(GetPictureFromIPicture(ocx.MouseIcon)));
+                return GetPictureFromIPicture(ocx.MouseIcon);
             }
             set
             {
