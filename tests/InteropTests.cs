@@ -16,8 +16,8 @@ namespace Tests
 
 		private void view_OpenURL(object sender, _DVdrawEvents_OpenURLEvent e)
 		{
-			Assert.Equal("http://a/", e.uRLname);
-			e.uRLname = "http://b/";
+			Assert.Equal("http://a/", e.urlName);
+			e.urlName = "http://b/";
 			e.cancel = 1;
 		}
 

@@ -155,11 +155,11 @@ namespace AxTorreDex
 			this.parent.RaiseOnReadyStateChange(this.parent, System.EventArgs.Empty);
 		}
 
-		public virtual void OpenURL(ref string uRLname, ref short cancel)
+		public virtual void OpenURL(ref string urlName, ref short cancel)
 		{
-			_DVdrawEvents_OpenURLEvent e = new _DVdrawEvents_OpenURLEvent(uRLname, cancel);
+			_DVdrawEvents_OpenURLEvent e = new _DVdrawEvents_OpenURLEvent(urlName, cancel);
 			this.parent.RaiseOnOpenURL(this.parent, e);
-			uRLname = e.uRLname;
+			urlName = e.urlName;
 			cancel = e.cancel;
 		}
 	}

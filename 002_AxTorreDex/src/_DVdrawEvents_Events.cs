@@ -261,12 +261,12 @@ namespace AxTorreDex
 
 	public class _DVdrawEvents_OpenURLEvent
 	{
-		public string uRLname;
+		public string urlName;
 		public short cancel;
 
-		public _DVdrawEvents_OpenURLEvent(string uRLname, short cancel)
+		public _DVdrawEvents_OpenURLEvent(string urlName, short cancel)
 		{
-			this.uRLname = uRLname;
+			this.urlName = urlName;
 			this.cancel = cancel;
 		}
 	}
