@@ -137,7 +137,7 @@ namespace SankeyEditor
             this.dbUserNameTxt.Size = new System.Drawing.Size(160, 20);
             this.dbUserNameTxt.TabIndex = 4;
             this.dbUserNameTxt.Text = "";
-            this.dbUserNameTxt.TextChanged += new System.EventHandler(this.dbServerTx_TextChanged);
+            this.dbUserNameTxt.TextChanged += new System.EventHandler(this.dbField_TextChanged);
             // 
             // dbPasswordTxt
             // 
@@ -148,7 +148,7 @@ namespace SankeyEditor
             this.dbPasswordTxt.Size = new System.Drawing.Size(160, 20);
             this.dbPasswordTxt.TabIndex = 5;
             this.dbPasswordTxt.Text = "";
-            this.dbPasswordTxt.TextChanged += new System.EventHandler(this.dbServerTx_TextChanged);
+            this.dbPasswordTxt.TextChanged += new System.EventHandler(this.dbField_TextChanged);
             // 
             // cancelBtn
             // 
@@ -245,7 +245,7 @@ namespace SankeyEditor
             this.databasesComboBox.Size = new System.Drawing.Size(144, 21);
             this.databasesComboBox.TabIndex = 6;
             this.databasesComboBox.Text = "comboBox2";
-            this.databasesComboBox.TextChanged += new System.EventHandler(this.dbServerTx_TextChanged);
+            this.databasesComboBox.TextChanged += new System.EventHandler(this.dbField_TextChanged);
             this.databasesComboBox.Enter += new System.EventHandler(this.databasesComboBox_Enter);
             // 
             // serversComboBox
@@ -254,7 +254,7 @@ namespace SankeyEditor
             this.serversComboBox.Name = "serversComboBox";
             this.serversComboBox.Size = new System.Drawing.Size(144, 21);
             this.serversComboBox.TabIndex = 1;
-            this.serversComboBox.TextChanged += new System.EventHandler(this.dbServerTx_TextChanged);
+            this.serversComboBox.TextChanged += new System.EventHandler(this.dbField_TextChanged);
             this.serversComboBox.Leave += new System.EventHandler(this.serversComboBox_Leave);
             // 
             // tabPage2
@@ -449,7 +449,7 @@ namespace SankeyEditor
 			dbModified=false;
 		}
 
-		private void dbServerTx_TextChanged(object sender, System.EventArgs e)
+		private void dbField_TextChanged(object sender, System.EventArgs e)
 		{
 			dbModified=true;
 		}

@@ -65,7 +65,7 @@ namespace SankeyEditor
 
 		private System.Windows.Forms.Splitter imagesSplitter;
 		private System.Windows.Forms.ListView imagesLView;
-		private bool maximizeChilds = false;
+		private bool maximizeChildren = false;
 
 		private System.DateTime toolbarButtonClickTime = System.DateTime.Now;
 
@@ -110,10 +110,10 @@ namespace SankeyEditor
 			// Static access point to the single main window for other classes.
 			MDI = this;
 			_toolBarManager = new ToolBarManager(this, this);
-			ToolBarDockHolder h = _toolBarManager.AddControl(menuBar, DockStyle.Top);
-			h.ShowCloseButton = false;
-			h.PreferredDockedArea = _toolBarManager.Top;
-			h.AllowedBorders = AllowedBorders.Top | AllowedBorders.Bottom;
+			ToolBarDockHolder menuHolder = _toolBarManager.AddControl(menuBar, DockStyle.Top);
+			menuHolder.ShowCloseButton = false;
+			menuHolder.PreferredDockedArea = _toolBarManager.Top;
+			menuHolder.AllowedBorders = AllowedBorders.Top | AllowedBorders.Bottom;
 
 			toolbarHolder = _toolBarManager.AddControl(toolBar1);
 
@@ -147,10 +147,10 @@ namespace SankeyEditor
 				dbUserName = (string)Application.UserAppDataRegistry.GetValue("DatabaseUserName", dbUserName);
 				// The password is stored encrypted as bytes. When it is absent, the default empty
 				// password is kept.
-				byte[] encryptedPs = (byte[])Application.UserAppDataRegistry.GetValue("DatabasePassword", null);
-				if (encryptedPs != null)
+				byte[] encryptedPassword = (byte[])Application.UserAppDataRegistry.GetValue("DatabasePassword", null);
+				if (encryptedPassword != null)
 				{
-					dbPassword = Util.DecryptPassword( encryptedPs);
+					dbPassword = Util.DecryptPassword( encryptedPassword);
 				}
 				modifyAskTransfer = bool.Parse((string)Application.UserAppDataRegistry.
 					GetValue("ModifyAskTransfer", modifyAskTransfer.ToString()));
@@ -827,11 +827,11 @@ namespace SankeyEditor
 			// renames.
 			child.VisibleChanged+=new EventHandler(ChildWindow_VisibleChanged);
 			child.TextChanged+=new EventHandler(ChildWindow_VisibleChanged);
-			child.SizeChanged+=new EventHandler(mf_SizeChanged);
+			child.SizeChanged+=new EventHandler(ChildWindow_SizeChanged);
 			// Mono raises no MdiChildActivate when another child is clicked or the active one
 			// closes; the child that becomes active raises Activated then.
 			child.Activated+=new EventHandler(MDIMain_MdiChildActivate);
-			if (maximizeChilds)
+			if (maximizeChildren)
 			{
 				MaximizeWindow(child);
 			}
@@ -875,11 +875,11 @@ namespace SankeyEditor
 				con.Open();
 				dataAdapter.SelectCommand = new SqlCommand();
 				dataAdapter.SelectCommand.Connection = con;
-				DataSet objDataSet = new DataSet();
+				DataSet dataSet = new DataSet();
 				dataAdapter.SelectCommand.CommandText = "Select [Name] from DIAGRAMS";
-				dataAdapter.Fill(objDataSet);
+				dataAdapter.Fill(dataSet);
 				// An empty DIAGRAMS table ends the load with a message and no window.
-				if (objDataSet.Tables.Count == 0 || objDataSet.Tables[0].Rows.Count == 0)
+				if (dataSet.Tables.Count == 0 || dataSet.Tables[0].Rows.Count == 0)
 				{
 					MessageBox.Show(this,"There's no diagrams in the selected database", 
 						"Load From Database", 
@@ -887,11 +887,11 @@ namespace SankeyEditor
 					return;
 				}
 				DbDiagramChoose diagramChoose = new DbDiagramChoose();
-				foreach(DataRow row in objDataSet.Tables[0].Rows)
+				foreach(DataRow row in dataSet.Tables[0].Rows)
 				{
 					diagramChoose.DiagramsLB.Items.Add((string)row[0]);
 				}
-				objDataSet.Clear();
+				dataSet.Clear();
 				if(diagramChoose.ShowDialog()==DialogResult.OK)
 				{
 					// One child window is opened per checked diagram; none are opened if nothing
@@ -980,7 +980,7 @@ namespace SankeyEditor
 				MergeMenu(this.menuBar.MenuCommands,activeChild.MenuBar.MenuCommands);
 				this.timeTrackBar.SetControlledWindow(activeChild);
 				this.Text = "SankeyEditor - " + activeChild.Text;
-				if (maximizeChilds)
+				if (maximizeChildren)
 				{
 					// In maximize mode, a minimized child that becomes active is restored first
 					// and then docked like the others.
@@ -1006,8 +1006,8 @@ namespace SankeyEditor
 		/// </summary>
 		private void MaximizeWindow(Form window)
 		{
-			if (childsPos.Contains(window)) childsPos.Remove(window);
-			childsPos.Add(window,new Rectangle(window.Location,window.Size));
+			if (childBounds.Contains(window)) childBounds.Remove(window);
+			childBounds.Add(window,new Rectangle(window.Location,window.Size));
 			window.Dock = System.Windows.Forms.DockStyle.Fill;
 			window.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 		}
@@ -1026,14 +1026,14 @@ namespace SankeyEditor
 				return;
 			}
 			ChildWindow child = (ChildWindow)this.ActiveMdiChild;
-			Image[] objImages;
+			Image[] thumbnails;
 			string[] names;
-			int count = child.GetImages(out objImages, out names);
+			int count = child.GetImages(out thumbnails, out names);
 			imagesLView.Items.Clear();
 			images.Images.Clear();
 			for(int i=0;i<count;i++)
 			{
-				images.Images.Add(objImages[i]);
+				images.Images.Add(thumbnails[i]);
 				imagesLView.Items.Add(new ListViewItem(names[i],i));
 			}
 		}
@@ -1401,8 +1401,7 @@ namespace SankeyEditor
 		{
 			if (this.ActiveMdiChild is ChildWindow)
 			{
-				ChildWindow activeChild = (ChildWindow)this.ActiveMdiChild;
-				this.timeTrackBar.SetControlledWindow(activeChild);
+				this.timeTrackBar.SetControlledWindow((ChildWindow)this.ActiveMdiChild);
 			}
 		}
 
@@ -1412,7 +1411,7 @@ namespace SankeyEditor
 		/// raises SizeChanged again, but neither branch then matches. Minimizing any child undoes
 		/// the mode for all.
 		/// </summary>
-		private void mf_SizeChanged(object sender, EventArgs e)
+		private void ChildWindow_SizeChanged(object sender, EventArgs e)
 		{
 			ChildWindow child = (ChildWindow)sender;
 			if (child.WindowState == FormWindowState.Maximized)
@@ -1430,20 +1429,20 @@ namespace SankeyEditor
 		/// <summary>
 		/// SortedList needs a comparer because Form is not IComparable.
 		/// </summary>
-		SortedList childsPos = new SortedList(new ReferenceComparer());
+		SortedList childBounds = new SortedList(new ReferenceComparer());
 		/// <summary>
 		/// Minimized children are skipped and not recorded, so UnMaximizeAll resets their border
 		/// and dock but has no position to restore.
 		/// </summary>
 		private void MaximizeAll()
 		{
-			childsPos.Clear();
-			maximizeChilds = true;
+			childBounds.Clear();
+			maximizeChildren = true;
 			foreach(Form f in this.MdiChildren)
 			{
 				if (f.WindowState != FormWindowState.Minimized)
 				{
-					childsPos.Add(f,new Rectangle(f.Location,f.Size));
+					childBounds.Add(f,new Rectangle(f.Location,f.Size));
 					f.FormBorderStyle = FormBorderStyle.None;
 					f.Dock = System.Windows.Forms.DockStyle.Fill;
 				}
@@ -1451,16 +1450,16 @@ namespace SankeyEditor
 		}
 		private void UnMaximizeAll()
 		{
-			maximizeChilds = false;
+			maximizeChildren = false;
 			foreach(Form f in this.MdiChildren)
 			{
 				f.FormBorderStyle = FormBorderStyle.Sizable;
 				f.Dock = System.Windows.Forms.DockStyle.None;
-				if (childsPos.Contains(f))
+				if (childBounds.Contains(f))
 				{
-					Rectangle size = (Rectangle)childsPos[f];
-					f.Location = size.Location;
-					f.Size = size.Size;
+					Rectangle bounds = (Rectangle)childBounds[f];
+					f.Location = bounds.Location;
+					f.Size = bounds.Size;
 				}
 			}
 		}

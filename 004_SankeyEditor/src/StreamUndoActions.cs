@@ -137,13 +137,13 @@ namespace SankeyEditor
 			stream.ShowValueDimension = showValueDimension;
 			stream.ValueAlign = valueAlign;
 
-			foreach(TimePointValues tp1 in timePoints)
+			foreach(TimePointValues storedPoint in timePoints)
 			{
-				TimePoint tp2 = stream.AddTimePoint(tp1.time);
+				TimePoint addedPoint = stream.AddTimePoint(storedPoint.time);
 
-				foreach(ComponentValue cv in tp1.components)
+				foreach(ComponentValue cv in storedPoint.components)
 				{
-					tp2.Components.Add(cv.Component, cv.Value);
+					addedPoint.Components.Add(cv.Component, cv.Value);
 				}
 			}
 

@@ -25,9 +25,9 @@ namespace SankeyEditor
 			// added in that order, so running the result restores the original order.
 			actions.Reverse();
 
-			foreach(UndoAction acion in actions)
+			foreach(UndoAction action in actions)
 			{
-				res.AddAction(acion.Do());
+				res.AddAction(action.Do());
 			}
 			return res;
 		}
@@ -37,9 +37,9 @@ namespace SankeyEditor
 
 			actions.Reverse();
 
-			foreach(UndoAction acion in actions)
+			foreach(UndoAction action in actions)
 			{
-				res.AddAction(acion.Do());
+				res.AddAction(action.Do());
 			}
 			return res;
 		}
