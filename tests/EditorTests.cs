@@ -180,18 +180,18 @@ namespace Tests
 				first.Activate();
 				Assert.Equal("SankeyEditor - First", main.Text);
 				Assert.Same(TestHelpers.Field(first, "menuEdit"), menuBar.MenuCommands[1]);
-				Assert.Same(first, TestHelpers.Field(trackBar, "controlledWind"));
+				Assert.Same(first, TestHelpers.Field(trackBar, "controlledWindow"));
 
 				first.Close();
 				Assert.Equal("SankeyEditor - Second", main.Text);
 				Assert.Same(TestHelpers.Field(second, "menuEdit"), menuBar.MenuCommands[1]);
-				Assert.Same(second, TestHelpers.Field(trackBar, "controlledWind"));
+				Assert.Same(second, TestHelpers.Field(trackBar, "controlledWindow"));
 
 				// Closing the last window while it plays stops the play timer too.
 				TestHelpers.Click(trackBar, "butPlay_Click");
 				second.Close();
 				Assert.Equal("SankeyEditor", main.Text);
-				Assert.Null(TestHelpers.Field(trackBar, "controlledWind"));
+				Assert.Null(TestHelpers.Field(trackBar, "controlledWindow"));
 				Assert.False(((System.Windows.Forms.Control)trackBar).Enabled);
 				Assert.False(((System.Windows.Forms.Timer)TestHelpers.Field(trackBar, "timer1")).Enabled);
 			}

@@ -39,7 +39,7 @@ namespace SankeyEditor
 		/// ticksPerSecond. totalTime starts at 1 so the position division is never by zero.
 		/// </summary>
 		private double currentTime = 0, totalTime = 1, ticksPerSecond = 1;
-		private ChildWindow controlledWind = null;
+		private ChildWindow controlledWindow = null;
 		DateTime lastTime;
 		
 		#endregion
@@ -208,12 +208,12 @@ namespace SankeyEditor
 		/// </summary>
 		public void SetControlledWindow(ChildWindow window)
 		{
-			controlledWind = window;
+			controlledWindow = window;
 			UpdateLimits();
 		}
 		private void UpdateLimits()
 		{
-			if(controlledWind == null)
+			if(controlledWindow == null)
 			{
 				timer1.Enabled = false;
 				Enabled = false;
@@ -223,38 +223,38 @@ namespace SankeyEditor
 
 			// The window's time is clamped into its range first, so the computed track bar value
 			// stays within 0..1000.
-			if(controlledWind.CurrentTime < controlledWind.StartTime)
-				controlledWind.CurrentTime = controlledWind.StartTime;
-			if(controlledWind.CurrentTime > controlledWind.EndTime)
-				controlledWind.CurrentTime = controlledWind.EndTime;
-			if(controlledWind.ShowOffset)
+			if(controlledWindow.CurrentTime < controlledWindow.StartTime)
+				controlledWindow.CurrentTime = controlledWindow.StartTime;
+			if(controlledWindow.CurrentTime > controlledWindow.EndTime)
+				controlledWindow.CurrentTime = controlledWindow.EndTime;
+			if(controlledWindow.ShowOffset)
 			{
-				startTimeLbl.Text = TimeToOffset(controlledWind.StartTime).ToString("#0.###");
-				endTimeLbl.Text = TimeToOffset(controlledWind.EndTime).ToString("#0.###");
-				currentTimeTxt.Text = TimeToOffset(controlledWind.CurrentTime).ToString("#0.###");
+				startTimeLbl.Text = TimeToOffset(controlledWindow.StartTime).ToString("#0.###");
+				endTimeLbl.Text = TimeToOffset(controlledWindow.EndTime).ToString("#0.###");
+				currentTimeTxt.Text = TimeToOffset(controlledWindow.CurrentTime).ToString("#0.###");
 			}
 			else
 			{
-				startTimeLbl.Text = controlledWind.StartTime.ToString("d MMM yy  H:mm:s");
-				endTimeLbl.Text = controlledWind.EndTime.ToString("d MMM yy  H:mm:s");
-				currentTimeTxt.Text = controlledWind.CurrentTime.ToString("d MMM yy  H:mm:s");
+				startTimeLbl.Text = controlledWindow.StartTime.ToString("d MMM yy  H:mm:s");
+				endTimeLbl.Text = controlledWindow.EndTime.ToString("d MMM yy  H:mm:s");
+				currentTimeTxt.Text = controlledWindow.CurrentTime.ToString("d MMM yy  H:mm:s");
 			}
 			
 			// DateTime ticks are 100 ns, so 10^7 per second. With PlayRate 60, one playback second
 			// covers 60 diagram seconds. A rate of 0 falls back to 1 tick to avoid dividing by
 			// zero.
-			ticksPerSecond = controlledWind.PlayRate * 10000000;
+			ticksPerSecond = controlledWindow.PlayRate * TimeSpan.TicksPerSecond;
 
 			if(ticksPerSecond == 0)
 				ticksPerSecond = 1;
 
-			totalTime = (double)(controlledWind.EndTime.Ticks - controlledWind.StartTime.Ticks) / ticksPerSecond;
+			totalTime = (controlledWindow.EndTime.Ticks - controlledWindow.StartTime.Ticks) / ticksPerSecond;
 
 			// A zero-length range becomes 0.1 so the position ratio below is never 0/0.
 			if(totalTime == 0)
 				totalTime = 0.1;
 
-			currentTime = (double)(controlledWind.CurrentTime.Ticks - controlledWind.StartTime.Ticks) / ticksPerSecond;
+			currentTime = (controlledWindow.CurrentTime.Ticks - controlledWindow.StartTime.Ticks) / ticksPerSecond;
 			// Example: currentTime 5 and totalTime 20 give position 250.
 			trackBar.Value = (int)(currentTime / totalTime * 1000);
 		}
@@ -283,10 +283,10 @@ namespace SankeyEditor
 				currentTime = totalTime;
 
 			// Converts playback seconds back to diagram ticks, measured from StartTime.
-			DateTime dt = new DateTime((long)(currentTime * ticksPerSecond) + controlledWind.StartTime.Ticks);
+			DateTime dt = new DateTime((long)(currentTime * ticksPerSecond) + controlledWindow.StartTime.Ticks);
 
-			controlledWind.CurrentTime = dt;
-			if(controlledWind.ShowOffset)
+			controlledWindow.CurrentTime = dt;
+			if(controlledWindow.ShowOffset)
 				currentTimeTxt.Text = TimeToOffset(dt).ToString("#0.###");
 			else
 				currentTimeTxt.Text = dt.ToString("d MMM yy  H:mm:s");
@@ -304,13 +304,13 @@ namespace SankeyEditor
 		/// </summary>
 		private double TimeToOffset(DateTime time)
 		{
-			double dt = (double)(time - controlledWind.StartTime).Ticks;
-			switch(controlledWind.TimeUnit)
+			double dt = (time - controlledWindow.StartTime).Ticks;
+			switch(controlledWindow.TimeUnit)
 			{
-				case TimeUnit.Second: dt = dt / 10000000; break;
-				case TimeUnit.Minute: dt = dt / 600000000; break;
-				case TimeUnit.Hour: dt = dt / 36000000000; break;
-				case TimeUnit.Day: dt = dt / 864000000000; break;
+				case TimeUnit.Second: dt = dt / TimeSpan.TicksPerSecond; break;
+				case TimeUnit.Minute: dt = dt / TimeSpan.TicksPerMinute; break;
+				case TimeUnit.Hour: dt = dt / TimeSpan.TicksPerHour; break;
+				case TimeUnit.Day: dt = dt / TimeSpan.TicksPerDay; break;
 			}
 			if(dt < 0)
 				return 0;
@@ -362,7 +362,7 @@ namespace SankeyEditor
 		private void timer1_Tick(object sender, System.EventArgs e)
 		{
 			DateTime dt = DateTime.Now;
-			currentTime += (double)(dt - lastTime).Ticks / 10000000;
+			currentTime += (double)(dt - lastTime).Ticks / TimeSpan.TicksPerSecond;
 			if(currentTime >= totalTime)
 				timer1.Enabled = false;
 			lastTime = dt;
