@@ -12,7 +12,7 @@ namespace SankeyEditor
 	{
 		private DiagramData data;
 		private SNode node;
-        private UndoBuffer _UndoBuffer;
+        private UndoBuffer _undoBuffer;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.Label label4;
@@ -684,7 +684,7 @@ namespace SankeyEditor
 
 		public DialogResult EditNode(IWin32Window owner, UndoBuffer undoBuffer, SNode snode, DiagramData diagData)
 		{
-            _UndoBuffer = undoBuffer;
+            _undoBuffer = undoBuffer;
 			node = snode;
 			data = diagData;
 
@@ -775,14 +775,14 @@ namespace SankeyEditor
 		private bool UpdateAllNodes(UndoState undoState)
 		{
 			SNode snode = node;
-			ModifyNodes mNodes = new ModifyNodes();
-			if (mNodes.ShowDialog(this) != DialogResult.OK)
+			ModifyNodes modifyNodes = new ModifyNodes();
+			if (modifyNodes.ShowDialog(this) != DialogResult.OK)
 			{
 				return false;
 			}
-			if (mNodes.rbNo.Checked) return true;
+			if (modifyNodes.rbNo.Checked) return true;
 
-			bool always = mNodes.rbAll.Checked;
+			bool always = modifyNodes.rbAll.Checked;
 			// The loop variable hides the node field, so snode holds the node being edited.
 			foreach (SNode node in data.Nodes)
 			{
@@ -882,14 +882,14 @@ namespace SankeyEditor
 			}
 			for(int i=snode.Levels.Count-1;i>=0;i--)
 			{
-				string l = (string)snode.Levels[i];
+				string l = snode.Levels[i];
 				if(Array.IndexOf(levels,l) == -1)
 				{
 					snode.Levels.Remove(l);
 				}
 			}
             // The undo state is registered only after all changes have been made.
-            _UndoBuffer.AddUndo(undoState);
+            _undoBuffer.AddUndo(undoState);
 			// Setting DialogResult closes the modal dialog. An early return leaves it open.
 			DialogResult = DialogResult.OK;			
 

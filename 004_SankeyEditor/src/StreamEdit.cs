@@ -14,7 +14,7 @@ namespace SankeyEditor
 		SStream stream;
 		DiagramData data;
 		ArrayList removeComp = new ArrayList();
-		UndoBuffer _UndoBuffer;
+		UndoBuffer _undoBuffer;
 		UndoState undoState = new UndoState("Modify stream");
 
 		private SankeyEditor.ColorTransChoose borderCol;
@@ -129,19 +129,19 @@ namespace SankeyEditor
 			valuesTable.Rows.Clear();
 			for (int i=0; i<stream.TimePointsCount; i++)
 			{
-				Object[] obj = new Object[data.Components.Count + 1];
-				TimePoint tp = (TimePoint)stream.GetTimePoint(i);
+				Object[] items = new Object[data.Components.Count + 1];
+				TimePoint tp = stream.GetTimePoint(i);
 				if (data.ShowTimeOffset)
-					obj[0] = TimeOffsetVal(tp.Time).ToString("#0.##");             
+					items[0] = TimeToOffset(tp.Time).ToString("#0.##");             
                 else
-					obj[0] = tp.Time.ToString("G");
+					items[0] = tp.Time.ToString("G");
 
 				for (int j=0; j<data.Components.Count; j++)
 				{
-					obj[j+1] = tp.Components[data.Components[j]];
+					items[j+1] = tp.Components[data.Components[j]];
 				}
 
-				valuesTable.Rows.Add(obj);
+				valuesTable.Rows.Add(items);
 			}
 			Util.RebindGrid(valuesGrid);
 		}
@@ -690,44 +690,43 @@ namespace SankeyEditor
 		{
 			undoState = new UndoState("Modify stream");
 
-			this._UndoBuffer = undoBuffer;
+			this._undoBuffer = undoBuffer;
 			
             this.stream = sstream;
             this.data = diagramData;
 
 			//Init values in the objects
-			SStream str = this.stream;
-			sourceNodeLbl.Text = str.StartNode.Name;
-			targetNodeLbl.Text = str.EndNode.Name;
+			sourceNodeLbl.Text = stream.StartNode.Name;
+			targetNodeLbl.Text = stream.EndNode.Name;
 
-			nameTx.Text = str.Name;
-			borderWidthVal.Value = (decimal)str.BorderWidth;
-			cornersCountTx.Text = str.CornersCount.ToString();
-			minWidthVal.Value = (decimal)str.MinWidth;
-			maxWidthVal.Value = (decimal)str.MaxWidth;
-			radiusVal.Value = (decimal)str.CornerRadius;
+			nameTx.Text = stream.Name;
+			borderWidthVal.Value = (decimal)stream.BorderWidth;
+			cornersCountTx.Text = stream.CornersCount.ToString();
+			minWidthVal.Value = (decimal)stream.MinWidth;
+			maxWidthVal.Value = (decimal)stream.MaxWidth;
+			radiusVal.Value = (decimal)stream.CornerRadius;
 
-			showDescCb.Checked = str.ShowDescription;
-			showValueCb.Checked = str.ShowValue;
-			showValDimCb.Checked = str.ShowValueDimension;
-			showCompTextCb.Checked = str.ShowComponentsText;
-			ShowCompValCb.Checked = str.ShowComponentsValue;
-			showComponentDimCb.Checked = str.ShowComponentsDimension;
+			showDescCb.Checked = stream.ShowDescription;
+			showValueCb.Checked = stream.ShowValue;
+			showValDimCb.Checked = stream.ShowValueDimension;
+			showCompTextCb.Checked = stream.ShowComponentsText;
+			ShowCompValCb.Checked = stream.ShowComponentsValue;
+			showComponentDimCb.Checked = stream.ShowComponentsDimension;
 
-			borderCol.Color = str.BorderColor;
-			backgroundColFrom.Color = str.ColorFrom;
-			backgroundColTo.Color = str.ColorTo;
-			descCol.Color = str.DescriptionColor;
-			descBackCol.Color = str.DescriptionBkColor;
-			descFontCmb.Text = str.DescriptionFontSize.ToString();
+			borderCol.Color = stream.BorderColor;
+			backgroundColFrom.Color = stream.ColorFrom;
+			backgroundColTo.Color = stream.ColorTo;
+			descCol.Color = stream.DescriptionColor;
+			descBackCol.Color = stream.DescriptionBkColor;
+			descFontCmb.Text = stream.DescriptionFontSize.ToString();
 			// Combo items Left, Center, Right must stay in the same order as the TextAlignment
 			// values.
-			descAlignCmb.SelectedIndex = (int)str.DescriptionAlign;
+			descAlignCmb.SelectedIndex = (int)stream.DescriptionAlign;
 
-			valCol.Color = str.ValueColor;
-			valBackCol.Color = str.ValueBkColor;
-			valFontCmb.Text = str.ValueFontSize.ToString();
-			valueAlignCmb.SelectedIndex = (int)str.ValueAlign;
+			valCol.Color = stream.ValueColor;
+			valBackCol.Color = stream.ValueBkColor;
+			valFontCmb.Text = stream.ValueFontSize.ToString();
+			valueAlignCmb.SelectedIndex = (int)stream.ValueAlign;
 
 			// The offset field and the date picker share one position, so only one of them is
 			// shown.
@@ -744,7 +743,7 @@ namespace SankeyEditor
 
             // Each session starts a fresh UndoState, so everything recorded from here until OK
             // becomes one undo step.
-            undoState.AddAction(new StreamSetAction(str)); // Used by the Cancel button to wipe out changes in this dialog.
+            undoState.AddAction(new StreamSetAction(stream)); // Used by the Cancel button to wipe out changes in this dialog.
 
 			this.ShowDialog(dialogOwner);
 		}
@@ -837,7 +836,7 @@ namespace SankeyEditor
 					if (all || minWidthVal.Value != (decimal)streamModel.MinWidth)
 						stream.MinWidth =  (float)minWidthVal.Value;
 
-					if (all || maxWidthVal.Value != (decimal)(decimal)streamModel.MaxWidth)
+					if (all || maxWidthVal.Value != (decimal)streamModel.MaxWidth)
 						stream.MaxWidth = (float)maxWidthVal.Value;
 
 					if (all || radiusVal.Value != (decimal)streamModel.CornerRadius)
@@ -902,8 +901,6 @@ namespace SankeyEditor
 
 		private void button4_Click(object sender, System.EventArgs e)
 		{
-            SStream stream = this.stream;
-
 			// Other flows must be updated before this flow's fields are written. In "modified
 			// only" mode each control is compared with this flow's old value, so writing this flow
 			// first would make every comparison equal and nothing would be copied. A false result
@@ -950,7 +947,7 @@ namespace SankeyEditor
 
 			// Time-point and grid edits are written to the flow as they happen. Only OK records
 			// them for undo, and Cancel relies on the same state to revert them.
-			_UndoBuffer.AddUndo(undoState);
+			_undoBuffer.AddUndo(undoState);
 			this.DialogResult = DialogResult.OK;
 		}
 
@@ -1002,8 +999,8 @@ namespace SankeyEditor
 		{
 			// The row index is used as the time-point index, so the table must never be sorted or
 			// reordered apart from the flow.
-			int ind = FindRowIndex(valuesTable, e.Row);
-			TimePoint tp = (TimePoint)stream.GetTimePoint(ind);
+			int rowIndex = FindRowIndex(valuesTable, e.Row);
+			TimePoint tp = stream.GetTimePoint(rowIndex);
 			for (int j=0; j<data.Components.Count; j++)
 			{
 				// A cleared cell holds DBNull and counts as no amount.
@@ -1049,56 +1046,56 @@ namespace SankeyEditor
 		/// </summary>
 		private DateTime OffsetToTime(double offset)
 		{
-			double num = (double)offset;
+			double ticks = offset;
             switch (data.TimeUnit)
             {
                 case Sankey.TimeUnit.Second:
-                    num *= 10000000;
+                    ticks *= TimeSpan.TicksPerSecond;
                     break;
                 case Sankey.TimeUnit.Minute:
-                    num *= 600000000;
+                    ticks *= TimeSpan.TicksPerMinute;
                     break;
                 case Sankey.TimeUnit.Hour:
-                    num *= 36000000000;
+                    ticks *= TimeSpan.TicksPerHour;
                     break;
                 case Sankey.TimeUnit.Day:
-                    num *= 864000000000;
+                    ticks *= TimeSpan.TicksPerDay;
                     break;
             }
 
-			num += data.StartTime.Ticks;
+			ticks += data.StartTime.Ticks;
 			// The cast drops fractional ticks.
-			return new DateTime((long)num);
+			return new DateTime((long)ticks);
 		}
 
 		/// <summary>
 		/// Inverse of OffsetToTime. For example, two hours after StartTime in Hour gives
 		/// 72,000,000,000 / 36,000,000,000 = 2. Times before StartTime give 0.
 		/// </summary>
-		private double TimeOffsetVal(DateTime time)
+		private double TimeToOffset(DateTime time)
 		{
-			double num = (time - data.StartTime).Ticks;
+			double offset = (time - data.StartTime).Ticks;
 
 			switch(data.TimeUnit)
 			{
                 case Sankey.TimeUnit.Second:
-                    num /= 10000000;
+                    offset /= TimeSpan.TicksPerSecond;
                     break;
                 case Sankey.TimeUnit.Minute:
-                    num /= 600000000;
+                    offset /= TimeSpan.TicksPerMinute;
                     break;
                 case Sankey.TimeUnit.Hour:
-                    num /= 36000000000;
+                    offset /= TimeSpan.TicksPerHour;
                     break;
                 case Sankey.TimeUnit.Day:
-                    num /= 864000000000;
+                    offset /= TimeSpan.TicksPerDay;
                     break;
 			}
 
-			if (num < 0)
+			if (offset < 0)
 				return 0;
 			else
-				return num;
+				return offset;
 		}
 
 		private void butGetCurTime_Click(object sender, System.EventArgs e)
@@ -1107,8 +1104,8 @@ namespace SankeyEditor
 			// offset above the control's maximum of 10000, which still leaves the date set.
 			try
 			{
-				timePointDt.Value = ((TimePoint)stream.GetTimePoint(valuesGrid.CurrentRowIndex)).Time;
-				timeOffsetVal.Value = (decimal)TimeOffsetVal(stream.GetTimePoint(valuesGrid.CurrentRowIndex).Time);
+				timePointDt.Value = stream.GetTimePoint(valuesGrid.CurrentRowIndex).Time;
+				timeOffsetVal.Value = (decimal)TimeToOffset(stream.GetTimePoint(valuesGrid.CurrentRowIndex).Time);
 			}
 			catch {}
 		}
