@@ -515,8 +515,7 @@ namespace SankeyEditor
             dataTable.Columns.Add(col);
             foreach (SComponent comp in data.Components)
             {
-                string colName = comp.Name;
-                dataTable.Columns.Add(colName, System.Type.GetType("System.Single"));
+                dataTable.Columns.Add(comp.Name, System.Type.GetType("System.Single"));
             }
 
             col = new DataColumn("Value", System.Type.GetType("System.Single"));
@@ -555,19 +554,19 @@ namespace SankeyEditor
 
             // The columns were created ReadOnly and are cleared again here. UpdateGrid later
             // rewrites whole ItemArrays, which includes these columns.
-            foreach (DataColumn col2 in this.componentsTable.Columns)
+            foreach (DataColumn column in this.componentsTable.Columns)
             {
-                col2.ReadOnly = false;
+                column.ReadOnly = false;
             }
 
-            foreach (DataColumn col3 in this.streamsTable.Columns)
+            foreach (DataColumn column in this.streamsTable.Columns)
             {
-                col3.ReadOnly = false;
+                column.ReadOnly = false;
             }
 
-            foreach (DataColumn col4 in this.nodesTable.Columns)
+            foreach (DataColumn column in this.nodesTable.Columns)
             {
-                col4.ReadOnly = false;
+                column.ReadOnly = false;
             }
 
             userMode = true;
@@ -668,8 +667,7 @@ namespace SankeyEditor
 
             foreach (SComponent comp in data.Components)
             {
-                DataRow row = dataTable.Rows[i++];
-                row.ItemArray = new Object[]{comp.Name, comp.Factor, comp.Dimension};
+                dataTable.Rows[i++].ItemArray = new Object[]{comp.Name, comp.Factor, comp.Dimension};
             }
             componentsTable.AcceptChanges();            // otherwise throws concurrency exception
 
@@ -711,8 +709,7 @@ namespace SankeyEditor
                 }
 
 
-                DataRow row = dataTable.Rows[i++];
-                row.ItemArray = new Object[] {node.Name, dataIn, dataOut};
+                dataTable.Rows[i++].ItemArray = new Object[] {node.Name, dataIn, dataOut};
             }
 
             nodesTable.AcceptChanges();         // somehow we can't update the row without accepting first
@@ -1018,7 +1015,6 @@ namespace SankeyEditor
             row++;
 
             int componentsFirstRow = row;
-            int ncomponents = 0;
             foreach (DataRow theRow in componentsTable.Rows)
             {
                 sheet.Cells[row,1] = (string)theRow[0];
@@ -1026,7 +1022,6 @@ namespace SankeyEditor
                 sheet.Cells[row,2] = (float)theRow[1];
                 sheet.Cells[row,3] = (string)theRow[2];
 
-                ncomponents++;
                 row++;
             }
             row++;
@@ -1047,15 +1042,15 @@ namespace SankeyEditor
             // These map each node and stream object to its index in the diagram lists, keyed
             // through ReferenceComparer. The index plus the first row of its block gives the sheet
             // row that formulas refer to.
-            SortedList prevNodes = new SortedList(new ReferenceComparer());
-            SortedList prevStreams = new SortedList(new ReferenceComparer());
+            SortedList nodeIndices = new SortedList(new ReferenceComparer());
+            SortedList streamIndices = new SortedList(new ReferenceComparer());
             for (int i=0; i<data.Nodes.Count; i++)
-                prevNodes.Add(data.Nodes[i], i);
+                nodeIndices.Add(data.Nodes[i], i);
 
             for (int i=0; i<data.Streams.Count; i++)
-                prevStreams.Add(data.Streams[i], i);
+                streamIndices.Add(data.Streams[i], i);
 
-            int streamRow = 0;
+            int streamIndex = 0;
             int streamFirstRow = row;
             // The node rows start after all the stream rows, one blank row, the "Nodes" title and
             // the header row. With streams starting at row 9 and 2 streams, the first node is at
@@ -1080,8 +1075,8 @@ namespace SankeyEditor
 
                 sheet.Cells[row, data.Components.Count+2] = formula;
 
-                int startNodeIndex = (int)prevNodes[data.Streams[streamRow].StartNode];
-                int endNodeIndex = (int)prevNodes[data.Streams[streamRow].EndNode];
+                int startNodeIndex = (int)nodeIndices[data.Streams[streamIndex].StartNode];
+                int endNodeIndex = (int)nodeIndices[data.Streams[streamIndex].EndNode];
 
                 // A stream's node value is the larger of its node's input and output sums. The
                 // argument separator is the current culture's list separator.
@@ -1090,7 +1085,7 @@ namespace SankeyEditor
 
 
                 row++;
-                streamRow++;
+                streamIndex++;
             }
             row++;
 
@@ -1108,7 +1103,7 @@ namespace SankeyEditor
 
             // This is the stream Value column, the one that holds the formula written above. The
             // node sums add up these cells.
-            int streamMultCol = data.Components.Count + 2;
+            int streamValueCol = data.Components.Count + 2;
 
             for (int i=0; i<data.Nodes.Count; i++)
             {
@@ -1118,14 +1113,14 @@ namespace SankeyEditor
                 string formula = "=0";
                 foreach (SStream stream in data.Nodes[i].InputStreams)
                 {
-                    formula += "+" + CellAddress(sheet, streamFirstRow + (int)prevStreams[stream], streamMultCol);
+                    formula += "+" + CellAddress(sheet, streamFirstRow + (int)streamIndices[stream], streamValueCol);
                 }
                 sheet.Cells[row,2] = formula;
 
                 formula = "=0";
                 foreach (SStream stream in data.Nodes[i].OutputStreams)
                 {
-                    formula += "+" + CellAddress(sheet, streamFirstRow + (int)prevStreams[stream], streamMultCol);
+                    formula += "+" + CellAddress(sheet, streamFirstRow + (int)streamIndices[stream], streamValueCol);
                 }
                 sheet.Cells[row,3] = formula;
 
@@ -1156,7 +1151,7 @@ namespace SankeyEditor
                     // 1899. There are 864000000000 ticks in a day (10^7 per second × 86400), so
                     // 1.5 becomes 31 Dec 1899 12:00. If the cell holds text, the unboxing cast
                     // throws.
-                    DateTime importTime = new DateTime(1899, 12, 30) + new TimeSpan((long) (time * 864000000000.0));
+                    DateTime importTime = new DateTime(1899, 12, 30) + new TimeSpan((long) (time * TimeSpan.TicksPerDay));
 
                     switch (timeType)
                     {

@@ -196,7 +196,7 @@ namespace SankeyEditor
         /// </summary>
         private void deleteBtn_Click(object sender, System.EventArgs e)
         {
-            SComponent c = (SComponent)data.Components[namesList.SelectedIndex];
+            SComponent c = data.Components[namesList.SelectedIndex];
             bool streamUsesComponent = false;
             foreach (SStream s in data.Streams)
                 if (UsesComponent(s, c))
@@ -250,7 +250,7 @@ namespace SankeyEditor
         private void modifyBtn_Click(object sender, System.EventArgs e)
         {
             ModifyComponent mc = new ModifyComponent();
-            SComponent c = (SComponent)data.Components[namesList.SelectedIndex];
+            SComponent c = data.Components[namesList.SelectedIndex];
             mc.descriptionTx.Text = c.Name;
             mc.factorTx.Text = c.Factor.ToString();
             mc.dimensionTx.Text = c.Dimension;
@@ -336,40 +336,40 @@ namespace SankeyEditor
 
         private void addBtn_Click(object sender, System.EventArgs e)
         {
-            AddComponent mc = new AddComponent();
-            if (mc.ShowDialog() == DialogResult.OK)
+            AddComponent dialog = new AddComponent();
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
                 // Component names must be unique; a null result from the indexer is taken to mean
                 // the name is free.
-                if (data.Components[mc.descriptionTx.Text] != null)
+                if (data.Components[dialog.descriptionTx.Text] != null)
                 {
                     MessageBox.Show(this, "Could't add the component,\nA component with the same name already exists.",
                         "Add Component Error");
-                    mc.Dispose();
+                    dialog.Dispose();
                     return;
                 }
                 float factor;
-                if (!float.TryParse(mc.factorTx.Text, out factor))
+                if (!float.TryParse(dialog.factorTx.Text, out factor))
                 {
                     MessageBox.Show(this, "Couldn't add the component,\nThe factor is not a number.",
                         "Add Component Error");
-                    mc.Dispose();
+                    dialog.Dispose();
                     return;
                 }
                 SComponent c = new SComponent();
-                c.Name = mc.descriptionTx.Text;
-                c.Dimension = mc.dimensionTx.Text;
+                c.Name = dialog.descriptionTx.Text;
+                c.Dimension = dialog.dimensionTx.Text;
                 c.Factor = factor;
                 data.Components.Add(c);
                 UndoState us = new UndoState("Add component");
                 // Undoing an add removes the component again, hence ComponentDeleteAction.
                 us.AddAction(new ComponentDeleteAction(data, c));
                 this._undoBuffer.AddUndo(us);
-                mc.Dispose();
+                dialog.Dispose();
                 UpdateLists();
             }
             else
-                mc.Dispose();
+                dialog.Dispose();
         }
 
         /// <summary>

@@ -131,7 +131,7 @@ namespace SankeyEditor
         private void modifyBtn_Click(object sender, System.EventArgs e)
         {
             NodeEdit dialog = new NodeEdit();
-            dialog.EditNode(this, _undoBuffer, (SNode)data.Nodes[namesList.SelectedIndex], data);
+            dialog.EditNode(this, _undoBuffer, data.Nodes[namesList.SelectedIndex], data);
             dialog.Dispose();
             namesList.Items[namesList.SelectedIndex] = data.Nodes[namesList.SelectedIndex].Name;
         }
@@ -142,7 +142,7 @@ namespace SankeyEditor
         /// </summary>
         private void deleteBtn_Click(object sender, System.EventArgs e)
         {
-            SNode node = (SNode)data.Nodes[namesList.SelectedIndex];
+            SNode node = data.Nodes[namesList.SelectedIndex];
             if (MessageBox.Show(this, "Are you sure you want to delete the node \"" + node.Name + "\" ?\nAll connected streams will be deleted",
                 "Delete Node", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;

@@ -157,7 +157,7 @@ namespace SankeyEditor
         private void modifyBtn_Click(object sender, System.EventArgs e)
         {
             StreamEdit dialog = new StreamEdit();
-            dialog.EditStream(this, _undoBuffer, (SStream)data.Streams[namesList.SelectedIndex], data);
+            dialog.EditStream(this, _undoBuffer, data.Streams[namesList.SelectedIndex], data);
             dialog.Dispose();
             namesList.Items[namesList.SelectedIndex] = data.Streams[namesList.SelectedIndex].Name;
         }
@@ -167,7 +167,7 @@ namespace SankeyEditor
         /// </summary>
         private void deleteBtn_Click(object sender, System.EventArgs e)
         {
-            SStream stream = (SStream)data.Streams[namesList.SelectedIndex];
+            SStream stream = data.Streams[namesList.SelectedIndex];
             if (MessageBox.Show(this, "Are you sure you want to delete the stream \"" + stream.Name + "\" ?",
                 "Delete Stream", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
