@@ -17,7 +17,7 @@ namespace Sankey
 		/// 0xA00000 or 0xC00000, and none of them has all three bits set, so the test (color &amp;
 		/// simageMask) == simageMask only matches pictures.
 		/// </summary>
-		const int simageMask = unchecked((int)0x0E00000);
+		const int simageMask = 0x0E00000;
 
 		bool DemoVersion = false;
 
@@ -470,22 +470,22 @@ namespace Sankey
 			Vector2D endCenter = p1 - sign1*v1.Normal()*middle;
 
 			Vector2D point1, point2;
-			float dist2;
+			float chordAngle;
 			// This is a bisection on the turning angle. Six halvings narrow the starting range of
 			// π down to π/64.
 			for(int i = 0; i < 6; i++)
 			{
 				angle = (min + max)/2;
 				if(sign1 == 1)
-					angle2 = AdjustAngle1((float)Math.PI + angle0 + angle - angle1);
+					angle2 = WrapAngleBelowHalfPi((float)Math.PI + angle0 + angle - angle1);
 				else
-					angle2 = AdjustAngle2((float)Math.PI + angle0 + angle - angle1);
+					angle2 = WrapAngleAboveMinusHalfPi((float)Math.PI + angle0 + angle - angle1);
 				point1 = startCenter + middle*Vector2D.FromAngle(angle0 + angle + sign0*pi/2);
 				point2 = endCenter + middle*Vector2D.FromAngle(angle1 + angle2 + sign1*pi/2);
-				dist2 = (point2 - point1).Angle(Vector2D.FromAngle(angle0 + angle));
+				chordAngle = (point2 - point1).Angle(Vector2D.FromAngle(angle0 + angle));
 				// The sign of the angle between the chord joining the two arc points and the
 				// current heading tells which half of the range to keep.
-				if(dist2 < 0)
+				if(chordAngle < 0)
 					min = angle;
 				else
 					max = angle;
@@ -493,7 +493,7 @@ namespace Sankey
 
 			startAngle[i0] = angle0 + sign0*(float)Math.PI/2;
 			endAngle[i0] = startAngle[i0] + angle;
-			startAngle[i0+1] = angle1 + sign1*(float)Math.PI/2*1 + angle2;
+			startAngle[i0+1] = angle1 + sign1*(float)Math.PI/2 + angle2;
 			endAngle[i0+1] = startAngle[i0+1] - angle2;
 			points[i0] = startCenter;
 			points[i0+1] = endCenter;
@@ -663,7 +663,7 @@ namespace Sankey
 			float length = node.Length/2;
 			float width = node.Width/2;
 			Vector2D v1, v2;
-			float lenS = 0;
+			float gapInset = 0;
 			ArrayList poly = new ArrayList();
 			switch(node.NodeForm)
 			{
@@ -678,22 +678,22 @@ namespace Sankey
 					poly.Add(v2.Y);
 					break;
 				default: 
-					if(node.NodeForm == SNodeForm.FilledArrowWithGap || node.NodeForm == SNodeForm.OutlinedArrowWithGap) lenS = 5;
-					v1 = center - dir*(length-lenS) + normal*width;
-					v2 = center - dir*(length-5-lenS);
+					if(node.NodeForm == SNodeForm.FilledArrowWithGap || node.NodeForm == SNodeForm.OutlinedArrowWithGap) gapInset = 5;
+					v1 = center - dir*(length-gapInset) + normal*width;
+					v2 = center - dir*(length-5-gapInset);
 					poly.Add(v1.X);
 					poly.Add(v1.Y);
 					poly.Add(0f);
 					poly.Add(v2.X);
 					poly.Add(v2.Y);
-					v2 = center - dir*(length-lenS) - normal*width;
+					v2 = center - dir*(length-gapInset) - normal*width;
 					poly.Add(0f);
 					poly.Add(v2.X);
 					poly.Add(v2.Y);
 					break;
 			}
 
-			lenS = 0;
+			gapInset = 0;
 			switch(node.NodeForm)
 			{
 				case SNodeForm.RectangleSquare: case SNodeForm.RectangleRounded:
@@ -708,16 +708,16 @@ namespace Sankey
 					poly.Add(v2.Y);
 					break;
 				default:
-					if(node.NodeForm == SNodeForm.FilledArrowWithGap || node.NodeForm == SNodeForm.OutlinedArrowWithGap) lenS = 5;
-					v1 = center + dir*(length-lenS) - normal*width;
-					v2 = center + dir*(length+5-lenS);
+					if(node.NodeForm == SNodeForm.FilledArrowWithGap || node.NodeForm == SNodeForm.OutlinedArrowWithGap) gapInset = 5;
+					v1 = center + dir*(length-gapInset) - normal*width;
+					v2 = center + dir*(length+5-gapInset);
 					poly.Add(0f);
 					poly.Add(v1.X);
 					poly.Add(v1.Y);
 					poly.Add(0f);
 					poly.Add(v2.X);
 					poly.Add(v2.Y);
-					v2 = center + dir*(length-lenS) + normal*width;
+					v2 = center + dir*(length-gapInset) + normal*width;
 					poly.Add(0f);
 					poly.Add(v2.X);
 					poly.Add(v2.Y);
@@ -820,7 +820,7 @@ namespace Sankey
 			if(stream.ShowComponentsText)
 				for(int i = 0; i < stream.Components.Count; i++)
 				{
-					ComponentValue comp = (ComponentValue)stream.Components[i];
+					ComponentValue comp = stream.Components[i];
 					if(!comp.Component.Enabled) continue;
 					t += comp.Component.Name;
 					if(stream.ShowComponentsValue) t += " " + comp.Value;
@@ -838,7 +838,7 @@ namespace Sankey
 				if(stream.ShowValueDimension) 
 					for(int i = 0; i < stream.Components.Count; i++)
 					{
-						ComponentValue comp = (ComponentValue)stream.Components[i];
+						ComponentValue comp = stream.Components[i];
 						if(!comp.Component.Enabled) continue;
 						t += comp.Value;
 						t += " " + comp.Component.Dimension + "\n";
@@ -904,10 +904,10 @@ namespace Sankey
 			else
 			{
 				Vector2D center = node.Position +node.Direction*node.Length/2;
-				LinearGradientBrush brush2 = new LinearGradientBrush(center, center - node.Direction*node.Length, node.ColorFrom, node.ColorTo);
-				brush2.GammaCorrection = true;
-				brush2.WrapMode = WrapMode.TileFlipXY;
-				g.FillPath(brush2, path);
+				LinearGradientBrush gradientBrush = new LinearGradientBrush(center, center - node.Direction*node.Length, node.ColorFrom, node.ColorTo);
+				gradientBrush.GammaCorrection = true;
+				gradientBrush.WrapMode = WrapMode.TileFlipXY;
+				g.FillPath(gradientBrush, path);
 			}
 			if(pen != null) g.DrawPath(pen, path);
 						
@@ -1022,7 +1022,7 @@ namespace Sankey
 			if(stream.ShowComponentsText)
 				for(int i = 0; i < stream.Components.Count; i++)
 				{
-					ComponentValue comp = (ComponentValue)stream.Components[i];
+					ComponentValue comp = stream.Components[i];
 					if(!comp.Component.Enabled) continue;
 					t += comp.Component.Name;
 					if(stream.ShowComponentsValue) t += " " + comp.Value;
@@ -1046,7 +1046,7 @@ namespace Sankey
 				if(stream.ShowValueDimension) 
 					for(int i = 0; i < stream.Components.Count; i++)
 					{
-						ComponentValue comp = (ComponentValue)stream.Components[i];
+						ComponentValue comp = stream.Components[i];
 						t += comp.Value;
 						t += " " + comp.Component.Dimension + "\n";
 					}
@@ -1192,7 +1192,7 @@ namespace Sankey
 		/// This brings an angle into [-1.5π, 0.5π). Adding 8π keeps the modulo input positive for
 		/// angles above -8π.
 		/// </summary>
-		private float AdjustAngle1(float t)
+		private float WrapAngleBelowHalfPi(float t)
 		{
 			float pi = (float)Math.PI;
 			t += 8*pi;
@@ -1205,7 +1205,7 @@ namespace Sankey
 		/// <summary>
 		/// This brings an angle into [0, 1.5π] or just below 0, down to about -0.5π.
 		/// </summary>
-		private float AdjustAngle2(float t)
+		private float WrapAngleAboveMinusHalfPi(float t)
 		{
 			float pi = (float)Math.PI;
 			t += 8*pi;
@@ -1316,11 +1316,10 @@ namespace Sankey
 				g.FillPath(brush, sp);
 			else
 			{
-				path = stream.GetPathPointsArray();
-				LinearGradientBrush brush2 = new LinearGradientBrush(stream.StartPoint, stream.EndPoint, stream.ColorFrom, stream.ColorTo);
-				brush2.GammaCorrection = true;
-				brush2.WrapMode = WrapMode.TileFlipXY;
-				g.FillPath(brush2, sp);
+				LinearGradientBrush gradientBrush = new LinearGradientBrush(stream.StartPoint, stream.EndPoint, stream.ColorFrom, stream.ColorTo);
+				gradientBrush.GammaCorrection = true;
+				gradientBrush.WrapMode = WrapMode.TileFlipXY;
+				g.FillPath(gradientBrush, sp);
 			}
 			if(pen != null)
 			{
@@ -1351,7 +1350,7 @@ namespace Sankey
 			int index = 0;
 			float x = poly[index++];
 			float y = poly[index++];
-			float pi = (float)Math.Acos(0)*2;
+			float pi = (float)Math.PI;
 			float degree = 180/pi;
 			while(index < poly.Length)
 			{
@@ -1387,11 +1386,10 @@ namespace Sankey
 				g.FillPath(brush, path);
 			else
 			{
-				PointF[] path2 = stream.GetPathPointsArray();
-				LinearGradientBrush brush2 = new LinearGradientBrush(stream.StartPoint, stream.EndPoint, stream.ColorFrom, stream.ColorTo);
-				brush2.GammaCorrection = true;
-				brush2.WrapMode = WrapMode.TileFlipXY;
-				g.FillPath(brush2, path);
+				LinearGradientBrush gradientBrush = new LinearGradientBrush(stream.StartPoint, stream.EndPoint, stream.ColorFrom, stream.ColorTo);
+				gradientBrush.GammaCorrection = true;
+				gradientBrush.WrapMode = WrapMode.TileFlipXY;
+				g.FillPath(gradientBrush, path);
 			}
 			if(pen != null) 
 			{
@@ -1560,7 +1558,7 @@ namespace Sankey
 
 		private void SankeyDiagram_DoubleClick(object sender, EventArgs e)
 		{
-			if(DiagramDoublClick != null) DiagramDoublClick(this, GetDiagramMouseEventArgs(lastMouseDownEventArgs));
+			if(DiagramDoubleClick != null) DiagramDoubleClick(this, GetDiagramMouseEventArgs(lastMouseDownEventArgs));
 		}
 
 		private void SankeyDiagram_Resize(object sender, EventArgs e)
@@ -1604,7 +1602,7 @@ namespace Sankey
 		public RectangleF ComputeContentsSize()
 		{
 			if(data == null) return new RectangleF(0,0,1,1);
-			bool go = false;
+			bool hasContents = false;
 			float minx = float.MaxValue;
 			float miny = float.MaxValue;
 			float maxx = float.MinValue;
@@ -1612,7 +1610,7 @@ namespace Sankey
 			foreach(SNode node in data.Nodes)
 			{
 				if(level != null && !node.Levels.Contains(level)) continue;
-				Vector2D pos = (Vector2D)node.Position;
+				Vector2D pos = node.Position;
 				Vector2D dir = node.Direction;
 				Vector2D norm = dir.Normal();
 				float nodeLength = node.Length/2;
@@ -1643,7 +1641,7 @@ namespace Sankey
 				maxx = Math.Max(node.ValuePosition.X + node.Position.X + 30, maxx);
 				maxy = Math.Max(node.ValuePosition.Y + node.Position.Y + 30, maxy);
 
-				go = true;
+				hasContents = true;
 			}
 
 			foreach(SStream stream in data.Streams)
@@ -1656,7 +1654,7 @@ namespace Sankey
 					if(pt.Y - halfWidth < miny) miny = pt.Y - halfWidth;
 					if(pt.X + halfWidth > maxx) maxx = pt.X + halfWidth;
 					if(pt.Y + halfWidth > maxy) maxy = pt.Y + halfWidth;
-					go = true;
+					hasContents = true;
 				}
 				
 				Vector2D pos = (new Vector2D(stream.GetPathPoint(0)) + new Vector2D(stream.GetPathPoint(1))) / 2;
@@ -1677,7 +1675,7 @@ namespace Sankey
 			miny -= border;
 			maxy += border;
 
-			if(!go)
+			if(!hasContents)
 			{
 				minx = miny = 0;
 				maxx = maxy = 1;
@@ -1749,7 +1747,7 @@ namespace Sankey
 				color = diagramMask.GetPixel(x, y).ToArgb();
 				color &= 0x00FFFFFF;
 				if(color == 0) return new DiagramPart(null, DiagramObjectType.None, DiagramObjectPart.None, 0);
-				int mask = unchecked((int)(0x001FFFFF));
+				int mask = 0x001FFFFF;
 
 				// Pictures must be tested before the node bit, because the picture code also sets
 				// 0x800000.
@@ -1803,7 +1801,7 @@ namespace Sankey
 				color &= 0x00FFFFFF;
 				// Pictures also set 0x800000, so this rejects them too.
 				if(color == 0 || (color & 0x00800000) > 0) return null;
-				int mask = unchecked((int)(0x001FFFFF));
+				int mask = 0x001FFFFF;
 
 				return data.Streams[(color & mask) - 1];
 			}
@@ -1822,10 +1820,10 @@ namespace Sankey
 				color = diagramMask.GetPixel(x, y).ToArgb();
 				color &= 0x00FFFFFF;
 				if( (color & simageMask) == simageMask) return null;
-				int nodeMask = unchecked((int)(0x00800000));
+				int nodeMask = 0x00800000;
 
 				if((color & nodeMask) == 0) return null;
-				int mask = (int)(0x001FFFFF);
+				int mask = 0x001FFFFF;
 
 				return data.Nodes[color & mask];
 			}
@@ -1879,7 +1877,7 @@ namespace Sankey
 			returnString += string.Format("<text font-family=\"Arial\" font-size=\"{0}\" fill={1} text-anchor=\"{2}\" {3}>",
 				fontSize, ToSvgColor(color), align, mouseOver);
 			Font font = new Font("Arial", fontSize);
-			int height = (int)(font.Height);
+			int height = font.Height;
 			font.Dispose();
 
 			pos.Y += height/2;
@@ -1887,14 +1885,14 @@ namespace Sankey
 			foreach(string s in strings)
 			{
 				//convert special symbols to xhtml
-				StringWriter writer1 = new StringWriter();
+				StringWriter textWriter = new StringWriter();
 				// XmlTextWriter escapes characters such as < and & so the label stays valid XML.
-				XmlTextWriter stringwriter = new XmlTextWriter(writer1);
-				stringwriter.WriteString(s);
-				string s1 = writer1.ToString();
-				stringwriter.Close();
+				XmlTextWriter xmlWriter = new XmlTextWriter(textWriter);
+				xmlWriter.WriteString(s);
+				string escapedLine = textWriter.ToString();
+				xmlWriter.Close();
 
-				returnString += string.Format("<tspan x=\"{0}\" y=\"{1}\" >{2}</tspan>\n", pos.X, pos.Y, s1);
+				returnString += string.Format("<tspan x=\"{0}\" y=\"{1}\" >{2}</tspan>\n", pos.X, pos.Y, escapedLine);
 				pos.Y += height;
 			}
 			returnString += "</text>\n";
@@ -2093,8 +2091,8 @@ namespace Sankey
 			Vector2D center = node.Position;
 			float length = node.Length/2;
 
-			PointF center1 = (PointF)(center - dir*length);
-			PointF center2 = (PointF)(center + dir*length);
+			PointF center1 = center - dir*length;
+			PointF center2 = center + dir*length;
 
 			string returnString = "";
 			returnString += string.Format("<g id=\"{9}n{10}\" {11}> <defs> <linearGradient gradientUnits=\"userSpaceOnUse\" spreadMethod = \"pad\" x1=\"{3}\" y1=\"{4}\" x2=\"{5}\" y2=\"{6}\" id=\"ngrad{0}\"><stop offset=\"0%\" stop-color={1} stop-opacity=\"{7}\"/><stop offset=\"100%\" stop-color={2} stop-opacity=\"{8}\"/></linearGradient></defs>\n",
@@ -2173,9 +2171,8 @@ namespace Sankey
 				}
 			}
 
-			string returnString = string.Format("<image x=\"{0}\" y=\"{1}\" width=\"{2}\" height=\"{3}\" xlink:href=\"{4}\"><title>{5}</title>  </image>\n",
+			return string.Format("<image x=\"{0}\" y=\"{1}\" width=\"{2}\" height=\"{3}\" xlink:href=\"{4}\"><title>{5}</title>  </image>\n",
 				img.Position.X, img.Position.Y,	img.Size.X, img.Size.Y, System.Security.SecurityElement.Escape(info.Name), System.Security.SecurityElement.Escape(img.Name));
-			return returnString;
 		}
 
 		public void ExportSvgFile(string fileName)
@@ -2280,12 +2277,12 @@ namespace Sankey
 			// corner of the contents.
 			IntPtr movie = FlashWriterApi.CreateMovieObject((int)ContentsRect.Right, (int)ContentsRect.Bottom, 8);
 
-			DateTime d = data.CurrentTime;
+			DateTime savedTime = data.CurrentTime;
 			double animTime = 0.125; //time that is shown in 1 sec of animation
 			// interval is the number of data seconds per frame step. PlayRate 8 gives 8 * 0.125 =
 			// 1 second per step, turned into ticks at 10,000,000 per second.
 			double interval = data.PlayRate*animTime; 
-			TimeSpan time_step = new TimeSpan((long)(interval*10000000));
+			TimeSpan time_step = new TimeSpan((long)(interval*TimeSpan.TicksPerSecond));
 			DateTime[] change_times = FlashGetChangeTimes();
 			int change_index = 0;
 
@@ -2322,7 +2319,7 @@ namespace Sankey
 			FlashWriterApi.SaveMovie(movie, flashFileName);
 			lastFlashFrameShapes = null;
 			FlashWriterApi.DisposeMovie(movie);
-			data.CurrentTime = d;
+			data.CurrentTime = savedTime;
 		}
 
 		private void WriteFlashFrame(IntPtr movie)
@@ -2361,14 +2358,14 @@ namespace Sankey
 			// through the transparent path.
 			int number_of_pixels = bitmap.Width*bitmap.Height;
 			byte[] alpha = new byte[number_of_pixels];
-			int istrm = 0;
+			int pixelIndex = 0;
 			bool is_transparent = false;
 			for(int j = 0; j < bitmap.Height; j++)
 				for(int i = 0; i < bitmap.Width; i++)
 				{
-					alpha[istrm] = bitmap.GetPixel(i, j).A;
-					if(alpha[istrm] != 255) is_transparent = true;
-					istrm++;
+					alpha[pixelIndex] = bitmap.GetPixel(i, j).A;
+					if(alpha[pixelIndex] != 255) is_transparent = true;
+					pixelIndex++;
 				}
 			if(is_transparent)
 			{

@@ -8,6 +8,6 @@ namespace Sankey
 		public event DiagramMouseEventHandler DiagramMouseMove;
 		public event DiagramMouseEventHandler DiagramMouseDown;
 		public event DiagramMouseEventHandler DiagramMouseUp;
-		public event DiagramMouseEventHandler DiagramDoublClick;
+		public event DiagramMouseEventHandler DiagramDoubleClick;
 	}
 }

@@ -112,7 +112,7 @@ namespace Sankey
 		/// This renders the mask into a bitmap the size of r, with no zoom or scroll. Every object
 		/// whose colour code appears inside r is selected.
 		/// </summary>
-		public void SelectRectangle2(RectangleF r)
+		public void SelectRectangleByMask(RectangleF r)
 		{
 			if(r.Width < 1 || r.Height < 1) return;
 

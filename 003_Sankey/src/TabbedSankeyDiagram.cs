@@ -79,7 +79,7 @@ namespace Sankey
 			page.Diagram.DiagramMouseDown += new DiagramMouseEventHandler(TabMouseDown);
 			page.Diagram.DiagramMouseUp += new DiagramMouseEventHandler(TabMouseUp);
 			page.Diagram.DiagramMouseMove += new DiagramMouseEventHandler(TabMouseMove);
-			page.Diagram.DiagramDoublClick +=new DiagramMouseEventHandler(TabDoubleClick);
+			page.Diagram.DiagramDoubleClick +=new DiagramMouseEventHandler(TabDoubleClick);
 			page.Diagram.PaintDiagram += new PaintEventHandler(TabPaintDiagram);
 		}
 
@@ -100,7 +100,7 @@ namespace Sankey
 							levels.Add(level, null);
 			string[] keys = new string[levels.Count];
 			levels.Keys.CopyTo(keys, 0);
-			ArrayList al = new ArrayList();
+			ArrayList pages = new ArrayList();
 			bool needsUpdate = false;
 
 			int j = 0;
@@ -108,7 +108,7 @@ namespace Sankey
 			//Global level is always at the zeroth position
 			//We do not search the TabPage fields, because
 			//User can insert his own tab page in the middle
-			al.Add(tabControl.TabPages[0]);
+			pages.Add(tabControl.TabPages[0]);
 
 			int i = 1;
 			while(i < tabControl.TabPages.Count)
@@ -128,7 +128,7 @@ namespace Sankey
 						newTab.Diagram.AutoUpdateContentsRect = autoUpdateContentsRect;
 						newTab.Diagram.ShowExcessiveWidthMark = showExcessiveWidthMark;
 						newTab.Diagram.ContentsRect = this.contentsRectangle;
-						al.Add(newTab);
+						pages.Add(newTab);
 						AddTabEvents(newTab);
 						j++;
 						needsUpdate = true;
@@ -136,7 +136,7 @@ namespace Sankey
 					}
 					else if(oldTab.Diagram.Level.CompareTo(keys[j]) == 0)
 					{
-						al.Add(oldTab);
+						pages.Add(oldTab);
 						i++;
 						j++;
 						continue;
@@ -149,7 +149,7 @@ namespace Sankey
 				oldTab.Diagram.DiagramMouseDown -= new DiagramMouseEventHandler(TabMouseDown);
 				oldTab.Diagram.DiagramMouseUp -= new DiagramMouseEventHandler(TabMouseUp);
 				oldTab.Diagram.DiagramMouseMove -= new DiagramMouseEventHandler(TabMouseMove);
-				oldTab.Diagram.DiagramDoublClick -= new DiagramMouseEventHandler(TabDoubleClick);
+				oldTab.Diagram.DiagramDoubleClick -= new DiagramMouseEventHandler(TabDoubleClick);
 				oldTab.Diagram.PaintDiagram -= new PaintEventHandler(TabPaintDiagram);
 				oldTab.Diagram.Dispose();
 				i++; 
@@ -167,7 +167,7 @@ namespace Sankey
 					newTab.Diagram.AutoUpdateContentsRect = autoUpdateContentsRect;
 					newTab.Diagram.ShowExcessiveWidthMark = showExcessiveWidthMark;
 					newTab.Diagram.ContentsRect = this.contentsRectangle;
-					al.Add(newTab);
+					pages.Add(newTab);
 					AddTabEvents(newTab);
 					needsUpdate = true;
 				}
@@ -182,13 +182,13 @@ namespace Sankey
 			// from reaching SelectedTabChanged.
 			notifyTabChange = false;		
 			tabControl.TabPages.Clear();
-			tabControl.TabPages.AddRange((TabPage[]) al.ToArray(typeof(TabPage)));
+			tabControl.TabPages.AddRange((TabPage[]) pages.ToArray(typeof(TabPage)));
 			notifyTabChange = true;
 		}
 		public event DiagramMouseEventHandler DiagramMouseMove;
 		public event DiagramMouseEventHandler DiagramMouseDown;
 		public event DiagramMouseEventHandler DiagramMouseUp;
-		public event DiagramMouseEventHandler DiagramDoublClick;
+		public event DiagramMouseEventHandler DiagramDoubleClick;
 		public event PaintEventHandler PaintDiagram;
 		public event EventHandler SelectedTabChanged;
 
@@ -209,8 +209,8 @@ namespace Sankey
 		}
 		private void TabDoubleClick(object sender, DiagramMouseEventArgs e)
 		{
-			if(DiagramDoublClick != null)
-				DiagramDoublClick(this, e);
+			if(DiagramDoubleClick != null)
+				DiagramDoubleClick(this, e);
 		}
 
 		private void TabPaintDiagram(object sender, PaintEventArgs e)

@@ -43,7 +43,7 @@ namespace SankeyEditor
 			diagram.DiagramMouseDown += new DiagramMouseEventHandler(diagram_DiagramMouseDown);
 			diagram.DiagramMouseMove += new DiagramMouseEventHandler(diagram_DiagramMouseMove);
 			diagram.DiagramMouseUp += new DiagramMouseEventHandler(diagram_DiagramMouseUp);
-			diagram.DiagramDoublClick += new DiagramMouseEventHandler(diagram_DiagramDoublClick);
+			diagram.DiagramDoubleClick += new DiagramMouseEventHandler(diagram_DiagramDoubleClick);
 			diagram.PaintDiagram += new PaintEventHandler(diagram_PaintDiagram);
 		}
 
@@ -349,7 +349,7 @@ namespace SankeyEditor
 		/// The double-click comes before the second mouse up, which the modal dialog may swallow,
 		/// so the drag ends here.
 		/// </summary>
-		internal void diagram_DiagramDoublClick(object sender, DiagramMouseEventArgs e)
+		internal void diagram_DiagramDoubleClick(object sender, DiagramMouseEventArgs e)
 		{
 			dragMode = DragMode.None;
 			clickedObject = null;
