@@ -143,19 +143,19 @@ namespace Sankey
 
 	public class SDxfImage : SImageBase
 	{
-        private static System.Windows.Forms.Form f;
+        private static System.Windows.Forms.Form hostForm;
         /// <summary>
         /// One hidden form shared by all instances hosts the ActiveX viewers; Top is set far down
         /// so it stays off screen when briefly shown.
         /// </summary>
         static SDxfImage()
         {
-            f = new Form();
-            f.CreateControl();
-            f.Top = 1900;
-            f.Update();
-            f.ShowInTaskbar = false;
-            f.StartPosition = FormStartPosition.Manual;
+            hostForm = new Form();
+            hostForm.CreateControl();
+            hostForm.Top = 1900;
+            hostForm.Update();
+            hostForm.ShowInTaskbar = false;
+            hostForm.StartPosition = FormStartPosition.Manual;
         }
 
         private AxVDView axVDView = new AxVDView();
@@ -166,21 +166,21 @@ namespace Sankey
 		/// </summary>
 		public SDxfImage()
 		{
-            f.Visible = true;
-            axVDView.Parent = f;
+            hostForm.Visible = true;
+            axVDView.Parent = hostForm;
             axVDView.DoEvents();
-            f.Visible = false;
+            hostForm.Visible = false;
 		}
 
 		public override void LoadFromFile(string fileName)
 		{
 			// convert the dxf to a vdf - runs VdViewConverter
-			string fn = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop)+@"\..\Temp\out.vdf";
+			string vdfPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop)+@"\..\Temp\out.vdf";
 			// Argument string for vdconv: source file, target vdf path, then fixed numeric
 			// options, joined by " ? " and wrapped in one pair of quotes so it reaches the tool as
 			// one argument.
-			string fnp = "\"? "+fileName+" ? "+fn+" ? 500 ? 0 ? 0 ? 4194304 ? 0 ? 0 ? 1\"";
-			ProcessStartInfo pi = new ProcessStartInfo(System.Windows.Forms.Application.StartupPath+@"\vdconv.exe",fnp);
+			string converterArgs = "\"? "+fileName+" ? "+vdfPath+" ? 500 ? 0 ? 0 ? 4194304 ? 0 ? 0 ? 1\"";
+			ProcessStartInfo pi = new ProcessStartInfo(System.Windows.Forms.Application.StartupPath+@"\vdconv.exe",converterArgs);
 			pi.WindowStyle = ProcessWindowStyle.Minimized;
 			Process p = System.Diagnostics.Process.Start(pi);
 			// Blocks until the converter exits, because the vdf must exist before the viewer opens
@@ -188,18 +188,17 @@ namespace Sankey
 			p.WaitForExit();
 
 			// load the vdf and grab the data in a byte array
-			axVDView.PropFileName = fn;
-			object temp;
-			axVDView.ActiveDocument.SaveToMemory(out temp);
+			axVDView.PropFileName = vdfPath;
+			object vdfData;
+			axVDView.ActiveDocument.SaveToMemory(out vdfData);
 			// Clears the viewer's file name once the document has been copied to memory, so the
 			// temp file can be deleted below.
 			axVDView.PropFileName = "";
 
-			Data = (byte[])temp;
+			Data = (byte[])vdfData;
 
 			// delete the temp file that we used
-			FileInfo fi = new FileInfo(fn); 
-			fi.Delete();
+			new FileInfo(vdfPath).Delete();
 		}
 		/// <summary>
 		/// Loads the bytes into the viewer and renders them, so Image always matches Data after a
@@ -211,7 +210,7 @@ namespace Sankey
 			{
 				data = value;
 
-				axVDView.ActiveDocument.CreateFromMemory(data,(int)data.Length);
+				axVDView.ActiveDocument.CreateFromMemory(data,data.Length);
 				axVDView.ActiveDocument.View3DMode = VdConstDrawMode.VdViewModeFlatShaded;
 
 				RenderImage();
@@ -239,11 +238,11 @@ namespace Sankey
 		{
 			// The bounds array is read as [left, top, right, bottom], and the whole drawing is
 			// fitted into a bitmap of the current size.
-			double[] vpTopLeft = (double[])axVDView.ActiveDocument.GetBoundExtends();
+			double[] bounds = (double[])axVDView.ActiveDocument.GetBoundExtends();
 
 			// render into an OLE image using the bounding extents
-			double[] topLeft = new double[] {vpTopLeft[0],vpTopLeft[1],0};
-			double[] bottomRight = new double[] {vpTopLeft[2],vpTopLeft[3],0};
+			double[] topLeft = new double[] {bounds[0],bounds[1],0};
+			double[] bottomRight = new double[] {bounds[2],bounds[3],0};
 			stdole.IPictureDisp oleBmp = (stdole.IPictureDisp)axVDView.ActiveDocument.RenderToBitmap((int)size.X,(int)size.Y,topLeft,bottomRight);
 
 			// convert the OLE image to a BMP
