@@ -213,10 +213,10 @@ namespace Sankey
 			{
 				switch(timeUnit)
 				{
-					case TimeUnit.Minute: return 600000000.0;
-					case TimeUnit.Hour: return 36000000000.0;
-					case TimeUnit.Day: return 864000000000.0;
-					default: return 10000000.0;
+					case TimeUnit.Minute: return TimeSpan.TicksPerMinute;
+					case TimeUnit.Hour: return TimeSpan.TicksPerHour;
+					case TimeUnit.Day: return TimeSpan.TicksPerDay;
+					default: return TimeSpan.TicksPerSecond;
 				}
 			}
 		}

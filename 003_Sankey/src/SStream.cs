@@ -89,7 +89,7 @@ namespace Sankey {
             remove { streamChange -= value; }
         }
 
-        private void ValueChanged(object Obj, CollectionChangeType changeType) {
+        private void ValueChanged(object changedObject, CollectionChangeType changeType) {
             UpdateValue();
         }
         /// <summary>
@@ -100,7 +100,7 @@ namespace Sankey {
         private void UpdateValue() {
             streamValue = 0;
             foreach(DictionaryEntry entry in currentPoint.Components) {
-                if(((SComponent)entry.Key).Enabled) streamValue += (float)((float)entry.Value * ((SComponent)entry.Key).Factor);
+                if(((SComponent)entry.Key).Enabled) streamValue += (float)entry.Value * ((SComponent)entry.Key).Factor;
             }
             width = Math.Max(streamValue, minWidth);
             width = Math.Min(maxWidth, width);
@@ -126,15 +126,15 @@ namespace Sankey {
                 return;
             }
             path = new PointF[CornersCount + 2];
-            path[0] = (PointF)startPoint;
-            path[path.Length - 1] = (PointF)endPoint;
+            path[0] = startPoint;
+            path[path.Length - 1] = endPoint;
 
             int first = 1, second = path.Length - 2;
             int count = (path.Length + 1) / 2;
             Vector2D d;
             d = startNode.Direction;
             for(int i = first; i < count; i++) {
-                path[i] = (PointF)(new Vector2D(path[i - 1]) + d * shifts[i - 1]);
+                path[i] = new Vector2D(path[i - 1]) + d * shifts[i - 1];
                 d = d.Normal();
             }
             first = second; second = (path.Length + 1) / 2;
@@ -142,7 +142,7 @@ namespace Sankey {
             for(int i = first; i >= second; i--) {
                 // path[i] is reached from path[i + 1], so shifts[i - 1] is the shift of corner i
                 // counted from 1.
-                path[i] = (PointF)(new Vector2D(path[i + 1]) - d * shifts[i - 1]);
+                path[i] = new Vector2D(path[i + 1]) - d * shifts[i - 1];
                 d = d.Normal();
             }
         }
@@ -157,7 +157,7 @@ namespace Sankey {
         }
         public void RemoveTimePoint(TimePoint timePoint) {
             // A point with zero ticks is never removed, so a point at DateTime.MinValue stays.
-            if(timePoint.Time.Ticks == 0) return;
+            if(timePoint.Time == DateTime.MinValue) return;
             timePoints.Remove(timePoint.Time);
             SetCurrentTime(currentTime);
         }
