@@ -823,7 +823,6 @@ namespace SankeyEditor
 		}
 		private void okBtn_Click(object sender, System.EventArgs e)
 		{
-            SNode snode = node;
             UndoState undoState = new UndoState("Modify node");
 			// Font sizes are checked before any node changes, so a size that is not a number
 			// leaves every node as it was and this dialog open.
@@ -840,30 +839,30 @@ namespace SankeyEditor
 			if (MDIMain.modifyAskTransfer && !UpdateAllNodes(undoState)) return;
 			// The node's state is captured for undo before any of its properties are assigned
 			// below.
-			undoState.AddAction(new NodeSetAction(snode));
+			undoState.AddAction(new NodeSetAction(node));
 
-			snode.Name = this.nameTx.Text;			
-			snode.Angle = (float)((double)this.angleVal.Value * Math.PI / 180);
-			snode.MinWidth = (float)this.minWidthVal.Value;
-			snode.BorderWidth = (float)this.borderWidthVal.Value;
-			snode.Length = (float)this.lengthVal.Value;
+			node.Name = this.nameTx.Text;			
+			node.Angle = (float)((double)this.angleVal.Value * Math.PI / 180);
+			node.MinWidth = (float)this.minWidthVal.Value;
+			node.BorderWidth = (float)this.borderWidthVal.Value;
+			node.Length = (float)this.lengthVal.Value;
 
-			snode.ShowDescription = this.showDescCb.Checked;
-			snode.ShowValue = this.showValueCb.Checked;
+			node.ShowDescription = this.showDescCb.Checked;
+			node.ShowValue = this.showValueCb.Checked;
 
-			snode.BorderColor = this.borderCol.Color;
-			snode.ColorFrom = this.backgroundColFrom.Color;
-			snode.ColorTo = this.backgroundColTo.Color;
+			node.BorderColor = this.borderCol.Color;
+			node.ColorFrom = this.backgroundColFrom.Color;
+			node.ColorTo = this.backgroundColTo.Color;
 
-			snode.DescriptionColor = this.descCol.Color;
-			snode.DescriptionBkColor = this.descBackCol.Color;
-			snode.DescriptionFontSize = float.Parse(this.descFontCmb.Text);
-			snode.DescriptionAlign = (TextAlignment)this.descAlignCmb.SelectedIndex;
+			node.DescriptionColor = this.descCol.Color;
+			node.DescriptionBkColor = this.descBackCol.Color;
+			node.DescriptionFontSize = float.Parse(this.descFontCmb.Text);
+			node.DescriptionAlign = (TextAlignment)this.descAlignCmb.SelectedIndex;
 			
-			snode.ValueColor = this.valCol.Color;
-			snode.ValueBkColor = this.valBackCol.Color;
-			snode.ValueFontSize = float.Parse(this.valFontCmb.Text);
-			snode.NodeForm = (SNodeForm)(this.nodeFormCb.SelectedIndex+1);
+			node.ValueColor = this.valCol.Color;
+			node.ValueBkColor = this.valBackCol.Color;
+			node.ValueFontSize = float.Parse(this.valFontCmb.Text);
+			node.NodeForm = (SNodeForm)(this.nodeFormCb.SelectedIndex+1);
 
 			// The list box is copied into an array. Missing levels are added, then levels not in
 			// the array are removed. The removal loop runs backwards so that a removal does not
@@ -875,17 +874,17 @@ namespace SankeyEditor
 			}
 			foreach(string l in levels)
 			{
-				if(!snode.Levels.Contains(l))
+				if(!node.Levels.Contains(l))
 				{
-					snode.Levels.Add(l);
+					node.Levels.Add(l);
 				}
 			}
-			for(int i=snode.Levels.Count-1;i>=0;i--)
+			for(int i=node.Levels.Count-1;i>=0;i--)
 			{
-				string l = snode.Levels[i];
+				string l = node.Levels[i];
 				if(Array.IndexOf(levels,l) == -1)
 				{
-					snode.Levels.Remove(l);
+					node.Levels.Remove(l);
 				}
 			}
             // The undo state is registered only after all changes have been made.
