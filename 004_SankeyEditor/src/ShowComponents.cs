@@ -249,40 +249,37 @@ namespace SankeyEditor
         /// </summary>
         private void modifyBtn_Click(object sender, System.EventArgs e)
         {
-            ModifyComponent mc = new ModifyComponent();
-            SComponent c = data.Components[namesList.SelectedIndex];
-            mc.descriptionTx.Text = c.Name;
-            mc.factorTx.Text = c.Factor.ToString();
-            mc.dimensionTx.Text = c.Dimension;
-            if (mc.ShowDialog() == DialogResult.OK)
+            using (ModifyComponent mc = new ModifyComponent())
             {
-                float factor;
-                if (!float.TryParse(mc.factorTx.Text, out factor))
+                SComponent c = data.Components[namesList.SelectedIndex];
+                mc.descriptionTx.Text = c.Name;
+                mc.factorTx.Text = c.Factor.ToString();
+                mc.dimensionTx.Text = c.Dimension;
+                if (mc.ShowDialog() == DialogResult.OK)
                 {
-                    MessageBox.Show(this, "Couldn't modify the component,\nThe factor is not a number.",
-                        "Modify Component Error");
-                    mc.Dispose();
-                    return;
+                    float factor;
+                    if (!float.TryParse(mc.factorTx.Text, out factor))
+                    {
+                        MessageBox.Show(this, "Couldn't modify the component,\nThe factor is not a number.",
+                            "Modify Component Error");
+                        return;
+                    }
+                    if (data.Components[mc.descriptionTx.Text] != null && data.Components[mc.descriptionTx.Text] != c)
+                    {
+                        MessageBox.Show(this, "Couldn't modify the component,\nA component with the same name already exists.",
+                            "Modify Component Error");
+                        return;
+                    }
+                    UndoState us = new UndoState("Modify component");
+                    // Built while c still holds its old name, dimension and factor.
+                    us.AddAction(new ComponentSetAction(c));
+                    this._undoBuffer.AddUndo(us);
+                    c.Name = mc.descriptionTx.Text;
+                    c.Dimension = mc.dimensionTx.Text;
+                    c.Factor = factor;
+                    UpdateLists();
                 }
-                if (data.Components[mc.descriptionTx.Text] != null && data.Components[mc.descriptionTx.Text] != c)
-                {
-                    MessageBox.Show(this, "Couldn't modify the component,\nA component with the same name already exists.",
-                        "Modify Component Error");
-                    mc.Dispose();
-                    return;
-                }
-                UndoState us = new UndoState("Modify component");
-                // Built while c still holds its old name, dimension and factor.
-                us.AddAction(new ComponentSetAction(c));
-                this._undoBuffer.AddUndo(us);
-                c.Name = mc.descriptionTx.Text;
-                c.Dimension = mc.dimensionTx.Text;
-                c.Factor = factor;
-                mc.Dispose();
-                UpdateLists();
             }
-            else
-                mc.Dispose();
         }
 
         /// <summary>
@@ -336,40 +333,37 @@ namespace SankeyEditor
 
         private void addBtn_Click(object sender, System.EventArgs e)
         {
-            AddComponent dialog = new AddComponent();
-            if (dialog.ShowDialog() == DialogResult.OK)
+            using (AddComponent dialog = new AddComponent())
             {
-                // Component names must be unique; a null result from the indexer is taken to mean
-                // the name is free.
-                if (data.Components[dialog.descriptionTx.Text] != null)
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    MessageBox.Show(this, "Could't add the component,\nA component with the same name already exists.",
-                        "Add Component Error");
-                    dialog.Dispose();
-                    return;
+                    // Component names must be unique; a null result from the indexer is taken to
+                    // mean the name is free.
+                    if (data.Components[dialog.descriptionTx.Text] != null)
+                    {
+                        MessageBox.Show(this, "Could't add the component,\nA component with the same name already exists.",
+                            "Add Component Error");
+                        return;
+                    }
+                    float factor;
+                    if (!float.TryParse(dialog.factorTx.Text, out factor))
+                    {
+                        MessageBox.Show(this, "Couldn't add the component,\nThe factor is not a number.",
+                            "Add Component Error");
+                        return;
+                    }
+                    SComponent c = new SComponent();
+                    c.Name = dialog.descriptionTx.Text;
+                    c.Dimension = dialog.dimensionTx.Text;
+                    c.Factor = factor;
+                    data.Components.Add(c);
+                    UndoState us = new UndoState("Add component");
+                    // Undoing an add removes the component again, hence ComponentDeleteAction.
+                    us.AddAction(new ComponentDeleteAction(data, c));
+                    this._undoBuffer.AddUndo(us);
+                    UpdateLists();
                 }
-                float factor;
-                if (!float.TryParse(dialog.factorTx.Text, out factor))
-                {
-                    MessageBox.Show(this, "Couldn't add the component,\nThe factor is not a number.",
-                        "Add Component Error");
-                    dialog.Dispose();
-                    return;
-                }
-                SComponent c = new SComponent();
-                c.Name = dialog.descriptionTx.Text;
-                c.Dimension = dialog.dimensionTx.Text;
-                c.Factor = factor;
-                data.Components.Add(c);
-                UndoState us = new UndoState("Add component");
-                // Undoing an add removes the component again, hence ComponentDeleteAction.
-                us.AddAction(new ComponentDeleteAction(data, c));
-                this._undoBuffer.AddUndo(us);
-                dialog.Dispose();
-                UpdateLists();
             }
-            else
-                dialog.Dispose();
         }
 
         /// <summary>
